@@ -1,0 +1,140 @@
+using System;
+using ComponentFactory.Krypton.Toolkit;
+using MultiLang;
+
+namespace Chuletas.UI
+{
+    /// <summary>
+    /// Dialog to compress the text of a document. 
+    /// </summary>
+    partial class TextCompression : BaseForm
+    {
+        /// <summary>
+        /// Captured once in the constructor, so every preview compresses this snapshot and not the
+        /// editor's later state.
+        /// </summary>
+        private readonly string _bodyHtml;
+        private readonly TextCompressor _compresssor;
+        private readonly DocumentWorkspace _workspace;
+        private readonly BackgroundOperation<CompressionLevel, string> _worker;
+
+        /// <summary>
+        /// Constructs a new instance of <see cref="TextCompression"/> class.
+        /// </summary>
+        /// <param name="workspace">The workspace where the document to be compressed is.</param>
+        public TextCompression(DocumentWorkspace workspace) {
+            InitializeComponent();
+
+            _workspace = workspace;
+            _bodyHtml = _workspace.CurrentEditor.BodyHTML;
+
+            previewWebBrowser.Style = _workspace.CurrentEditor.Style;
+            _worker = new BackgroundOperation<CompressionLevel, string> { Delay = 500 };
+            _worker.DoWork += CompressHtml;
+            _worker.BeforeDoWork += BeforeCompress;
+            _worker.OperationCompleted += CompressCompleted;
+
+            _compresssor = new TextCompressor {Language = _workspace.CurrentDocument.Language.Value};
+            // Builds the first preview from the slider's initial value 2 (Normal). The sender is
+            // the form, so the join-words sync below is skipped.
+            UpdateCompression(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Maps slider positions 0–4 to levels. Position 2 falls to the default (Normal). Positions
+        /// 3 and 4 both give High and differ only by the join-words box.
+        /// </summary>
+        private void UpdateCompression(object sender, EventArgs e) {
+            CompressionLevel level;
+            switch (compressionLevel.Value) {
+                case 0:
+                    levelName.Text = ml.ml_string(599, "Ninguna");
+                    level = CompressionLevel.None;
+                    break;
+                case 1:
+                    levelName.Text = ml.ml_string(439, "Baja");
+                    level = CompressionLevel.Low;
+                    break;
+                case 3:
+                    levelName.Text = ml.ml_string(752, "Alta");
+                    level = CompressionLevel.High;
+                    break;
+                case 4:
+                    levelName.Text = ml.ml_string(751, "Extrema");
+                    level = CompressionLevel.High;
+                    break;
+                default:
+                    levelName.Text = ml.ml_string(532, "Normal");
+                    level = CompressionLevel.Normal;
+                    break;
+            }
+            // ReSharper disable once RedundantCast
+            if ((object)sender == compressionLevel && level == CompressionLevel.High &&
+                _compresssor.Level == CompressionLevel.High) {
+                // Runs only when the slider moves between 3 and 4 while the last run was already
+                // High. Setting Checked raises CheckedChanged, which re-enters here with the
+                // checkbox as sender.
+                cJoinWords.Checked = compressionLevel.Value == 4;
+            }
+            // JoinWords is set on the UI thread. Level is set in CompressHtml from the run
+            // argument.
+            _compresssor.JoinWords = cJoinWords.Checked;
+
+            _worker.Run(level, true);
+        }
+
+        /// <summary>
+        /// Level comes from the run argument, so the last run decides the level that bAccept_Click
+        /// later applies.
+        /// </summary>
+        private void CompressHtml(object sender, DoOperationEventArgs<CompressionLevel, string> e) {
+            _compresssor.Level = e.Argument;
+            e.Result = _compresssor.CompressHtml(_bodyHtml);
+        }
+
+        private void BeforeCompress(object sender, DoOperationEventArgs<CompressionLevel, string> e) {
+            loadingPicture.Visible = true;
+            loadingPicture.BringToFront();
+            previewWebBrowser.BodyHTML = String.Empty;
+        }
+
+        private void CompressCompleted(object sender1, OperationCompletedEventArgs<string> e1) {
+            // On failure or cancel, the loading picture stays up and the preview stays cleared.
+            if (!e1.Success || e1.Cancelled) return;
+
+            loadingPicture.Visible = false;
+            previewWebBrowser.BodyHTML = e1.Result;
+            // Shows no figure when either text is empty. Example: a 300-letter preview of a
+            // 1200-letter text shows 25%.
+            if (string.IsNullOrEmpty(previewWebBrowser.Text) ||
+                string.IsNullOrEmpty(_workspace.CurrentEditor.Text)) {
+                compressedSize.Text = String.Empty;
+            } else {
+                compressedSize.Text = string.Format(ml.ml_string(750, "{0} letras ({1}% del original)"),
+                    previewWebBrowser.Text.Length,
+                    Math.Round((double) previewWebBrowser.Text.Length/_workspace.CurrentEditor.TextLength*100));
+            }
+        }
+
+        /// <summary>
+        /// Applies the compressor's current level and join-words setting to the whole document.
+        /// Hiding the control box keeps the window open until the operation finishes.
+        /// </summary>
+        private void bAccept_Click(object sender, EventArgs e) {
+            ControlBox = false;
+            DoBackgroundOperation(ml.ml_string(749, "Comprimiendo texto..."),
+                delegate {DocumentTextCompression.CompressDocument(_workspace.CurrentDocument, _compresssor);},
+                delegate(object sender1, OperationCompletedEventArgs<object> args) {
+                    _workspace.CurrentEditor.UpdateText();
+                    Close();
+                });
+        }
+
+        private void bCancel_Click(object sender, EventArgs e) {Close();}
+
+        private void TextCompression_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e) {
+            // Stops any pending or running preview once the dialog closes.
+            if (_worker != null) _worker.Cancel();
+        }
+    }
+}
