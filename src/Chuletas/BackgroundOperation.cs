@@ -174,21 +174,21 @@ namespace Chuletas
 
             // A new worker per start. An older one is not awaited, and its completion arrives
             // flagged as cancelled.
+            // The operation of this start is captured now, so a later Run or Cancel can't hand
+            // this worker another operation or none.
+            DoOperationEventArgs<TArgument, TResult> operation = this._currentOperation;
             this._worker = new BackgroundWorker { WorkerSupportsCancellation = true };
             this._worker.DoWork += (sender1, e1) =>
                 {
-                    // Read on the worker thread when the work begins, not captured when Run was
-                    // called.
-                    DoOperationEventArgs<TArgument, TResult> ev = this._currentOperation;
-                    if (!ev.CancellationPending && this.DoWork != null)
+                    if (!operation.CancellationPending && this.DoWork != null)
                     {
-                        this.DoWork(this, ev);
+                        this.DoWork(this, operation);
                     }
 
-                    e1.Result = ev.Result;
+                    e1.Result = operation.Result;
                     // Copies the flag so completion reports a cancellation even if the DoWork
                     // handler never checked it.
-                    e1.Cancel = ev.CancellationPending;
+                    e1.Cancel = operation.CancellationPending;
                 };
 
             this._worker.RunWorkerCompleted += (sender1, e1) =>

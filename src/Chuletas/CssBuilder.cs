@@ -39,6 +39,14 @@ namespace Chuletas
         }
 
         /// <summary>
+        /// Añade propiedades a un selector CSS concreto.
+        /// </summary>
+        public void AddProperties(string selector, params string[] properties)
+        {
+            this.AddProperties(selector, (IEnumerable<string>)properties);
+        }
+
+        /// <summary>
         /// Añade una propiedad a un selector CSS concreto.
         /// </summary>
         public void AddProperty(string selector, string property)

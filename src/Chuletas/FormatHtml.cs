@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using HtmlAgilityPack;
 using System.Html;
-using System.Html.Web;
 using Chuletas.Web;
 
 namespace Chuletas
