@@ -190,7 +190,7 @@ namespace Chuletas.Tests
         public void RtfImportKeepsTextAndFormat()
         {
             string path = Path.Combine(_folder, "notes.rtf");
-            File.WriteAllText(path, @"{\rtf1\ansi\ansicpg1252{\fonttbl{\f0 Arial;}}\f0 Primera l\'ednea con {\b negrita}\par Segunda\u241?a\par}", Encoding.Default);
+            File.WriteAllText(path, @"{\rtf1\ansi\ansicpg1252{\fonttbl{\f0 Arial;}}\f0 Primera l\'ednea con {\b negrita}\par Segunda\u241?a\par}", Encoding.ASCII);
 
             Document doc = Document.Load(path);
 
