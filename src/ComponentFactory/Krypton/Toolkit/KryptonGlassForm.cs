@@ -94,7 +94,7 @@ namespace ComponentFactory.Krypton.Toolkit
             }
             if (!AllGlass)
             {
-                using (var back = new SolidBrush(KryptonManager.BackColor))
+                using (var back = new SolidBrush(BackColor))
                 {
                     e.Graphics.FillRectangle(back, ClientArea);
                 }
