@@ -19,7 +19,7 @@ namespace Chuletas
             if (!doc.ContainsMetadata("HtmlBeforeCompression"))
             {
                 doc.SetMetaData("HtmlBeforeCompression", txt);
-                doc.SetMetaData("TextAfterCompression", doc.Text);
+                doc.SetMetaData("TextAfterCompression", System.Html.HtmlUtilities.RemoveTags(doc.Text));
             }
         }
     }

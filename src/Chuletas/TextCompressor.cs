@@ -28,7 +28,6 @@ using System.IO;
 
 namespace Chuletas
 {
-    using UI;
     using System.Xml.Linq;
 
     /// <summary>
@@ -183,6 +182,10 @@ namespace Chuletas
             {
                 return text;
             }
+            if (_replacements == null)
+            {
+                LoadReplacements();
+            }
             if (LowerText)
             {
                 // Replacements match case-insensitively anyway. Lowering mainly fixes the case of
@@ -233,22 +236,17 @@ namespace Chuletas
                     {
                         var name = Path.GetFileNameWithoutExtension(file).ToLower();
                         lang.Add(name);
-                        // "gl" is listed whenever "es" exists, whether or not a gl.xml file is
-                        // present.
-                        if (name == "es")
-                        {
-                            lang.Add("gl");
-                        }
                     }
                 }
                 return lang.ToArray();
             }
         }
 
-        public static String CompressText(String text, CompressionLevel level)
+        public static String CompressText(String text, CompressionLevel level, String language = "es")
         {
             var sms = new TextCompressor();
             sms.Level = level;
+            sms.Language = language;
             return sms.CompressText(text);
         }
 

@@ -61,7 +61,7 @@ namespace Chuletas
 			if (nodes != null)
 			{
 				foreach (HtmlTextNode node in nodes)
-					node.InnerHtml = TextCase.DoTransformation(node.Text, transformation);
+					node.InnerHtml = HtmlDocument.HtmlEncode(TextCase.DoTransformation(HtmlEntity.DeEntitize(node.Text), transformation));
 			}
 		}
 

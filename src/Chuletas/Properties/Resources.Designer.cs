@@ -107,6 +107,11 @@ namespace Chuletas.Properties
             get { return ResourceManager.GetString("Office2007", resourceCulture); }
         }
 
+        internal static string quality_test
+        {
+            get { return ResourceManager.GetString("quality_test", resourceCulture); }
+        }
+
         internal static string WelcomeDocument
         {
             get { return ResourceManager.GetString("WelcomeDocument", resourceCulture); }

@@ -339,7 +339,7 @@ namespace System.Html
                 // "<!--[if gte mso 9]>...<![endif]-->", ends after removing just that node.
                 if (node is HtmlCommentNode)
                 {
-                    MatchCollection matches = _conditionalCommentRegex.Matches(node.InnerText);
+                    MatchCollection matches = _conditionalCommentRegex.Matches(((HtmlCommentNode)node).Comment);
 
                     foreach (Match match in matches)
                     {
@@ -378,11 +378,11 @@ namespace System.Html
                         // Convert URI to path
                         if (src.StartsWith("file:///", StringComparison.CurrentCultureIgnoreCase))
                         {
-                            src = src.Substring(8);
+                            src = Uri.UnescapeDataString(src.Substring(System.IO.Path.DirectorySeparatorChar == '/' ? 7 : 8));
                         }
                         else if (src.StartsWith("file://", StringComparison.CurrentCultureIgnoreCase))
                         {
-                            src = src.Substring(7);
+                            src = Uri.UnescapeDataString(src.Substring(7));
                         }
 
                         // Copy image to temp image path
@@ -445,7 +445,13 @@ namespace System.Html
                     // This must run before ProcessElementAttributes, which strips the mso-list
                     // style it relies on. Afterwards currentElement sits in a list rather than in
                     // this collection, yet the checks below still apply to it.
+                    int count = htmlNodeCollection.Count;
                     ProcessWordList(currentElement, htmlNodeCollection);
+                    // Appended to an earlier list, the element left its slot to the next sibling.
+                    if (htmlNodeCollection.Count < count)
+                    {
+                        i--;
+                    }
                 }
 
                 bool removeElement = true;
