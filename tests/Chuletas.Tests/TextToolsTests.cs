@@ -94,6 +94,7 @@ namespace Chuletas.Tests
             Assert.Equal(3, imgs.Count);
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(new Uri(imgs[0].GetAttributeValue("src", "")).LocalPath));
             Assert.Equal(new byte[] { 4, 5 }, File.ReadAllBytes(new Uri(imgs[1].GetAttributeValue("src", "")).LocalPath));
+            Assert.StartsWith("file://" + images, imgs[0].GetAttributeValue("src", ""));
             Assert.StartsWith("file://" + images, imgs[1].GetAttributeValue("src", ""));
             Assert.Equal("Esquema", imgs[1].GetAttributeValue("alt", ""));
             Assert.Equal("file:///no/such/file.png", imgs[2].GetAttributeValue("src", ""));
