@@ -27,11 +27,6 @@ namespace Chuletas
 
         private static readonly Regex SentenceRegex = new Regex(@"[^.!?…]+(?:[.!?…]+|$)", RegexOptions.Compiled);
 
-        public HtmlSummarizer()
-        {
-            Percent = 50;
-        }
-
         /// <summary>The share of the text to keep, 1 to 100 (in letters).</summary>
         public int Percent { get; set; }
 
