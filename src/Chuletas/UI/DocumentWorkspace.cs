@@ -82,7 +82,7 @@ namespace Chuletas.UI
 			set
 			{
 				sideNavigator.Visible = value;
-				if (ShowSideNavigator == false)
+				if (value == false)
 				{
 					// Ensures that the Front side is being edited when there is no sideNavigator
 					if (_editor != null)
@@ -229,6 +229,8 @@ namespace Chuletas.UI
 			// The entry is removed before clients are told, so Documents and GetEditorForDocument
 			// no longer return it inside DocumentClosed handlers.
 			_editors.Remove(editor.Document);
+			editor.Document.PropertyChanged -= this.DocumentPropertyChanged;
+			if (_editor == editor) { _editor = null; _document = null; }
 
 			// Alert clients
 			if (DocumentClosed != null) DocumentClosed(this, new EventArgs<Document>(editor.Document));

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Chuletas.UI;
+using ComponentFactory.Krypton.Docking;
+using ComponentFactory.Krypton.Navigator;
+using Xunit;
+
+namespace Chuletas.Tests
+{
+    /// <summary>The document editor on a Document, and the workspace of editors.</summary>
+    public class EditorTests
+    {
+        private static Document NewDocument(string front, string back = null)
+        {
+            return new Document { Text1 = front, Text2 = back, IsSaved = true };
+        }
+
+        private static TextBox CodeBox(Control editor)
+        {
+            return editor.Controls.OfType<TextBox>().Single();
+        }
+
+        [Fact]
+        public void EditorShowsTheDocumentText()
+        {
+            using (var editor = new DocumentEditor(NewDocument("<p>Hola <b>mundo</b></p>")))
+                Assert.Equal("<p>Hola <b>mundo</b></p>", editor.BodyHTML);
+        }
+
+        [Fact]
+        public void HtmlCodeEditsReachTheSideBeingEditedAndMarkTheDocumentUnsaved()
+        {
+            Document doc = NewDocument("<p>a</p>", "<p>b</p>");
+            using (var editor = new DocumentEditor(doc))
+            {
+                editor.HtmlCodeEditor = true;
+                Assert.Equal("<p>a</p>", CodeBox(editor).Text);
+                CodeBox(editor).Text = "<p>uno</p>";
+                Assert.Equal("<p>uno</p>", doc.Text1);
+                Assert.False(doc.IsSaved);
+
+                editor.EditingSide = DocumentSide.Back;
+                Assert.Equal("<p>b</p>", CodeBox(editor).Text);
+                CodeBox(editor).Text = "<p>dos</p>";
+                Assert.Equal("<p>dos</p>", doc.Text2);
+                Assert.Equal("<p>uno</p>", doc.Text1);
+
+                editor.HtmlCodeEditor = false;
+                Assert.Equal("<p>dos</p>", editor.BodyHTML);
+            }
+        }
+
+        [Fact]
+        public void SwitchingSidesKeepsEachSideText()
+        {
+            Document doc = NewDocument("<p>uno</p>", "<p>dos</p>");
+            using (var editor = new DocumentEditor(doc))
+            {
+                editor.EditingSide = DocumentSide.Back;
+                Assert.Equal("<p>dos</p>", editor.BodyHTML);
+                editor.BodyHTML = "<p>tres</p>";
+                editor.EditingSide = DocumentSide.Front;
+                Assert.Equal("<p>uno</p>", editor.BodyHTML);
+                editor.EditingSide = DocumentSide.Back;
+                Assert.Equal("<p>tres</p>", editor.BodyHTML);
+                Assert.Equal("<p>uno</p>", doc.Text1);
+                Assert.Equal("<p>tres</p>", doc.Text2);
+            }
+        }
+
+        [Fact]
+        public void TextIsThePlainTextAndTheSourceInHtmlCodeMode()
+        {
+            using (var editor = new DocumentEditor(NewDocument("<p>Hola <b>mundo</b></p><p>adi&oacute;s</p>")))
+            {
+                Assert.Contains("Hola mundo", editor.Text);
+                Assert.Contains("adiós", editor.Text);
+                Assert.DoesNotContain("<", editor.Text);
+                Assert.Equal(editor.Text.Length, editor.TextLength);
+                editor.HtmlCodeEditor = true;
+                Assert.Equal("<p>Hola <b>mundo</b></p><p>adi&oacute;s</p>", editor.Text);
+            }
+        }
+
+        [Fact]
+        public void CaseChangesAndInsertsReachTheBody()
+        {
+            Document doc = NewDocument("<p>Hola</p>");
+            using (var editor = new DocumentEditor(doc))
+            {
+                // As the ribbon's case buttons do when nothing is selected.
+                Assert.True(string.IsNullOrEmpty(editor.SelectedHTML));
+                editor.BodyHTML = TextCase.DoHtmlTransformation(editor.BodyHTML, CaseTransformation.AllUpper);
+                Assert.Equal("<p>HOLA</p>", doc.Text1);
+
+                editor.InsertHorizontalRule(false);
+                editor.InsertAbbreviation("Ab.", "Abreviatura", false);
+                editor.InsertQuote("Cita", false);
+                editor.InsertText("a < b", false);
+                editor.InsertTable(new Size(2, 3), "Tabla", true, Color.Black, false);
+                var html = new HtmlAgilityPack.HtmlDocument();
+                html.LoadHtml(doc.Text1);
+                Assert.StartsWith("<p>HOLA</p><hr /><abbr title=\"Abreviatura\">Ab.</abbr><blockquote>Cita</blockquote>a &lt; b<table", doc.Text1);
+                Assert.Equal("Tabla", html.DocumentNode.SelectSingleNode("//table/caption").InnerText);
+                Assert.Equal(3, html.DocumentNode.SelectNodes("//tr").Count);
+                Assert.Equal(2, html.DocumentNode.SelectNodes("//tr[1]/th").Count);
+                Assert.Equal(4, html.DocumentNode.SelectNodes("//td").Count);
+            }
+        }
+
+        [Fact]
+        public void UndoAndRedoStepThroughTheBodiesWithoutABrowserEngine()
+        {
+            Document doc = NewDocument("<p>a</p>");
+            using (var editor = new DocumentEditor(doc))
+            {
+                Assert.False(editor.CanUndo);
+                editor.InsertHorizontalRule(false);
+                Assert.True(editor.CanUndo);
+                editor.Undo();
+                Assert.Equal("<p>a</p>", doc.Text1);
+                Assert.True(editor.CanRedo);
+                editor.Redo();
+                Assert.Equal("<p>a</p><hr />", doc.Text1);
+            }
+        }
+
+        [Fact]
+        public void WorkspaceAddsSwitchesAndClosesDocumentsRaisingItsEvents()
+        {
+            using (var form = new Form())
+            using (var workspace = new DocumentWorkspace { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(workspace);
+                form.Show();
+                int changes = 0, sideChanges = 0;
+                bool cancelClose = true;
+                string externalFile = null;
+                workspace.DocumentChanged += delegate { changes++; };
+                workspace.SideChanging += delegate { sideChanges++; };
+                workspace.DocumentClosing += (sender, e) => e.Cancel = cancelClose;
+                workspace.LoadExternalFile += (sender, e) => externalFile = e.Data;
+
+                Document first = NewDocument("<p>uno</p>", "<p>detrás</p>"), second = NewDocument("<p>dos</p>");
+                DocumentEditor firstEditor = workspace.AddDocument(first);
+                workspace.AddDocument(second);
+                Assert.Same(second, workspace.CurrentDocument);
+                Assert.Equal(2, workspace.OpenDocuments);
+                Assert.Equal(2, changes);
+
+                var documents = (KryptonDocumentWorkspace)workspace.Workspace;
+                KryptonPage firstPage = documents.GetPageByTag(firstEditor);
+                ((KryptonNavigator)firstPage.Parent.Parent).SelectedPage = firstPage;
+                Assert.Same(firstEditor, workspace.CurrentEditor);
+                Assert.Equal(3, changes);
+
+                KryptonNavigator sides = workspace.Controls.OfType<KryptonNavigator>().Single();
+                sides.SelectedPage = sides.Pages[1];
+                Assert.Equal(1, sideChanges);
+                Assert.Equal("<p>detrás</p>", firstEditor.BodyHTML);
+
+                var data = new DataObject();
+                data.SetFileDropList(new StringCollection { "/tmp/apuntes.cht" });
+                firstEditor.DoDragDrop(data);
+                Assert.Equal("/tmp/apuntes.cht", externalFile);
+
+                Button close = AllControls(firstPage.Parent.Parent).OfType<Button>().Single(b => b.Text == "×" && b.Parent.Tag == firstPage);
+                close.PerformClick();
+                Assert.Equal(2, workspace.OpenDocuments);
+                cancelClose = false;
+                close.PerformClick();
+                Assert.Equal(1, workspace.OpenDocuments);
+                Assert.Same(second, workspace.CurrentDocument);
+                Assert.Equal(new[] { second }, workspace.Documents);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
