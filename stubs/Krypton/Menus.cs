@@ -52,6 +52,8 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public abstract class KryptonContextMenuItemBase : Component
     {
+        public object Tag { get; set; }
+
         internal abstract void AddTo(ToolStripItemCollection target, ToolStrip root);
 
         internal static void Fill(ToolStripItemCollection target, IEnumerable<KryptonContextMenuItemBase> items, ToolStrip root)

@@ -129,6 +129,70 @@ namespace Chuletas.Tests
         }
 
         [Fact]
+        public void SpellCheckModeMarksUnknownWordsKeepsTheTextAndNeedsADictionary()
+        {
+            Document doc = NewDocument("<p>La c&eacute;lula tiene nucleo</p>");
+            doc.Language = Web.WebLanguage.GetByValue("es");
+            using (var editor = new DocumentEditor(doc))
+            {
+                editor.SpellChecker = true;
+                Assert.True(editor.SpellChecker);
+                Assert.False(editor.CanFormatText);
+                Assert.Equal("<p>La c&eacute;lula tiene nucleo</p>", editor.BodyHTML);
+                string shown = editor.WebBrowser.BodyHTML;
+                Assert.Contains(">nucleo</span>", shown);
+                Assert.DoesNotContain(">célula</span>", shown);
+                editor.DisableModifiers();
+                Assert.Equal("<p>La c&eacute;lula tiene nucleo</p>", editor.WebBrowser.BodyHTML);
+
+                doc.Language = null;
+                editor.SpellChecker = true;
+                Assert.False(editor.SpellChecker);
+            }
+        }
+
+        [Fact]
+        public void LivePreviewRestoresTheFirstStateWhenUndone()
+        {
+            using (var editor = new DocumentEditor(NewDocument("<p>a</p>")))
+            {
+                object restored = null;
+                editor.StartLivePreview("Arial", state => restored = state);
+                editor.StartLivePreview("Verdana", state => restored = "segunda");
+                Assert.True(editor.IsInLivePreview);
+                editor.EndLivePreview(true);
+                Assert.Equal("Arial", restored);
+                Assert.False(editor.IsInLivePreview);
+
+                restored = null;
+                editor.StartLivePreview("Arial", state => restored = state);
+                editor.EndLivePreview(false);
+                Assert.Null(restored);
+            }
+        }
+
+        [Fact]
+        public void PasteModesInsertTheClipboardHtmlPlainOrWithoutFontSizes()
+        {
+            Document doc = NewDocument("");
+            using (var editor = new DocumentEditor(doc))
+            {
+                var operations = new System.Collections.Generic.List<Operation>();
+                editor.DoingOperation += (sender, e) => operations.Add(e.Data);
+                var data = new DataObject();
+                data.SetData(DataFormats.Html, "Version:0.9\r\n<html><body><!--StartFragment--><span style=\"font-size: 20pt; color: red\">Hola</span><!--EndFragment--></body></html>");
+                data.SetData(DataFormats.UnicodeText, "Hola <b>");
+                Clipboard.SetDataObject(data, true);
+
+                editor.Paste(PasteMode.IgnoreFontSizes);
+                Assert.Equal("<span style=\"color: red\">Hola</span>", doc.Text1);
+                editor.Paste(PasteMode.AsText);
+                Assert.EndsWith("Hola &lt;b&gt;", doc.Text1);
+                Assert.Equal(new[] { Operation.Pasting, Operation.None, Operation.Pasting, Operation.None }, operations.ToArray());
+            }
+        }
+
+        [Fact]
         public void WorkspaceAddsSwitchesAndClosesDocumentsRaisingItsEvents()
         {
             using (var form = new Form())

@@ -126,5 +126,125 @@ namespace Chuletas.Properties
         {
             get { return ResourceManager.GetString("Xuletas", resourceCulture); }
         }
+
+        internal static System.Drawing.Bitmap doc_preview
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("doc_preview", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap element_remove
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("element_remove", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_image
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_image", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_quote
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_quote", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_table
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_table", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_title_1
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_title_1", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_title_2
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_title_2", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_title_3
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_title_3", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_title_4
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_title_4", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_title_5
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_title_5", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap navigation_title_6
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("navigation_title_6", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap size_height
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("size_height", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap size_width
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("size_width", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_automatic_size
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_automatic_size", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_border_color
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_border_color", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_delete
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_delete", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_delete_column
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_delete_column", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_delete_row
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_delete_row", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_delete_table
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_delete_table", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_delete_table_nocontent
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_delete_table_nocontent", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_insert_column_left
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_insert_column_left", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_insert_column_right
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_insert_column_right", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_insert_row_begin
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_insert_row_begin", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap table_insert_row_end
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_insert_row_end", resourceCulture); }
+        }
     }
 }

@@ -107,7 +107,7 @@ namespace Chuletas.UI
 		/// </summary>
 		public void Update()
 		{
-			if (_editor != null)
+			if (_editor != null && _editor.WebBrowser.Document != null)
 			{
 				// Passing true cancels any build still running, so only the newest document
 				// snapshot fills the tree.

@@ -44,7 +44,7 @@ namespace Chuletas.UI
                 // The element is looked up lazily because UpdateContent clears it whenever the
                 // body HTML is replaced. If the template has no "text1" element, the value is
                 // dropped.
-                if (_textElement == null)
+                if (_textElement == null && _webBrowser.Document != null)
                 {
                     _textElement = _webBrowser.Document.GetElementById("text1");
                 }
@@ -93,6 +93,9 @@ namespace Chuletas.UI
             DocumentChanged(this, new PropertyChangedEventArgs("ContourBox"));
             DocumentChanged(this, new PropertyChangedEventArgs("FixedSize"));
             DocumentChanged(this, new PropertyChangedEventArgs("Size"));
+            DocumentChanged(this, new PropertyChangedEventArgs("BackColor"));
+            DocumentChanged(this, new PropertyChangedEventArgs("Zoom"));
+            DocumentChanged(this, new PropertyChangedEventArgs("Spacing"));
         }
 
         private void ContentChanged(Object sender, EventArgs e)
@@ -208,6 +211,7 @@ namespace Chuletas.UI
             }, _document.Spacing, MultiLang.ml.ml_string(601, "Desactivado")));
             bSize.Items.Add(UIHelpers.CreateKryptonMenuItems(Chuletas.DocumentSize.Available, delegate(KryptonContextMenuItem sender, DocumentSize value)
             {
+                _document.SizeUnit = SizeUnit.GetByCssName("cm");
                 _document.Size = value.Size;
             }, null, null));
             bTemplate.Items.Add(UIHelpers.CreateKryptonMenuItems(Chuletas.Template.Available, delegate(KryptonContextMenuItem sender, Template value)

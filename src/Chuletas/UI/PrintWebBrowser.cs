@@ -48,7 +48,7 @@ namespace Chuletas.UI
 
         private void UpdateContent()
         {
-            Document.Title = _document.Title;
+            base.Document.Title = _document.Title;
             BodyHTML = _generator.GenerateBodyHtml();
             Style =  _generator.GenerateStyle();
         }

@@ -121,7 +121,7 @@ namespace Chuletas.UI
 		private void bInsertRowBegin_Click(object sender, EventArgs e)
 		{
 			// Add at the beginning
-			_table.InsertRow(1);
+			_table.InsertRow(0);
 		}
 
 		private void bInsertColumnLeft_Click(object sender, EventArgs e)
@@ -141,7 +141,7 @@ namespace Chuletas.UI
 			string rawIndex = KryptonInputBox.Show(MultiLang.ml.ml_string(748, "Por favor, indica el índice de la fila que quieres borrar."), MultiLang.ml.ml_string(747, "Borrar fila"));
 			int index;
 			// Non-numeric or empty input only shows a message and deletes nothing.
-			if (!int.TryParse(rawIndex, out index)) {
+			if (!int.TryParse(rawIndex, out index) || index < 1) {
 				KryptonMessageBox.Show(MultiLang.ml.ml_string(744, "El valor introducido no es un número válido."));
 				return;
 			}
@@ -153,7 +153,7 @@ namespace Chuletas.UI
 		{
 			string rawIndex = KryptonInputBox.Show(MultiLang.ml.ml_string(746, "Por favor, indica el índice de la columna que quieres borrar."), MultiLang.ml.ml_string(745, "Borrar columna"));
 			int index;
-			if (!int.TryParse(rawIndex, out index)) {
+			if (!int.TryParse(rawIndex, out index) || index < 1) {
 				KryptonMessageBox.Show(MultiLang.ml.ml_string(744, "El valor introducido no es un número válido."));
 				return;
 			}

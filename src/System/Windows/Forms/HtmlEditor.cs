@@ -915,7 +915,7 @@ namespace System.Windows.Forms
             {
                 string html = HtmlFragment(data.GetData(DataFormats.Html) as string ?? string.Empty);
                 if (mode == PasteMode.IgnoreFontSizes)
-                    html = Regex.Replace(html, @"font-size\s*:[^;""'>]*;?|(?<=<font\b[^>]*)\s+size\s*=\s*[""']?[^\s""'>]*[""']?", "", RegexOptions.IgnoreCase);
+                    html = Regex.Replace(html, @"font-size\s*:[^;""'>]*;?\s*|(?<=<font\b[^>]*)\s+size\s*=\s*[""']?[^\s""'>]*[""']?", "", RegexOptions.IgnoreCase);
                 InsertHtml(html, false);
             }
             else if (data.GetDataPresent(DataFormats.UnicodeText) || data.GetDataPresent(DataFormats.Text))

@@ -29,9 +29,9 @@ namespace System.Windows.Forms
         if (src.StartsWith("file://", StringComparison.CurrentCultureIgnoreCase))
         {
           src = src.Substring(7);
-          if (src.StartsWith(@"/"))
+          if (src.StartsWith(@"/") && Path.DirectorySeparatorChar == '\\')
             src = src.Substring(1);
-          return HttpUtility.UrlDecode(src);
+          return Uri.UnescapeDataString(src);
         }
         return src;
       }
@@ -71,15 +71,15 @@ namespace System.Windows.Forms
           case ImagePosition.FloatLeft:
             // The style is appended, not replaced, so a later float value overrides an earlier
             // one.
-            _element.Style += ";float:left;";
+            SetStyle("float", "left");
             break;
 
           case ImagePosition.FloatRight:
-            _element.Style += ";float:right;";
+            SetStyle("float", "right");
             break;
 
           case ImagePosition.Inline:
-            _element.Style += ";float:none;";
+            SetStyle("float", "none");
             break;
         }
       }

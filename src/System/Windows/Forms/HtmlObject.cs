@@ -74,6 +74,13 @@ namespace System.Windows.Forms
             OnDeleteElement();
         }
 
+        /// <summary>Takes the element away and keeps its content in its place.</summary>
+        public void DeleteKeepingContent()
+        {
+            _element.OuterHtml = _element.InnerHtml;
+            OnDeleteElement();
+        }
+
         protected void OnDeleteElement()
         {
             _editor.NotifyContentChanged();
@@ -152,13 +159,6 @@ namespace System.Windows.Forms
         {
             get { return _element.InnerText; }
             set { _element.InnerText = value; _editor.NotifyContentChanged(); }
-        }
-
-        /// <summary>Takes the link away and keeps its text.</summary>
-        public void RemoveLink()
-        {
-            _element.OuterHtml = _element.InnerHtml;
-            OnDeleteElement();
         }
     }
 

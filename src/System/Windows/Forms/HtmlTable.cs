@@ -113,7 +113,7 @@ namespace System.Windows.Forms
     public void InsertRow(int index = -1)
     {
       // insertRow doesn't automatically create cells, so we have to do that programatically.
-      var row = _editor.FindElementByDomObject(_element.InvokeMember("insertRow"));
+      var row = _editor.FindElementByDomObject(_element.InvokeMember("insertRow", index));
       if (row != null)
       {
         // The cell count of the first row sets the width of the new row, counting th and td

@@ -198,7 +198,7 @@ string.Format(
         {
             get
             {
-                return Document.Body.InnerText;
+                return IsInitialized ? Document.Body.InnerText : System.Html.HtmlUtilities.RemoveTagsFormat(_body);
             }
             set
             {
