@@ -539,7 +539,7 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         public KryptonTextBox()
         {
-            ButtonSpecs = ButtonSpecAny.Host(this);
+            ButtonSpecs = ButtonSpecAny.HostOver(this);
         }
 
         public KryptonList<ButtonSpecAny> ButtonSpecs { get; private set; }
@@ -586,11 +586,11 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public class ColorStrings
     {
-        public string MoreColors { get; set; } = "More Colors...";
-        public string NoColor { get; set; } = "No Color";
-        public string RecentColors { get; set; } = "Recent Colors";
-        public string StandardColors { get; set; } = "Standard Colors";
-        public string ThemeColors { get; set; } = "Theme Colors";
+        public string MoreColors { get; set; } = "Más colores...";
+        public string NoColor { get; set; } = "Sin color";
+        public string RecentColors { get; set; } = "Colores recientes";
+        public string StandardColors { get; set; } = "Colores estándar";
+        public string ThemeColors { get; set; } = "Colores del tema";
     }
 
     /// <summary>

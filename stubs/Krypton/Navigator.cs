@@ -261,8 +261,16 @@ namespace ComponentFactory.Krypton.Navigator
             var title = new Button { AutoSize = true, FlatStyle = FlatStyle.Flat, Margin = Padding.Empty, TextImageRelation = TextImageRelation.ImageBeforeText };
             title.FlatAppearance.BorderSize = 0;
             title.Click += delegate { SelectedPage = page; };
-            var close = new Button { Text = "×", Width = 20, Height = 20, FlatStyle = FlatStyle.Flat, Margin = new Padding(0, 2, 0, 0) };
+            var close = new Button { Width = 18, Height = 18, FlatStyle = FlatStyle.Flat, Margin = new Padding(0, 3, 2, 0), TabStop = false };
             close.FlatAppearance.BorderSize = 0;
+            close.Paint += (s, e) =>
+            {
+                using (var pen = new Pen(Color.DimGray, 2))
+                {
+                    e.Graphics.DrawLine(pen, 5, 5, 12, 12);
+                    e.Graphics.DrawLine(pen, 12, 5, 5, 12);
+                }
+            };
             close.Click += delegate { if (CloseClicked != null) CloseClicked(this, new PageEventArgs(page)); };
             tab.Controls.Add(title);
             tab.Controls.Add(close);

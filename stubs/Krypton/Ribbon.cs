@@ -28,7 +28,6 @@ namespace ComponentFactory.Krypton.Ribbon
     {
         public static readonly ToolTip Tips = new ToolTip();
         public static readonly Color Checked = Color.FromArgb(255, 214, 140);
-        public static readonly Color Header = Color.FromArgb(191, 213, 240);
         public const int BodyHeight = 100;
         public const int HeaderHeight = 28;
 
@@ -179,7 +178,10 @@ namespace ComponentFactory.Krypton.Ribbon
         private string _toolTipBody;
         private GroupItemSize _size = GroupItemSize.Large;
 
-        internal abstract Control Control { get; }
+        /// <summary>
+        /// The WinForms control that shows the item in its group.
+        /// </summary>
+        protected internal abstract Control Control { get; }
 
         /// <summary>
         /// The size the container gives the item.
@@ -279,7 +281,7 @@ namespace ComponentFactory.Krypton.Ribbon
             Items = new KryptonList<KryptonRibbonGroupItem>(item => Arrange(), item => Arrange());
         }
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _panel; }
         }
@@ -318,7 +320,7 @@ namespace ComponentFactory.Krypton.Ribbon
             Items = new KryptonList<KryptonRibbonGroupItem>(item => Arrange(), item => Arrange());
         }
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _panel; }
         }
@@ -361,7 +363,7 @@ namespace ComponentFactory.Krypton.Ribbon
             }, item => _panel.Controls.Remove(item.Control));
         }
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _panel; }
         }
@@ -373,7 +375,7 @@ namespace ComponentFactory.Krypton.Ribbon
     {
         private readonly Label _line = new Label { AutoSize = false, Width = 2, Height = 66, BorderStyle = BorderStyle.Fixed3D, Margin = new Padding(3) };
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _line; }
         }
@@ -384,7 +386,7 @@ namespace ComponentFactory.Krypton.Ribbon
         private readonly Label _label = new Label { AutoSize = true, Margin = new Padding(2, 5, 2, 2), BackColor = Color.Transparent, ImageAlign = ContentAlignment.MiddleLeft };
         private Image _imageSmall;
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _label; }
         }
@@ -431,7 +433,7 @@ namespace ComponentFactory.Krypton.Ribbon
         public event EventHandler Click;
         public event PropertyChangedEventHandler PropertyChanged;
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _button; }
         }
@@ -613,7 +615,7 @@ namespace ComponentFactory.Krypton.Ribbon
 
         public event EventHandler CheckedChanged;
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _box; }
         }
@@ -631,21 +633,12 @@ namespace ComponentFactory.Krypton.Ribbon
         }
     }
 
-    internal static class ControlExtensions
-    {
-        public static int BoxWidth(Size minimum, Size maximum, int preferred)
-        {
-            int width = Math.Max(minimum.Width, preferred);
-            return maximum.Width > 0 ? Math.Min(width, maximum.Width) : width;
-        }
-    }
-
     /// <summary>
     /// Base of the ribbon's edit boxes: the box and its button specs share a panel.
     /// </summary>
     public abstract class KryptonRibbonGroupBox : KryptonRibbonGroupItem
     {
-        private readonly Panel _panel = new Panel { Height = 23, Margin = new Padding(2), BackColor = Color.Transparent };
+        private readonly Panel _panel = new Panel { Height = 23, Margin = new Padding(2, 1, 2, 1), BackColor = Color.Transparent };
         private Size _minimumSize;
         private Size _maximumSize;
 
@@ -657,7 +650,7 @@ namespace ComponentFactory.Krypton.Ribbon
             Resize();
         }
 
-        internal override Control Control
+        protected internal override Control Control
         {
             get { return _panel; }
         }
@@ -687,7 +680,8 @@ namespace ComponentFactory.Krypton.Ribbon
 
         private void Resize()
         {
-            _panel.Width = ControlExtensions.BoxWidth(_minimumSize, _maximumSize, 121);
+            int width = Math.Max(_minimumSize.Width, 121);
+            _panel.Width = _maximumSize.Width > 0 ? Math.Min(width, _maximumSize.Width) : width;
         }
     }
 
@@ -703,7 +697,7 @@ namespace ComponentFactory.Krypton.Ribbon
         {
             _combo = combo;
             _combo.SelectedIndexChanged += (s, e) => { if (SelectedIndexChanged != null) SelectedIndexChanged(this, e); };
-            _combo.TextChanged += (s, e) => { if (TextUpdate != null) TextUpdate(this, e); };
+            _combo.TextUpdate += (s, e) => { if (TextUpdate != null) TextUpdate(this, e); };
             _combo.DropDownClosed += (s, e) => { if (DropDownClosed != null) DropDownClosed(this, e); };
         }
 
@@ -869,9 +863,22 @@ namespace ComponentFactory.Krypton.Ribbon
         public Label Caption { get; private set; }
         public Button Launcher { get; private set; }
 
+        public bool ShowLauncher
+        {
+            get { return _showLauncher; }
+            set
+            {
+                Launcher.Visible = _showLauncher = value;
+                Size = GetPreferredSize(Size.Empty);
+                PerformLayout();
+            }
+        }
+
+        private bool _showLauncher = true;
+
         public override Size GetPreferredSize(Size proposedSize)
         {
-            int caption = TextRenderer.MeasureText(Caption.Text, Caption.Font).Width + (Launcher.Visible ? 20 : 4);
+            int caption = TextRenderer.MeasureText(Caption.Text, Caption.Font).Width + (_showLauncher ? 20 : 4);
             return new Size(Math.Max(Items.PreferredSize.Width + 6, caption), RibbonLook.BodyHeight - 6);
         }
 
@@ -879,7 +886,7 @@ namespace ComponentFactory.Krypton.Ribbon
         {
             base.OnLayout(e);
             Items.Location = new Point(3, 1);
-            Caption.Bounds = new Rectangle(0, Height - 18, Width - (Launcher.Visible ? 16 : 0), 18);
+            Caption.Bounds = new Rectangle(0, Height - 18, Width - (_showLauncher ? 16 : 0), 18);
             Launcher.Bounds = new Rectangle(Width - 17, Height - 17, 16, 16);
         }
 
@@ -896,6 +903,8 @@ namespace ComponentFactory.Krypton.Ribbon
     public class KryptonRibbonGroup : Component
     {
         private readonly GroupPanel _panel = new GroupPanel();
+        private bool _showLauncher = true;
+        private bool _visible = true;
         private string _textLine1 = "";
         private string _textLine2 = "";
 
@@ -916,12 +925,8 @@ namespace ComponentFactory.Krypton.Ribbon
 
         public bool DialogBoxLauncher
         {
-            get { return _panel.Launcher.Visible; }
-            set
-            {
-                _panel.Launcher.Visible = value;
-                _panel.Size = _panel.GetPreferredSize(Size.Empty);
-            }
+            get { return _showLauncher; }
+            set { _panel.ShowLauncher = _showLauncher = value; }
         }
 
         public Image Image { get; set; }
@@ -930,8 +935,8 @@ namespace ComponentFactory.Krypton.Ribbon
 
         public bool Visible
         {
-            get { return _panel.Visible; }
-            set { _panel.Visible = value; }
+            get { return _visible; }
+            set { _panel.Visible = _visible = value; }
         }
 
         public string TextLine1
@@ -1115,7 +1120,7 @@ namespace ComponentFactory.Krypton.Ribbon
         public string AppButtonKeyTip { get; set; }
         public string CustomizeQuickAccessToolbar { get; set; }
         public string Minimize { get; set; }
-        public string RecentDocuments { get; set; } = "Recent Documents";
+        public string RecentDocuments { get; set; } = "Documentos recientes";
         public string ShowAboveRibbon { get; set; }
         public string ShowBelowRibbon { get; set; }
         public string ShowQATAboveRibbon { get; set; }
@@ -1166,9 +1171,11 @@ namespace ComponentFactory.Krypton.Ribbon
 
         public bool AppButtonVisible
         {
-            get { return _button.Visible; }
-            set { _button.Visible = value; }
+            get { return _visible; }
+            set { _button.Visible = _visible = value; }
         }
+
+        private bool _visible = true;
     }
 
     /// <summary>
@@ -1323,7 +1330,7 @@ namespace ComponentFactory.Krypton.Ribbon
             if (RibbonAppButton.AppButtonRecentDocs.Count > 0)
             {
                 menu.Items.Add(new ToolStripSeparator());
-                menu.Items.Add(new ToolStripLabel(RibbonStrings.RecentDocuments) { Font = new Font(menu.Font, FontStyle.Bold) });
+                menu.Items.Add(new ToolStripLabel(RibbonStrings.RecentDocuments ?? "Documentos recientes") { Font = new Font(menu.Font, FontStyle.Bold) });
                 foreach (KryptonRibbonRecentDoc doc in RibbonAppButton.AppButtonRecentDocs)
                 {
                     KryptonRibbonRecentDoc d = doc;

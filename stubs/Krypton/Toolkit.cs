@@ -119,14 +119,14 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         public static readonly GlobalStrings Strings = new GlobalStrings();
 
-        public string Abort { get; set; } = "Abort";
-        public string Cancel { get; set; } = "Cancel";
-        public string Close { get; set; } = "Close";
-        public string Ignore { get; set; } = "Ignore";
+        public string Abort { get; set; } = "Abortar";
+        public string Cancel { get; set; } = "Cancelar";
+        public string Close { get; set; } = "Cerrar";
+        public string Ignore { get; set; } = "Ignorar";
         public string No { get; set; } = "No";
-        public string OK { get; set; } = "OK";
-        public string Retry { get; set; } = "Retry";
-        public string Yes { get; set; } = "Yes";
+        public string OK { get; set; } = "Aceptar";
+        public string Retry { get; set; } = "Reintentar";
+        public string Yes { get; set; } = "Sí";
     }
 
     /// <summary>
@@ -136,6 +136,7 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         private readonly FlowLayoutPanel _buttons;
         private readonly TableLayoutPanel _body;
+        private int _row;
 
         public MessageDialog(string caption, MessageBoxIcon icon)
         {
@@ -175,8 +176,13 @@ namespace ComponentFactory.Krypton.Toolkit
             if (string.IsNullOrEmpty(text)) return null;
             var label = new Label { Text = text, AutoSize = true, MaximumSize = new Size(420, 0), Margin = new Padding(6) };
             if (bold) label.Font = new Font(Font.FontFamily, Font.Size + 2, FontStyle.Bold);
-            _body.Controls.Add(label, 1, _body.Controls.Count);
+            _body.Controls.Add(label, 1, _row++);
             return label;
+        }
+
+        public void AddControl(Control control)
+        {
+            _body.Controls.Add(control, 1, _row++);
         }
 
         public void AddLink(string text, MessageBoxIcon icon, EventHandler clicked)
@@ -184,7 +190,7 @@ namespace ComponentFactory.Krypton.Toolkit
             if (string.IsNullOrEmpty(text)) return;
             var link = new LinkLabel { Text = text, AutoSize = true, Margin = new Padding(6) };
             link.LinkClicked += (s, e) => { if (clicked != null) clicked(this, EventArgs.Empty); };
-            _body.Controls.Add(link, 1, _body.Controls.Count);
+            _body.Controls.Add(link, 1, _row++);
         }
 
         public void AddButton(string text, DialogResult result, bool isDefault = false)
@@ -274,10 +280,7 @@ namespace ComponentFactory.Krypton.Toolkit
         None = 0,
         OK = 1,
         Yes = 2,
-        No = 4,
-        Cancel = 8,
-        Retry = 16,
-        Close = 32
+        No = 4
     }
 
     public class KryptonTaskDialog : Component
@@ -303,14 +306,15 @@ namespace ComponentFactory.Krypton.Toolkit
                 dialog.AddText(FooterText);
                 dialog.AddLink(FooterHyperlink, FooterIcon, (s, e) => { if (FooterHyperlinkClicked != null) FooterHyperlinkClicked(this, e); });
                 dialog.ControlBox = AllowDialogClose;
-                var order = new[] { TaskDialogButtons.Close, TaskDialogButtons.Cancel, TaskDialogButtons.Retry, TaskDialogButtons.No, TaskDialogButtons.Yes, TaskDialogButtons.OK };
-                var results = new[] { DialogResult.Cancel, DialogResult.Cancel, DialogResult.Retry, DialogResult.No, DialogResult.Yes, DialogResult.OK };
+                // The flow runs right to left, so the buttons are added last first.
+                var order = new[] { TaskDialogButtons.No, TaskDialogButtons.Yes, TaskDialogButtons.OK };
+                var results = new[] { DialogResult.No, DialogResult.Yes, DialogResult.OK };
+                int first = Array.FindLastIndex(order, b => (CommonButtons & b) != 0);
                 for (int i = 0; i < order.Length; i++)
                 {
                     if ((CommonButtons & order[i]) != 0)
                     {
-                        string text = order[i] == TaskDialogButtons.Close ? GlobalStrings.Strings.Close : MessageDialog.Caption(results[i]);
-                        dialog.AddButton(text, results[i]);
+                        dialog.AddButton(MessageDialog.Caption(results[i]), results[i], i == first);
                     }
                 }
                 if (owner == null) dialog.StartPosition = FormStartPosition.CenterScreen;
@@ -332,7 +336,7 @@ namespace ComponentFactory.Krypton.Toolkit
             {
                 dialog.AddText(prompt);
                 var box = new TextBox { Width = 300, Margin = new Padding(6) };
-                dialog.Controls[0].Controls.Add(box);
+                dialog.AddControl(box);
                 dialog.AddButton(GlobalStrings.Strings.Cancel, DialogResult.Cancel);
                 dialog.AddButton(GlobalStrings.Strings.OK, DialogResult.OK, true);
                 dialog.StartPosition = FormStartPosition.CenterScreen;
@@ -495,6 +499,35 @@ namespace ComponentFactory.Krypton.Toolkit
                 spec.Button.Width = 22;
                 host.Controls.Add(spec.Button);
             }, spec => host.Controls.Remove(spec.Button));
+        }
+
+        /// <summary>
+        /// Text boxes cannot hold child controls, so the specs' buttons go on the box's parent,
+        /// over the box's right edge, and follow the box when it moves.
+        /// </summary>
+        internal static KryptonList<ButtonSpecAny> HostOver(TextBoxBase box)
+        {
+            KryptonList<ButtonSpecAny> specs = null;
+            Action place = () =>
+            {
+                int x = box.Right - 1;
+                for (int i = specs.Count - 1; i >= 0; i--)
+                {
+                    Button button = specs[i].Button;
+                    x -= button.Width;
+                    button.SetBounds(x, box.Top + 1, button.Width, box.Height - 2);
+                    if (box.Parent != null && button.Parent != box.Parent) box.Parent.Controls.Add(button);
+                    button.BringToFront();
+                }
+            };
+            specs = new KryptonList<ButtonSpecAny>(spec => place(), spec =>
+            {
+                if (spec.Button.Parent != null) spec.Button.Parent.Controls.Remove(spec.Button);
+            });
+            box.ParentChanged += (s, e) => place();
+            box.LocationChanged += (s, e) => place();
+            box.SizeChanged += (s, e) => place();
+            return specs;
         }
     }
 }
