@@ -231,7 +231,7 @@ namespace Chuletas.Tests
                 firstEditor.DoDragDrop(data);
                 Assert.Equal("/tmp/apuntes.cht", externalFile);
 
-                Button close = AllControls(firstPage.Parent.Parent).OfType<Button>().Single(b => b.Text == "×" && b.Parent.Tag == firstPage);
+                Button close = AllControls(firstPage.Parent.Parent).OfType<Button>().Last(b => b.Parent.Tag == firstPage);
                 close.PerformClick();
                 Assert.Equal(2, workspace.OpenDocuments);
                 cancelClose = false;
