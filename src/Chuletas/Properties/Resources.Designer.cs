@@ -246,5 +246,90 @@ namespace Chuletas.Properties
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("table_insert_row_end", resourceCulture); }
         }
+
+        internal static System.Drawing.Bitmap doc_properties
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("doc_properties", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_automatic_size
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_automatic_size", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_delete
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_delete", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_open
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_open", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_position
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_position", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_position_inline
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_position_inline", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_position_left
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_position_left", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_position_right
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_position_right", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_replace
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_replace", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_restore
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_restore", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_rotate
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_rotate", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_rotate_90left
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_rotate_90left", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_rotate_90right
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_rotate_90right", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_rotate_horizontal_flip
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_rotate_horizontal_flip", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_rotate_vertical_flip
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_rotate_vertical_flip", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap image_save
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("image_save", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap insert_formula
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("insert_formula", resourceCulture); }
+        }
     }
 }
