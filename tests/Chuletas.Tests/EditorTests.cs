@@ -48,8 +48,12 @@ namespace Chuletas.Tests
                 Assert.Equal("<p>dos</p>", doc.Text2);
                 Assert.Equal("<p>uno</p>", doc.Text1);
 
+                CodeBox(editor).Select(0, 0);
+                editor.InsertHorizontalRule(false);
+                Assert.Equal("<hr /><p>dos</p>", doc.Text2);
+
                 editor.HtmlCodeEditor = false;
-                Assert.Equal("<p>dos</p>", editor.BodyHTML);
+                Assert.Equal("<hr /><p>dos</p>", editor.BodyHTML);
             }
         }
 
@@ -189,6 +193,23 @@ namespace Chuletas.Tests
                 editor.Paste(PasteMode.AsText);
                 Assert.EndsWith("Hola &lt;b&gt;", doc.Text1);
                 Assert.Equal(new[] { Operation.Pasting, Operation.None, Operation.Pasting, Operation.None }, operations.ToArray());
+            }
+        }
+
+        [Fact]
+        public void FindSelectsTheNextMatchInHtmlCodeMode()
+        {
+            using (var editor = new DocumentEditor(NewDocument("<p>Casa casas casa</p>")))
+            {
+                editor.HtmlCodeEditor = true;
+                Assert.True(editor.FindString("casa", false, true, false));
+                Assert.Equal(3, CodeBox(editor).SelectionStart);
+                Assert.True(editor.FindString("casa", true, true, false));
+                Assert.Equal(14, CodeBox(editor).SelectionStart);
+                Assert.True(editor.FindString("casa", false, false, true));
+                Assert.Equal(8, CodeBox(editor).SelectionStart);
+                Assert.Equal("casa", editor.SelectedText);
+                Assert.False(editor.FindString("perro", false, false, false));
             }
         }
 

@@ -15,7 +15,7 @@ namespace Chuletas.UI
             {
                 page.Text = this.DockTitle;
                 page.TextTitle = this.DockTitle;               
-                page.ImageSmall = GetThumbnail(this.DockIcon, 16, 16);
+                page.ImageSmall = this.DockIcon == null ? null : GetThumbnail(this.DockIcon, 16, 16);
             }
         }
 

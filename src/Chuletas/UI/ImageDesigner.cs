@@ -121,7 +121,7 @@ namespace Chuletas.UI
             {
                 // Uses the codec picked in the dialog. Null encoder parameters leave that codec's
                 // defaults.
-                _image.Image.Save(saveImageDialog.FileName, imageFormat, null);
+                using (Image image = _image.Image) image.Save(saveImageDialog.FileName, imageFormat, null);
             }
         }
 
