@@ -109,10 +109,14 @@ namespace Microsoft.Office.Interop.Word
             return null;
         }
 
+        /// <summary>
+        /// Runs one conversion in a profile of its own: an office still running with a shared
+        /// profile would take the request over and answer with its own document.
+        /// </summary>
         internal static void Run(string arguments)
         {
-            string profile = new Uri(Path.Combine(Path.GetTempPath(), "soffice-profile")).AbsoluteUri;
-            var info = new ProcessStartInfo(Find(), "-env:UserInstallation=" + profile + " " + arguments)
+            string profile = Path.Combine(Path.GetTempPath(), "soffice-profile-" + Guid.NewGuid().ToString("N"));
+            var info = new ProcessStartInfo(Find(), "-env:UserInstallation=" + new Uri(profile).AbsoluteUri + " " + arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -123,6 +127,13 @@ namespace Microsoft.Office.Interop.Word
                 process.StandardOutput.ReadToEnd();
                 process.StandardError.ReadToEnd();
                 process.WaitForExit();
+            }
+            try
+            {
+                Directory.Delete(profile, true);
+            }
+            catch (IOException)
+            {
             }
         }
     }
