@@ -88,4 +88,9 @@ namespace System
             get { return this._userState; }
         }
     }
+
+    /// <summary>
+    /// Represents the method that handles a ProgressChanged event with data of type T.
+    /// </summary>
+    internal delegate void ProgressChangedEventHandler<T>(object sender, ProgressChangedEventArgs<T> e);
 }

@@ -80,7 +80,7 @@ namespace Server
             var scores = CommonWords.Select(l => new { Language = l.Key, Hits = words.Count(l.Value.Contains) })
                 .OrderByDescending(s => s.Hits).ToArray();
             confidence = words.Length == 0 ? 0 : Math.Round((double)scores[0].Hits / words.Length, 2);
-            reliable = scores[0].Hits >= 2 * scores[1].Hits;
+            reliable = confidence >= 0.3 && scores[0].Hits > scores[1].Hits;
             return scores[0].Hits == 0 ? null : scores[0].Language;
         }
 

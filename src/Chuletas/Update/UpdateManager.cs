@@ -169,7 +169,7 @@ namespace Chuletas.Update
                 if (e.Cancelled)
                     throw new Exception(ml.ml_string(770, "La descarga ha sido cancelada"));
                 Process.Start(e.UserState.ToString());
-                for (int i = 0; i < Application.OpenForms.Count; i++)
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                     Application.OpenForms[i].Close();
             }
             catch (Exception ex)
