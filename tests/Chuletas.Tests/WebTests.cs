@@ -1,5 +1,7 @@
 using System;
+using System.Net;
 using System.Threading;
+using Chuletas.Web;
 using Google.Translator;
 using Xunit;
 
@@ -57,6 +59,108 @@ namespace Chuletas.Tests
             Assert.False(result.Error, result.ErrorString);
             Assert.Equal("<p>The <b>grande</b> perro y the pequeño gato</p>", result.TranslatedText);
             Assert.Equal("en", result.DetectedLanguage.ISO);
+        }
+
+        private static Document Sheet(string title, string text)
+        {
+            return new Document { Title = title, Subject = WebSubject.GetByValue(6), Course = WebCourse.GetByValue(4), Language = WebLanguage.GetByValue("es"), Text1 = text };
+        }
+
+        private const string LongText = "<p>Las <b>mitocondrias</b> producen la energía de la célula mediante la respiración celular; tienen doble membrana y su propio ADN circular.</p>";
+
+        private static WebDocument[] Search(string text)
+        {
+            var sync = new WebSync();
+            AsyncCompletedEventArgs<WebDocument[]> found = Wait<AsyncCompletedEventArgs<WebDocument[]>>(done => { sync.SearchCompleted += (s, e) => done(e); sync.Search(text); });
+            Assert.Null(found.Error);
+            return found.UserState;
+        }
+
+        private static UploadDocumentCompletedEventArgs Upload(Document doc)
+        {
+            var queue = new UploadQueue();
+            return Wait<UploadDocumentCompletedEventArgs>(done => { queue.UploadCompleted += (s, e) => done(e); queue.UploadDocument(doc); });
+        }
+
+        [Fact]
+        public void SearchFindsTheMatchingDocumentsAndOneDownloadsIntoADocument()
+        {
+            WebDocument found = Assert.Single(Search("leyes FUERZA"));
+            Assert.Equal("Leyes de Newton", found.Title);
+            Assert.Empty(Search("leyes ortografía"));
+
+            var sync = new WebSync();
+            AsyncCompletedEventArgs<Document> loaded = Wait<AsyncCompletedEventArgs<Document>>(done => { sync.DownloadCompleted += (s, e) => done(e); sync.Download(found); });
+
+            Assert.Null(loaded.Error);
+            Assert.Equal("Leyes de Newton", loaded.UserState.Title);
+            Assert.Equal(7, loaded.UserState.Subject.Value);
+            Assert.Contains("Inercia", loaded.UserState.Text1);
+            Assert.Contains("Inercia", loaded.UserState.GetMetaData("OriginalText"));
+        }
+
+        [Fact]
+        public void AnUploadIsStoredAndASecondOneOfTheSameTitleUpdatesIt()
+        {
+            UploadDocumentCompletedEventArgs sent = Upload(Sheet("Mitocondrias", LongText));
+
+            Assert.Null(sent.Error);
+            Assert.StartsWith("http://www.library.example/", sent.DocumentUrl);
+            Assert.Equal("Mitocondrias", Assert.Single(Search("mitocondrias")).Title);
+
+            var updated = (UploadDocumentException)Upload(Sheet("Mitocondrias", LongText + "<p>Se heredan de la madre.</p>")).Error;
+            Assert.Equal(ErrorType.DocumentUpdated, updated.ErrorType);
+            Assert.Equal(sent.DocumentUrl, updated.Metadata);
+            Assert.Single(Search("heredan"));
+        }
+
+        [Fact]
+        public void RejectedUploadsComeBackWithTheirReason()
+        {
+            Document untitled = Sheet("", "<p>Los ribosomas sintetizan proteínas a partir del ARN mensajero leído codón a codón, en el citoplasma o en el retículo.</p>");
+            var empty = (UploadDocumentException)Upload(untitled).Error;
+            Assert.Equal(ErrorType.EmptyField, empty.ErrorType);
+            Assert.Equal("titulo", empty.Metadata);
+            untitled.Title = "Ribosomas";
+            Assert.Null(Upload(untitled).Error);
+
+            var copy = (UploadDocumentException)Upload(Sheet("Mis leyes", "<p>Las tres leyes. Inercia: un cuerpo sigue en reposo o con movimiento rectilíneo uniforme si la fuerza neta es nula. Dinámica: F = m·a, la fuerza es la masa por la aceleración. Acción y reacción: a toda fuerza se opone otra igual y de sentido contrario.</p>")).Error;
+            Assert.Equal(ErrorType.DuplicatedDocument, copy.ErrorType);
+            Assert.Equal("Leyes de Newton", copy.Metadata);
+            Assert.Equal("http://www.library.example/ver.php?id=2", copy.Url);
+
+            Assert.Equal(ErrorType.TooShortText, ((UploadDocumentException)Upload(Sheet("Corto", "<p>Poco texto.</p>")).Error).ErrorType);
+
+            UploadQueue.Clear();
+            Document noSubject = Sheet("Sin materia", LongText);
+            noSubject.Subject = null;
+            var local = (UploadDocumentException)Upload(noSubject).Error;
+            Assert.Equal("materia", local.Metadata);
+            Assert.False(UploadQueue.PendingDocuments);
+        }
+
+        [Fact]
+        public void AnUploadThatCannotReachTheServerIsQueuedAndSentAtTheNextStart()
+        {
+            UploadQueue.Clear();
+            IWebProxy server = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1/");
+            try
+            {
+                Assert.IsType<WebException>(Upload(Sheet("Cloroplastos", "<p>Los <i>cloroplastos</i> captan la luz del sol con la clorofila y fabrican glucosa a partir de agua y dióxido de carbono en la fotosíntesis.</p>")).Error);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = server;
+            }
+            Assert.True(UploadQueue.PendingDocuments);
+
+            new UploadQueue().SendPending();
+
+            for (int i = 0; i < 100 && UploadQueue.PendingDocuments; i++)
+                Thread.Sleep(100);
+            Assert.False(UploadQueue.PendingDocuments);
+            Assert.Equal("Cloroplastos", Assert.Single(Search("cloroplastos")).Title);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Chuletas.Web
 		/// <summary>
 		/// Maps each pending document to its file in the queue folder; created on first use.
 		/// </summary>
-		private Dictionary<Document, string> _queue;
+		private Dictionary<Document, string> _queue = new Dictionary<Document, string>();
 
 		private Dictionary<Document, string> Queue
 		{
@@ -50,7 +50,7 @@ namespace Chuletas.Web
 
 		private void OnUploadCompleted(object sender, UploadDocumentCompletedEventArgs e)
 		{
-			try
+			lock (Queue) try
 			{
 				// UploadDocumentException counts as handled; only other errors keep the document
 				// queued on disk.
@@ -115,7 +115,7 @@ namespace Chuletas.Web
 						try
 						{
 							doc = FormatCht.Load(file);
-							Queue.Add(doc, file);
+							lock (Queue) Queue.Add(doc, file);
 							UploadDocument(doc);
 							
 							if (++i > 7)

@@ -64,7 +64,9 @@ namespace Chuletas.Web
         private void SearchCompletedHandler(object sender, DownloadStringCompletedEventArgs e)
         {
             WebDocument[] result = null;
+            Exception error = e.Error;
             if (e.Error == null && !e.Cancelled)
+            try
             {
                 System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
                 xml.XmlResolver = null;
@@ -85,8 +87,9 @@ namespace Chuletas.Web
                 }
                 result = docsResult.ToArray();
             }
+            catch (Exception thrown) { error = thrown; }
             if (this.SearchCompleted != null)
-                this.SearchCompleted(this, new AsyncCompletedEventArgs<WebDocument[]>(e.Error, e.Cancelled, result));
+                this.SearchCompleted(this, new AsyncCompletedEventArgs<WebDocument[]>(error, e.Cancelled, result));
         }
         #endregion
 
@@ -135,7 +138,7 @@ namespace Chuletas.Web
         public event ProgressChangedEventHandler<Document> UploadProgressChanged;
         public event EventHandler<UploadDocumentCompletedEventArgs> UploadCompleted;
 
-        private static volatile bool _uploading = false;
+        private static int _uploading = 0;
 
         public void Upload(Document doc)
         {
@@ -152,8 +155,7 @@ namespace Chuletas.Web
             {
                 Document doc = (Document)argument;
 
-                while (_uploading) { Thread.Sleep(100); }
-                _uploading = true;
+                while (Interlocked.CompareExchange(ref _uploading, 1, 0) != 0) { Thread.Sleep(100); }
                 var uploadData = GetUploadData(doc);
 
                 RecreateClient();
@@ -180,14 +182,15 @@ namespace Chuletas.Web
                 try { result.LoadXml(resultStr); }
                 catch (XmlException) { throw new UploadDocumentException(ErrorType.None, null, null); }
 
-                doc.SetMetaData("OriginalText", HtmlUtilities.RemoveTags(doc.Text));
                 // After uploading to server, the document is no more close to the same that was created (server compresses data)
                 // and some tags information are lost. So, all this changes should be captured and stored as metadata for better quality estimation
 
                 this.OnUploadProgresChanged(100, doc);
                 int status = int.Parse(result.SelectSingleNode("//status").InnerText);
-                string metadata = result.SelectSingleNode("//metadata").InnerText;
-                string resultUrl = result.SelectSingleNode("//url").InnerText;
+                string metadata = result.SelectSingleNode("//metadata")?.InnerText;
+                string resultUrl = result.SelectSingleNode("//url")?.InnerText;
+                if (status == 0 || status == (int)ErrorType.DocumentUpdated)
+                    doc.SetMetaData("OriginalText", HtmlUtilities.RemoveTags(doc.Text));
 
                 if (status != 0)
                 {
@@ -201,7 +204,7 @@ namespace Chuletas.Web
             {
                 if (this.UploadCompleted != null) { UploadCompleted(this, new UploadDocumentCompletedEventArgs(ex, ((Document)argument))); }
             }
-            finally { _uploading = false; EndWebOperation(); }
+            finally { Interlocked.Exchange(ref _uploading, 0); EndWebOperation(); }
         }
 
 
@@ -220,6 +223,8 @@ namespace Chuletas.Web
                 if (Levenshtein.GetSimilarity(HtmlUtilities.RemoveTags(content), doc.GetMetaData("OriginalText")) > .90f)
                     throw new UploadDocumentException(ErrorType.DuplicatedDocument, null, null);
             OnUploadProgresChanged(10, doc);
+            if (doc.Subject == null || doc.Course == null || doc.Language == null)
+                throw new UploadDocumentException(ErrorType.EmptyField, doc.Subject == null ? "materia" : doc.Course == null ? "curso" : "idioma");
 
             float quality = QualityFactor.Calculate(doc, content);
 
