@@ -21,7 +21,8 @@ namespace Chuletas.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
-            _server = Process.Start(new ProcessStartInfo("mono", "\"" + ServerPath() + "\" " + port + " \"" + DataFolder + "\"")
+            // The runtime running the tests (mono), by its path: other tests change PATH meanwhile.
+            _server = Process.Start(new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + ServerPath() + "\" " + port + " \"" + DataFolder + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
