@@ -11,11 +11,9 @@ namespace Chuletas.Tests
     [Collection("Server")]
     public class WebTests
     {
-        private readonly ServerFixture _server;
-
+        /// <summary>The server runs for the whole collection; the tests reach it through the default proxy.</summary>
         public WebTests(ServerFixture server)
         {
-            _server = server;
         }
 
         /// <summary>Starts a job on a thread of its own (no synchronization context) and waits for its completion.</summary>
