@@ -3,7 +3,6 @@ namespace Chuletas
     using System;
     using System.Windows.Forms;
     using Chuletas.ErrorHandling;
-    using Chuletas.Renvivo;
     using ComponentFactory.Krypton.Toolkit;
 
     static class Program

@@ -27,6 +27,8 @@ namespace Chuletas
             // Only the first command-line argument is opened as a file. With no arguments the
             // window starts with null.
             _mainWindow = e.CommandLine.Count > 0 ? new Main(e.CommandLine[0]) : new Main(null);
+            // Later launches are handed to the main form's thread, once the form exists.
+            MainForm = _mainWindow;
 
             Application.Run(_mainWindow);
 

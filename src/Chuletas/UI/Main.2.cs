@@ -18,14 +18,11 @@ using System.Xml.Serialization;
 using System.ComponentModel.Design;
 using ComponentFactory.Krypton.Navigator;
 using Chuletas.Web;
-using Chuletas.Online;
-using MathMLControl;
 using MultiLang;
 using System.Collections.Specialized;
 using System.Net.Cache;
 using HtmlAgilityPack;
 using System.Runtime.Serialization.Formatters;
-using Cydaro;
 using ComponentFactory.Krypton.Docking;
 
 

@@ -36,7 +36,7 @@ namespace Chuletas.UI
          kryptonRibbon.SelectedTab = tabGeneral;
          kryptonRibbon.SelectedContext = string.Empty;
 
-         kryptonManager.GlobalPaletteMode = Settings.Default.UserTheme;
+         kryptonManager.GlobalPaletteMode = Properties.Settings.Default.UserTheme;
 
          ((KryptonRibbonGroupComboBox)fontSize).Items.AddRange(new object[] { 8, 10, 12, 18, 24, 36, 48 });
 
@@ -44,7 +44,7 @@ namespace Chuletas.UI
          kryptonDockingManager.ManageFloating(this);
 
          // An unknown saved layout type falls back to the first available layout.
-         CurrentLayout = Layout.GetByType(Settings.Default.LastLayout) ?? NameCollection<Layout>.Available[0];
+         CurrentLayout = Chuletas.UI.Layout.GetByType(Properties.Settings.Default.LastLayout) ?? NameCollection<Layout>.Available[0];
 
          mainStatusStrip.StatusText = ml.ml_string(580, "Listo");
          mainStatusStrip.ExtraText = null;
@@ -52,7 +52,7 @@ namespace Chuletas.UI
 
       private void FormShown(object sender, EventArgs e)
       {
-         DateTime lastCheck = Settings.Default.LastUpdateCheck;
+         DateTime lastCheck = Properties.Settings.Default.LastUpdateCheck;
 
          // Updates are checked when no check has ever been recorded, or when more than 5 whole
          // days have passed. For example, a check 5 days and 23 hours ago does not trigger a new
@@ -66,7 +66,7 @@ namespace Chuletas.UI
             GetUploader().SendPending();
 
          // This saves any setting changed during startup.
-         Settings.Default.Save();
+         Properties.Settings.Default.Save();
       }
 
       private void AppButtonMenuOpening(object sender, CancelEventArgs e)
@@ -176,10 +176,10 @@ namespace Chuletas.UI
             // A missing course or language is taken from the user's saved defaults before the
             // document is shown.
             if (document.Course == null)
-               document.Course = NameValueCollection<int, WebCourse>.GetByValue(Settings.Default.DefaultCourse);
+               document.Course = NameValueCollection<int, WebCourse>.GetByValue(Properties.Settings.Default.DefaultCourse);
 
             if (document.Language == null)
-               document.Language = NameValueCollection<string, WebLanguage>.GetByValue(Settings.Default.DefaultLanguage);
+               document.Language = NameValueCollection<string, WebLanguage>.GetByValue(Properties.Settings.Default.DefaultLanguage);
 
             _documentWorkspace.AddDocument(document);
 
@@ -530,7 +530,7 @@ namespace Chuletas.UI
 
             _currentLayout = value;
 
-            Settings.Default.LastLayout = (int)_currentLayout.Type;
+            Properties.Settings.Default.LastLayout = (int)_currentLayout.Type;
 
             UIHelpers.SelectMenuItem(bLayout.KryptonContextMenu, _currentLayout);
 

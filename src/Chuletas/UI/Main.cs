@@ -1,4 +1,3 @@
-using Chuletas.Compression;
 using System;
 using System.Security.Principal;
 using System.Windows.Forms;
@@ -7,8 +6,6 @@ using System.Drawing.Imaging;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
 using System.ComponentModel;
-using LanguagesDictionary.SpellChecking;
-using LanguagesDictionary;
 using Chuletas.Properties;
 using ComponentFactory.Krypton.Ribbon;
 using ComponentFactory.Krypton.Workspace;
@@ -174,7 +171,7 @@ namespace Chuletas.UI
             {
                 // On a first run outside international mode, the built-in welcome document is
                 // opened, and any path passed in is ignored.
-                Document document = Chuletas.UI.FormatCht.LoadContent(Resources.WelcomeDocument);
+                Document document = FormatCht.LoadContent(Resources.WelcomeDocument);
                 LoadDocument(document);
             }
             else if (string.IsNullOrEmpty(path))

@@ -18,24 +18,24 @@ namespace Chuletas.UI
         /// <param name="path">path</param>
         public static void Add(string path)
         {
-            if (Settings.Default.RecentDocuments == null)
+            if (Properties.Settings.Default.RecentDocuments == null)
             {
-                Settings.Default.RecentDocuments = new StringCollection();
+                Properties.Settings.Default.RecentDocuments = new StringCollection();
             }
 
             // An existing path is moved to the top rather than added twice. StringCollection
             // compares case-sensitively, so paths that differ only in case count as different
             // entries.
-            if (Settings.Default.RecentDocuments.Contains(path))
+            if (Properties.Settings.Default.RecentDocuments.Contains(path))
             {
-                Settings.Default.RecentDocuments.Remove(path);
+                Properties.Settings.Default.RecentDocuments.Remove(path);
             }
-            Settings.Default.RecentDocuments.Insert(0, path);
+            Properties.Settings.Default.RecentDocuments.Insert(0, path);
 
             // Entries beyond the fifteenth are dropped from the end.
-            while (Settings.Default.RecentDocuments.Count > 15)
+            while (Properties.Settings.Default.RecentDocuments.Count > 15)
             {
-                Settings.Default.RecentDocuments.RemoveAt(15);
+                Properties.Settings.Default.RecentDocuments.RemoveAt(15);
             }
         }
 
@@ -49,9 +49,9 @@ namespace Chuletas.UI
             // The menu is rebuilt from scratch on every call, so repeated loads do not duplicate
             // entries.
             appButton.AppButtonRecentDocs.Clear();
-            if (Settings.Default.RecentDocuments != null)
+            if (Properties.Settings.Default.RecentDocuments != null)
             {
-                foreach (string filePath in Settings.Default.RecentDocuments)
+                foreach (string filePath in Properties.Settings.Default.RecentDocuments)
                 {
                     
                     // The menu shows only the file name. The full path goes in Tag and is passed
