@@ -338,7 +338,7 @@ namespace Chuletas.UI
                         return true;
                 }
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void DocumentPropertyChanged(object sender, PropertyChangedEventArgs e)

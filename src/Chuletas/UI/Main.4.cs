@@ -260,7 +260,7 @@ namespace Chuletas.UI
                   // again.
                   SaveDocument(document, true);
 
-                  return true;
+                  return document.IsSaved;
 
                case DialogResult.No:
                   return true;
