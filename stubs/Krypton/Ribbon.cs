@@ -266,18 +266,6 @@ namespace ComponentFactory.Krypton.Ribbon
 
     public abstract class KryptonRibbonGroupContainer : KryptonRibbonGroupItem
     {
-        /// <summary>
-        /// The control shown in the group by a container written outside the toolkit.
-        /// </summary>
-        protected virtual Control ContainerControl
-        {
-            get { return null; }
-        }
-
-        internal override Control Control
-        {
-            get { return ContainerControl; }
-        }
     }
 
     /// <summary>

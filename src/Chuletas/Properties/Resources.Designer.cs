@@ -32,16 +32,6 @@ namespace Chuletas.Properties
             get { return ResourceManager.GetString("Common", resourceCulture); }
         }
 
-        internal static System.Drawing.Bitmap edit_find
-        {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("edit_find", resourceCulture); }
-        }
-
-        internal static System.Drawing.Bitmap edit_replace
-        {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("edit_replace", resourceCulture); }
-        }
-
         internal static string Equation_ConductorResistance
         {
             get { return ResourceManager.GetString("Equation_ConductorResistance", resourceCulture); }
@@ -100,11 +90,6 @@ namespace Chuletas.Properties
         internal static string Google
         {
             get { return ResourceManager.GetString("Google", resourceCulture); }
-        }
-
-        internal static System.Drawing.Bitmap insert_keyword
-        {
-            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("insert_keyword", resourceCulture); }
         }
 
         internal static string Mystique

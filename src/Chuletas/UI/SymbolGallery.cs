@@ -18,7 +18,7 @@ namespace Chuletas.UI
             "±×÷·∙√∛∞∝≈≠≡≤≥≪≫∑∏∫∮∂∇∆∀∃∄∈∉⊂⊃⊆⊇∪∩∅∧∨¬⊕⊗" +
             "→←↑↓↔⇒⇐⇔↦∠⊥∥°′″‰%ℕℤℚℝℂℵ½⅓¼¾²³¹€£¥©®™§¶•…";
 
-        private readonly Panel _panel = new Panel { Height = 66, Width = 240, Margin = new Padding(2), BackColor = Color.White };
+        private readonly Panel _panel = new Panel { Height = 72, Width = 250, Margin = new Padding(2), BackColor = Color.White };
         private readonly FlowLayoutPanel _grid = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, Padding = Padding.Empty };
         private readonly Button _dropButton = new Button { Dock = DockStyle.Right, Text = "▾", FlatStyle = FlatStyle.Flat, TabStop = false };
         private readonly ToolTip _toolTip = new ToolTip();
@@ -36,7 +36,7 @@ namespace Chuletas.UI
 
         public event SymbolSelectedHandler SymbolSelected;
 
-        protected override Control ContainerControl
+        protected override Control Control
         {
             get { return _panel; }
         }
@@ -85,7 +85,7 @@ namespace Chuletas.UI
                 Button button = new Button
                 {
                     Text = symbol,
-                    Size = new Size(22, 20),
+                    Size = new Size(24, 24),
                     Margin = Padding.Empty,
                     FlatStyle = FlatStyle.Flat,
                     TabStop = false,
