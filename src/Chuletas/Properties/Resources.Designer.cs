@@ -182,6 +182,11 @@ namespace Chuletas.Properties
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("doc_template", resourceCulture); }
         }
 
+        internal static System.Drawing.Bitmap element_remove
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("element_remove", resourceCulture); }
+        }
+
         internal static System.Drawing.Bitmap edit_copy
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("edit_copy", resourceCulture); }
