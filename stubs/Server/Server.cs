@@ -101,6 +101,9 @@ namespace Server
                 case "bugs.cheatsheets.example":
                     if (r.Path == "/bugs.php") return Services.BugReport(r);
                     break;
+                case "api.wolframalpha.com":
+                    if (r.Path == "/v2/query") return Compute.Query(r);
+                    break;
                 case "ajax.googleapis.com":
                     if (r.Path == "/ajax/services/language/detect") return Translator.Detect(r);
                     if (r.Path == "/ajax/services/language/translate") return Translator.Translate(r);

@@ -23,7 +23,9 @@ namespace Chuletas.UI
 
             DocumentEditor editor = workspace.CurrentEditor;
             fontName.Text = editor.SelectionFontName;
-            fontSize.Value = Math.Max(fontSize.Minimum, Math.Min(fontSize.Maximum, editor.SelectionFontSize));
+            // Without a live document the editor knows no size (0) and the dialog keeps its own.
+            if (editor.SelectionFontSize > 0)
+                fontSize.Value = Math.Min(fontSize.Maximum, editor.SelectionFontSize);
             cBold.Checked = editor.SelectionBold;
             cItalic.Checked = editor.SelectionItalic;
             cUnderline.Checked = editor.SelectionUnderline;
@@ -99,6 +101,7 @@ namespace Chuletas.UI
             resources.ApplyResources(this.fontSize, "fontSize");
             this.fontSize.Minimum = 1;
             this.fontSize.Maximum = 400;
+            this.fontSize.Value = 12;
             this.fontSize.Name = "fontSize";
             this.fontSize.ValueChanged += new EventHandler(this.UpdateSample);
             // 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Net;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 
@@ -47,7 +46,7 @@ namespace Chuletas.UI
 
             Color color = bColor.SelectedColor;
             _workspace.CurrentEditor.SelectedHTML = string.Format("<b style=\"color:#{0:X2}{1:X2}{2:X2}\">{3}</b>",
-                color.R, color.G, color.B, WebUtility.HtmlEncode(keyword));
+                color.R, color.G, color.B, keyword.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;"));
 
             Document document = _workspace.CurrentDocument;
             string[] tags = SplitTags(document.Tags);
@@ -105,6 +104,7 @@ namespace Chuletas.UI
             // 
             // backPanel
             // 
+            resources.ApplyResources(this.backPanel, "backPanel");
             this.backPanel.Controls.AddRange(new Control[] { labelKeyword, this.keywordText, this.bColor, bInsert, labelKeywords, this.keywordList });
             // 
             // Keyword

@@ -75,6 +75,7 @@ namespace Chuletas.UI
             // 
             // backPanel
             // 
+            resources.ApplyResources(this.backPanel, "backPanel");
             this.backPanel.Controls.AddRange(new Control[] { this.searchText, this.bFind, this.labelResult, this.tree });
             // 
             // Navigation

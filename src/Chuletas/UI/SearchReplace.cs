@@ -138,6 +138,7 @@ namespace Chuletas.UI
             // 
             // backPanel
             // 
+            resources.ApplyResources(this.backPanel, "backPanel");
             this.backPanel.Controls.AddRange(new Control[] { labelFind, this.findText, labelReplace, this.replaceText, this.cMatchCase, this.cWholeWord, bFindNext, bReplace, bReplaceAll, this.labelResult });
             // 
             // SearchReplace
