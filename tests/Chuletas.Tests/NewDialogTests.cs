@@ -81,16 +81,12 @@ namespace Chuletas.Tests
             }
         }
 
-        private static Form Host(Control control, out DocumentWorkspace workspace, Document document)
+        /// <summary>A shown form holding a workspace with the document open.</summary>
+        private static Form Host(out DocumentWorkspace workspace, Document document)
         {
             var form = new Form { Width = 700, Height = 500 };
             workspace = new DocumentWorkspace { Dock = DockStyle.Fill };
             form.Controls.Add(workspace);
-            if (control != null)
-            {
-                control.Dock = DockStyle.Right;
-                form.Controls.Add(control);
-            }
             form.Show();
             workspace.AddDocument(document);
             return form;
@@ -101,7 +97,7 @@ namespace Chuletas.Tests
         {
             DocumentWorkspace workspace;
             var document = new Document { Text1 = "<p>Física</p>" };
-            using (Form form = Host(null, out workspace, document))
+            using (Form form = Host(out workspace, document))
             using (var editor = new EquationEditor(workspace))
             {
                 editor.Show();
@@ -128,7 +124,7 @@ namespace Chuletas.Tests
         public void NavigationFindsTextInTheEditor()
         {
             DocumentWorkspace workspace;
-            using (Form form = Host(null, out workspace, new Document { Text1 = "<p>uno dos</p>" }))
+            using (Form form = Host(out workspace, new Document { Text1 = "<p>uno dos</p>" }))
             using (var navigation = new Navigation(workspace))
             {
                 form.Controls.Add(navigation);
@@ -148,7 +144,7 @@ namespace Chuletas.Tests
         {
             DocumentWorkspace workspace;
             var document = new Document { Text1 = "<p title=\"casa\">Casa <b>casa</b> casas</p>" };
-            using (Form form = Host(null, out workspace, document))
+            using (Form form = Host(out workspace, document))
             using (var panel = new SearchReplace(workspace))
             {
                 form.Controls.Add(panel);
@@ -174,7 +170,7 @@ namespace Chuletas.Tests
         {
             DocumentWorkspace workspace;
             var document = new Document { Text1 = "<p>La célula</p>", Tags = "célula" };
-            using (Form form = Host(null, out workspace, document))
+            using (Form form = Host(out workspace, document))
             using (var panel = new Keyword(workspace))
             {
                 form.Controls.Add(panel);
