@@ -59,6 +59,10 @@ namespace Chuletas
 
         public static void Start(string[] args)
         {
+            // A later launch hands its arguments to the first process, which has its own working
+            // folder, so a relative file path is made absolute here.
+            if (args.Length > 0 && System.IO.File.Exists(args[0]))
+                args[0] = System.IO.Path.GetFullPath(args[0]);
             var application = new SingleInstanceApplicationManager();
             application.Run(args);
         }
