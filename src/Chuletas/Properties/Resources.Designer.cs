@@ -126,5 +126,115 @@ namespace Chuletas.Properties
         {
             get { return ResourceManager.GetString("Xuletas", resourceCulture); }
         }
+
+        internal static System.Drawing.Bitmap about_facebook
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("about_facebook", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap about_tuenti
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("about_tuenti", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap about_twitter
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("about_twitter", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap doc_template
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("doc_template", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap insert_chart
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("insert_chart", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap insert_table
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("insert_table", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap print_warning
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("print_warning", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap program_logo
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("program_logo", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap search_search
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("search_search", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap settings_reset
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("settings_reset", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap size_height
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("size_height", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap size_width
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("size_width", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap synonym_next
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("synonym_next", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap text_color
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("text_color", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap tools_compress
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tools_compress", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap tools_settings
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tools_settings", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap tools_summarizer
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tools_summarizer", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap tools_summarizer_generate
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tools_summarizer_generate", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap tools_translator
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tools_translator", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap tools_web_search
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("tools_web_search", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap translator_exchange
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("translator_exchange", resourceCulture); }
+        }
+
+        internal static System.Drawing.Bitmap web_wait
+        {
+            get { return (System.Drawing.Bitmap)ResourceManager.GetObject("web_wait", resourceCulture); }
+        }
     }
 }

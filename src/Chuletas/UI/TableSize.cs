@@ -71,6 +71,7 @@ namespace Chuletas.UI
             base.OnClick(e);
             // _hoverSize is only updated inside OnPaint, so a click takes the size from the most
             // recent paint.
+            if (_hoverSize.Width < 1) return;
             SelectedSize = _hoverSize;
             if (SelectedSizeChanged != null)
             {
@@ -87,6 +88,7 @@ namespace Chuletas.UI
             using (var selectedPen = new Pen(Color.FromArgb(242, 148, 54), 1.5f))
             {
 
+                _hoverSize = new Size(-1, -1);
                 Size size = ClientSize;
                 // The cell pitch is the client size divided by the cell count. The margin is a
                 // tenth of the smaller pitch, and each square is the pitch minus two margins. For

@@ -18,6 +18,7 @@ namespace Chuletas.UI {
 		private Rectangle _currentArea;
 		private Point? _initialPoint;
 		private Rectangle _textArea;
+		private byte[] _imageBytes;
 		private IContainer components;
 		private PictureBox templateImage;
 		private KryptonTextBox templateName;
@@ -38,7 +39,8 @@ namespace Chuletas.UI {
 			if (openFileDialog.ShowDialog() == DialogResult.OK) {
 				// The image loads asynchronously, so Image stays null until loading finishes, and
 				// MouseDown ignores clicks until then.
-				templateImage.LoadAsync("file:///" + openFileDialog.FileName);
+				_imageBytes = File.ReadAllBytes(openFileDialog.FileName);
+				templateImage.LoadAsync(new Uri(openFileDialog.FileName).AbsoluteUri);
 				labelInfo.Visible = true;
 
 				if (templateName.TextLength == 0) {
@@ -103,11 +105,10 @@ namespace Chuletas.UI {
 			});
 
 			if (saveFileDialog.ShowDialog() == DialogResult.OK) {
-				// The image bytes are reread from the opened path, so that file must still exist
-				// at save time.
+				// The image bytes are the ones read when the image was opened.
 				var template = new Template {
 					Name = templateName.Text,
-					Image = Convert.ToBase64String(File.ReadAllBytes(openFileDialog.FileName)),
+					Image = Convert.ToBase64String(_imageBytes),
 					ImageSize = templateImage.Image.Size
 				};
 				// Stored as percentages of the PictureBox size, not the image's pixel size,

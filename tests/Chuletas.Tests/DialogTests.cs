@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Chuletas.UI;
+using Xunit;
+
+namespace Chuletas.Tests
+{
+    /// <summary>The dialogs open with their controls and texts, and each one does its job.</summary>
+    public class DialogTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "chuletas-dialogs-" + Guid.NewGuid().ToString("N"));
+
+        public DialogTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        public static IEnumerable<object[]> Dialogs()
+        {
+            yield return new object[] { "About" };
+            yield return new object[] { "PrintWarning" };
+            yield return new object[] { "TemplateEditor" };
+        }
+
+        private static Form Create(string name)
+        {
+            switch (name)
+            {
+                case "About": return new About();
+                case "PrintWarning": return new PrintWarning();
+                default: return new TemplateEditor();
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Dialogs))]
+        public void DialogShowsEveryControlWithItsText(string name)
+        {
+            using (Form form = Create(name))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.False(string.IsNullOrEmpty(form.Text));
+                CheckControls(form);
+            }
+        }
+
+        /// <summary>Every shown control lies inside its parent; labels, buttons and check boxes have a text.</summary>
+        private static void CheckControls(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (!control.Visible)
+                    continue;
+                Assert.True(parent.ClientRectangle.Contains(control.Bounds), control.Name + " " + control.Bounds + " outside " + parent.Name);
+                if (control is Label || control is ButtonBase)
+                    Assert.False(string.IsNullOrEmpty(control.Text) && !(control is ComponentFactory.Krypton.Toolkit.KryptonColorButton), control.Name + " has no text");
+                CheckControls(control);
+            }
+        }
+
+        [Fact]
+        public void TemplateEditorSavesTheTemplateMarkedOnItsImage()
+        {
+            string image = Path.Combine(_folder, "fondo.png");
+            using (var bitmap = new Bitmap(200, 100))
+                bitmap.Save(image, ImageFormat.Png);
+            string saved = Path.Combine(_folder, "plantilla.xml");
+
+            using (var editor = new TemplateEditor())
+            {
+                editor.Show();
+                var picture = Find<PictureBox>(editor, "templateImage");
+                AnswerFileDialog(image);
+                Find<Button>(editor, "bOpenImage").PerformClick();
+                Pump(() => picture.Image != null);
+                Assert.Equal("fondo", Find<TextBox>(editor, "templateName").Text);
+
+                // The text area is dragged over the picture, from a quarter to three quarters of it.
+                int w = picture.Width, h = picture.Height;
+                Raise(picture, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, w / 4, h / 4, 0));
+                Raise(picture, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, w * 3 / 4, h * 3 / 4, 0));
+                Raise(picture, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, w * 3 / 4, h * 3 / 4, 0));
+                var save = Find<Button>(editor, "bSave");
+                Assert.True(save.Enabled);
+                AnswerFileDialog(saved);
+                save.PerformClick();
+            }
+
+            var template = Template.Load(saved);
+            template.LoadComponents();
+            Assert.Equal("fondo", template.Name);
+            Assert.Equal(new Size(200, 100), template.ImageSize);
+            Assert.Equal(File.ReadAllBytes(image), Convert.FromBase64String(template.Image));
+            Assert.InRange(template.TextArea.X, 24.5f, 25.5f);
+            Assert.InRange(template.TextArea.Height, 49f, 51f);
+        }
+
+        internal static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Raises an event of a control through its protected On… method.</summary>
+        internal static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>Runs the message loop until the condition holds (or ten seconds pass).</summary>
+        internal static void Pump(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(condition(), "timed out");
+        }
+
+        /// <summary>Types the path into the next file dialog that opens and confirms it.</summary>
+        internal static void AnswerFileDialog(string path)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!form.GetType().FullName.Contains("DialogForm"))
+                        continue;
+                    timer.Dispose();
+                    Button confirm = null;
+                    foreach (Control control in form.Controls)
+                    {
+                        var combo = control as ComboBox;
+                        if (combo != null && combo.DropDownStyle == ComboBoxStyle.DropDown && !combo.GetType().Name.StartsWith("Dir"))
+                            combo.Text = path;
+                        if (control is Button && (control.Text == "Open" || control.Text == "Save"))
+                            confirm = (Button)control;
+                    }
+                    confirm.PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+        }
+    }
+}
