@@ -5,7 +5,7 @@ namespace Chuletas.UI
     /// <summary>
     /// Small helpers of the program's forms.
     /// </summary>
-    internal static class UIHelpers
+    internal static partial class UIHelpers
     {
         /// <summary>
         /// Selects the item in the combo box, or nothing when the item is null or not listed.
