@@ -15,4 +15,7 @@ namespace Chuletas
     internal delegate void OperationCompletedHandler<TResult>(object sender, OperationCompletedEventArgs<TResult> e);
 
     internal delegate void AsyncCompletedEventHandler<T>(object sender, AsyncCompletedEventArgs<T> e);
+
+    /// <summary>A method without arguments or result.</summary>
+    internal delegate void Func();
 }

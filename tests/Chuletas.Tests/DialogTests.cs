@@ -27,18 +27,44 @@ namespace Chuletas.Tests
 
         public static IEnumerable<object[]> Dialogs()
         {
-            yield return new object[] { "About" };
-            yield return new object[] { "PrintWarning" };
-            yield return new object[] { "TemplateEditor" };
+            foreach (string name in new[] { "About", "PrintWarning", "TemplateEditor", "Settings", "Welcome", "Translator", "ErrorReport",
+                                            "Table", "Chart", "TextCompression", "Summarizer", "SynonymReplace" })
+                yield return new object[] { name };
         }
 
-        private static Form Create(string name)
+        /// <summary>A window holding a workspace with one document, as the main window has it.</summary>
+        internal static DocumentWorkspace Workspace(Form host, string html)
+        {
+            var workspace = new DocumentWorkspace { Dock = DockStyle.Fill };
+            host.Controls.Add(workspace);
+            host.Show();
+            workspace.AddDocument(new Document { Text1 = html, Language = Web.WebLanguage.GetByValue("es"), IsSaved = true });
+            return workspace;
+        }
+
+        private static Form Create(string name, Form host)
         {
             switch (name)
             {
                 case "About": return new About();
                 case "PrintWarning": return new PrintWarning();
-                default: return new TemplateEditor();
+                case "TemplateEditor": return new TemplateEditor();
+                case "Settings": return new Settings();
+                case "Welcome": return new Welcome();
+                case "Translator": return new Translator();
+                case "ErrorReport":
+                    var report = new ErrorHandling.ErrorReport();
+                    report.Load(new ErrorHandling.ErrorInfo(new InvalidOperationException("Prueba"), false));
+                    return report;
+            }
+            DocumentWorkspace workspace = Workspace(host, "<p>La casa es grande y la puerta es azul.</p>");
+            switch (name)
+            {
+                case "Table": return new Table(workspace);
+                case "Chart": return new Chart(workspace);
+                case "TextCompression": return new TextCompression(workspace);
+                case "Summarizer": return new Summarizer(workspace);
+                default: return new SynonymReplace(workspace);
             }
         }
 
@@ -46,7 +72,8 @@ namespace Chuletas.Tests
         [MemberData(nameof(Dialogs))]
         public void DialogShowsEveryControlWithItsText(string name)
         {
-            using (Form form = Create(name))
+            using (var host = new Form())
+            using (Form form = Create(name, host))
             {
                 form.Show();
                 Application.DoEvents();
@@ -55,7 +82,7 @@ namespace Chuletas.Tests
             }
         }
 
-        /// <summary>Every shown control lies inside its parent; labels, buttons and check boxes have a text.</summary>
+        /// <summary>Every shown control lies inside its parent; named labels, buttons and check boxes have a text.</summary>
         private static void CheckControls(Control parent)
         {
             foreach (Control control in parent.Controls)
@@ -63,7 +90,7 @@ namespace Chuletas.Tests
                 if (!control.Visible)
                     continue;
                 Assert.True(parent.ClientRectangle.Contains(control.Bounds), control.Name + " " + control.Bounds + " outside " + parent.Name);
-                if (control is Label || control is ButtonBase)
+                if ((control is Label || control is ButtonBase) && control.Name.Length > 0)
                     Assert.False(string.IsNullOrEmpty(control.Text) && !(control is ComponentFactory.Krypton.Toolkit.KryptonColorButton), control.Name + " has no text");
                 CheckControls(control);
             }

@@ -184,7 +184,16 @@ namespace Chuletas.UI
 			// Show the image
 			chartUrl.Url = _chart.GetUrl();
 			pictureBox.Image = null;
-			pictureBox.LoadAsync(chartUrl.Url);
+			try
+			{
+				pictureBox.LoadAsync(chartUrl.Url);
+			}
+			catch (NotSupportedException)
+			{
+				// Mono's PictureBox refuses a load while another runs: the chart is drawn again
+				// after the next pause.
+				updateChartTimer.Enabled = true;
+			}
 		}
 
 		private void UpdateChartEventHander(object sender, EventArgs e)
