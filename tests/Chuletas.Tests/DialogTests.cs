@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Chuletas.UI;
 using Xunit;
@@ -131,6 +133,165 @@ namespace Chuletas.Tests
             Assert.Equal(File.ReadAllBytes(image), Convert.FromBase64String(template.Image));
             Assert.InRange(template.TextArea.X, 24.5f, 25.5f);
             Assert.InRange(template.TextArea.Height, 49f, 51f);
+        }
+
+        [Fact]
+        public void TableInsertsATableOfThePickedSizeWithItsTitleAndHeader()
+        {
+            using (var host = new Form())
+            {
+                DocumentWorkspace workspace = Workspace(host, "<p>Notas</p>");
+                using (var table = new Table(workspace))
+                {
+                    table.Show();
+                    var grid = Find<TableSize>(table, "tableSize");
+                    // The mouse over the third column of the second row, then a click.
+                    Raise(grid, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, grid.Width * 5 / 20, grid.Height * 3 / 20, 0));
+                    Raise(grid, "OnClick", EventArgs.Empty);
+                    Assert.Equal("3x2", Find<Label>(table, "labelTableSize").Text);
+                    Find<TextBox>(table, "tableTitle").Text = "Horario";
+                    Find<Button>(table, "bAccept").PerformClick();
+                }
+                string html = workspace.CurrentEditor.BodyHTML;
+                Assert.StartsWith("<p>Notas</p><table", html);
+                Assert.Contains("<caption>Horario</caption>", html);
+                Assert.Equal(2, Regex.Matches(html, "<tr>").Count);
+                Assert.Equal(3, Regex.Matches(html, "<th ").Count);
+                Assert.Equal(3, Regex.Matches(html, "<td ").Count);
+                Assert.Contains("border: 1px solid Black", html);
+            }
+        }
+
+        [Fact]
+        public void TextCompressionCompressesTheDocumentAtTheChosenLevel()
+        {
+            using (new SmsDictionaries())
+            using (var host = new Form())
+            {
+                const string text = "<p>Mañana por la mañana quedamos porque tenemos que estudiar para el examen.</p>";
+                DocumentWorkspace workspace = Workspace(host, text);
+                using (var dialog = new TextCompression(workspace))
+                {
+                    dialog.Show();
+                    var size = Find<Label>(dialog, "compressedSize");
+                    Pump(() => size.Text.Contains("letras"));
+                    Find<TrackBar>(dialog, "compressionLevel").Value = 3;
+                    Assert.Equal("Alta", Find<Label>(dialog, "levelName").Text);
+                    Find<Button>(dialog, "bAccept").PerformClick();
+                    Pump(() => dialog.IsDisposed);
+                }
+                Document doc = workspace.CurrentDocument;
+                Assert.Equal(text, doc.GetMetaData("HtmlBeforeCompression"));
+                Assert.True(doc.Text1.Length < text.Length, doc.Text1);
+                Assert.Equal(doc.Text1, workspace.CurrentEditor.BodyHTML);
+            }
+        }
+
+        [Fact]
+        public void SummarizerKeepsTheChosenShareOfTheTextAndTheKeywords()
+        {
+            using (var host = new Form())
+            {
+                const string text = "<p>La célula es la unidad básica de la vida. Todos los seres vivos están formados por células. " +
+                                    "El tiempo de hoy es soleado y agradable. La célula tiene una membrana que la separa del medio. " +
+                                    "Ayer comimos en casa de mis abuelos. El núcleo de la célula guarda el material genético.</p>";
+                DocumentWorkspace workspace = Workspace(host, text);
+                using (var dialog = new Summarizer(workspace))
+                {
+                    dialog.Show();
+                    var accept = Find<Button>(dialog, "bAccept");
+                    Find<TextBox>(dialog, "keywords").Text = "célula";
+                    Find<TrackBar>(dialog, "percentage").Value = 50;
+                    // Accept is disabled while the summary is made.
+                    Pump(() => !accept.Enabled);
+                    Pump(() => accept.Enabled);
+                    accept.PerformClick();
+                }
+                string summary = workspace.CurrentEditor.BodyHTML;
+                Assert.Equal("célula", workspace.CurrentDocument.Tags);
+                Assert.True(summary.Length < text.Length, summary);
+                Assert.Contains("célula", summary);
+                Assert.DoesNotContain("abuelos", summary);
+            }
+        }
+
+        [Fact]
+        public void SettingsAreSavedOnAccept()
+        {
+            var settings = Properties.Settings.Default;
+            try
+            {
+                using (var dialog = new Settings())
+                {
+                    dialog.Show();
+                    var course = Find<ComboBox>(dialog, "cCourse");
+                    course.SelectedItem = Web.WebCourse.Available[1];
+                    Find<ComboBox>(dialog, "cLanguage").SelectedItem = Web.WebLanguage.GetByValue("en");
+                    Find<CheckBox>(dialog, "cAutoUpload").Checked = false;
+                    Assert.False(Find<CheckBox>(dialog, "cAnalyzeText").Enabled);
+                    dialog.Controls.Find("loginData", true)[0].Controls.OfType<TextBox>().First().Text = "ana@example.org";
+                    Find<Button>(dialog, "bAccept").PerformClick();
+                }
+                settings.Reload();
+                Assert.Equal(Web.WebCourse.Available[1].Value, settings.DefaultCourse);
+                Assert.Equal("en", settings.DefaultLanguage);
+                Assert.False(settings.UploadDocuments);
+                Assert.Equal("ana@example.org", settings.WebUser);
+            }
+            finally
+            {
+                settings.Reset();
+            }
+        }
+
+        [Fact]
+        public void WelcomeSavesTheFirstRunChoices()
+        {
+            var settings = Properties.Settings.Default;
+            try
+            {
+                using (var dialog = new Welcome())
+                {
+                    dialog.Show();
+                    Assert.Equal(Layout.GetByType(LayoutType.Chuletas6), Find<ComboBox>(dialog, "cLayout").SelectedItem);
+                    Find<ComboBox>(dialog, "cLayout").SelectedItem = Layout.GetByType(LayoutType.TextEditor);
+                    Assert.Contains("editor de texto normal", Find<Label>(dialog, "labelLayoutDescription").Text);
+                    Find<ComboBox>(dialog, "cLanguage").SelectedItem = Web.WebLanguage.GetByValue("ca");
+                    Find<ComboBox>(dialog, "cCourse").SelectedItem = Web.WebCourse.Available[2];
+                    Find<Button>(dialog, "bAccept").PerformClick();
+                }
+                settings.Reload();
+                Assert.Equal((int)LayoutType.TextEditor, settings.LastLayout);
+                Assert.Equal("ca", settings.DefaultLanguage);
+                Assert.Equal(Web.WebCourse.Available[2].Value, settings.DefaultCourse);
+            }
+            finally
+            {
+                settings.Reset();
+            }
+        }
+
+        /// <summary>The SMS dictionaries where the compressor reads them, next to the program.</summary>
+        private sealed class SmsDictionaries : IDisposable
+        {
+            private readonly string _folder = Path.Combine(Application.StartupPath, "SmsDictionaries");
+            private readonly bool _copied;
+
+            public SmsDictionaries()
+            {
+                if (File.Exists(Path.Combine(_folder, "es.xml")))
+                    return;
+                Directory.CreateDirectory(_folder);
+                foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmsDictionaries")))
+                    File.Copy(file, Path.Combine(_folder, Path.GetFileName(file)));
+                _copied = true;
+            }
+
+            public void Dispose()
+            {
+                if (_copied)
+                    Directory.Delete(_folder, true);
+            }
         }
 
         internal static T Find<T>(Control root, string name) where T : Control

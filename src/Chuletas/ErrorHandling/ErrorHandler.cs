@@ -32,8 +32,8 @@ namespace Chuletas.ErrorHandling
             // process here.
             Application.ThreadException += (sender, e) => HandleException(new ErrorInfo(e.Exception, false));
 
-            // ExceptionObject need not be an Exception; "as" passes null in that case.
-            AppDomain.CurrentDomain.UnhandledException += (sender, e) => HandleException(new ErrorInfo(e.ExceptionObject as Exception, e.IsTerminating));
+            // ExceptionObject need not be an Exception; anything else is wrapped in one with its text.
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) => HandleException(new ErrorInfo(e.ExceptionObject as Exception ?? new Exception(Convert.ToString(e.ExceptionObject)), e.IsTerminating));
         }
 
         private static void HandleException(ErrorInfo errorInfo)

@@ -263,6 +263,9 @@ namespace Chuletas.UI
 
 		private void bAccept_Click(object sender, EventArgs e)
 		{
+			// Edits still waiting for the timer are drawn first, so the inserted chart has them.
+			if (updateChartTimer.Enabled)
+				updateChartTimer_Tick(this, EventArgs.Empty);
 			_workspace.CurrentEditor.InsertImage(_chart.GetUrl(), string.Format(ml.ml_string(472, "Gráfico {0}: {1}"), cChartType.SelectedItem, title.Text), null, false);
 			Close();
 		}

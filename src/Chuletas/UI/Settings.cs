@@ -49,6 +49,7 @@ namespace Chuletas.UI
 
             Properties.Settings.Default.UploadDocuments = cAutoUpload.Checked;
             Properties.Settings.Default.UseDocumentAnalyzer = cAnalyzeText.Checked;
+            Properties.Settings.Default.Save();
             Close();
         }
 
@@ -71,7 +72,7 @@ namespace Chuletas.UI
                 try
                 {
                     FormCollection forms = Application.OpenForms;
-                    for (int i = 0; i < forms.Count; i++)
+                    for (int i = forms.Count - 1; i >= 0; i--)
                     {
                         forms[i].Close();
                         Application.DoEvents(); // Allow the form to close (event pipeline ok)

@@ -107,8 +107,6 @@ namespace Chuletas.UI
                 
                 var result = e.Result;
 
-                bAccept.Enabled = true;
-
                 previewWebBrowser.BodyHTML = result.Text;
                 if (result.Keywords != null && result.Keywords.Length > 0)
                 {
@@ -138,6 +136,8 @@ namespace Chuletas.UI
                     // A 300-character preview of a 1200-character text shows "300 (25%)".
                     summaryStatistics.Text = String.Format("{0} ({1}%)", previewWebBrowser.Text.Length, Math.Round(((double)previewWebBrowser.Text.Length) / ((double)_editor.CurrentEditor.TextLength) * 100));
                 }
+                // Enabled only once the preview holds the whole summary, so Accept can't write an error.
+                bAccept.Enabled = true;
             }
             catch (Exception ex)
             {

@@ -58,7 +58,7 @@ namespace Chuletas.UI
                                               }
                                               // Each run of word characters is one entry, so
                                               // "it's" gives "it" and "s".
-                                              var nodeWords = Regex.Matches(node.InnerText, @"\b\w+\b", RegexOptions.Compiled | RegexOptions.CultureInvariant);
+                                              var nodeWords = Regex.Matches(HtmlEntity.DeEntitize(node.InnerText), @"\b\w+\b", RegexOptions.Compiled | RegexOptions.CultureInvariant);
                                               foreach (Match wordMatch in nodeWords)
                                               {
                                                   this._words.Add(wordMatch.Value);
@@ -78,7 +78,7 @@ namespace Chuletas.UI
             }
 
             previewWebBrowser.BodyHTML = e.Result.ToString();
-            _replacements = new Dictionary<string, string>();
+            _replacements = new Dictionary<string, string>(StringComparer.CurrentCultureIgnoreCase);
             // ContinueReplacement increments before it reads, so the first word looked at is index
             // 0.
             _index = -1;
@@ -292,7 +292,7 @@ namespace Chuletas.UI
             this.Controls.Add(this.bAccept);
             this.Controls.Add(this.bCancel);
             this.Name = "SynonymReplace";
-            this.TitleImage = Chuletas.Properties.Resources.tools_compress;
+            this.TitleImage = Chuletas.Properties.Resources.tools_synonym;
             this.UseGlass = true;
             panel.Panel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(panel)).EndInit();

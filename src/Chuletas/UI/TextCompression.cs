@@ -34,7 +34,7 @@ namespace Chuletas.UI
             _worker.BeforeDoWork += BeforeCompress;
             _worker.OperationCompleted += CompressCompleted;
 
-            _compresssor = new TextCompressor {Language = _workspace.CurrentDocument.Language.Value};
+            _compresssor = new TextCompressor {Language = _workspace.CurrentDocument.Language.Value, Level = CompressionLevel.Normal};
             // Builds the first preview from the slider's initial value 2 (Normal). The sender is
             // the form, so the join-words sync below is skipped.
             UpdateCompression(this, EventArgs.Empty);
@@ -99,10 +99,14 @@ namespace Chuletas.UI
         }
 
         private void CompressCompleted(object sender1, OperationCompletedEventArgs<string> e1) {
-            // On failure or cancel, the loading picture stays up and the preview stays cleared.
-            if (!e1.Success || e1.Cancelled) return;
+            // A cancelled run leaves the loading picture to the newer run; a failure is shown.
+            if (e1.Cancelled) return;
 
             loadingPicture.Visible = false;
+            if (e1.Error != null) {
+                ShowErrorMessage(e1.Error.Message);
+                return;
+            }
             previewWebBrowser.BodyHTML = e1.Result;
             // Shows no figure when either text is empty. Example: a 300-letter preview of a
             // 1200-letter text shows 25%.
@@ -122,9 +126,15 @@ namespace Chuletas.UI
         /// </summary>
         private void bAccept_Click(object sender, EventArgs e) {
             ControlBox = false;
+            _worker.Cancel();
             DoBackgroundOperation(ml.ml_string(749, "Comprimiendo texto..."),
                 delegate {DocumentTextCompression.CompressDocument(_workspace.CurrentDocument, _compresssor);},
                 delegate(object sender1, OperationCompletedEventArgs<object> args) {
+                    if (args.Error != null) {
+                        ControlBox = true;
+                        ShowErrorMessage(args.Error.Message);
+                        return;
+                    }
                     _workspace.CurrentEditor.UpdateText();
                     Close();
                 });

@@ -64,7 +64,8 @@ namespace Chuletas.UI
             if (originalText.Text != this._lastProccesedText)
             {
                 // Marks a request in progress. Both completion handlers replace the whole text.
-                resultText.Text += "...";
+                if (!resultText.Text.EndsWith("..."))
+                    resultText.Text += "...";
                 if (bTranslate.Checked)
                 {
                     var t = new Translation
@@ -111,7 +112,7 @@ namespace Chuletas.UI
             // is known.
             if (translation.DetectedLanguage != null)
             {
-                from = translation.DetectedLanguage.LocalName + ml.ml_string(759, "(Detectado automáticamente)");
+                from = translation.DetectedLanguage.LocalName + " " + ml.ml_string(759, "(Detectado automáticamente)");
             }
             else if (translation.From != null)
             {

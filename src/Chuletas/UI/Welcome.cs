@@ -21,6 +21,7 @@ namespace Chuletas.UI
 
             var prevLanguage = Properties.Settings.Default.ProgramLanguage;
             UIHelpers.SelectComboBoxItem(cLayout, Chuletas.UI.Layout.GetByType(LayoutType.Chuletas6));
+            UIHelpers.SelectComboBoxItem(cCourse, NameValueCollection<int, Web.WebCourse>.GetByValue(Properties.Settings.Default.DefaultCourse));
             // Prefers the saved program language. On first run it falls back to the system
             // culture's two-letter code, such as "es".
             UIHelpers.SelectComboBoxItem(cLanguage, NameValueCollection<string, Web.WebLanguage>.GetByValue(
@@ -98,7 +99,7 @@ namespace Chuletas.UI
         /// </summary>
         private void Welcome_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (string.IsNullOrEmpty(Properties.Settings.Default.DefaultLanguage))
+            if (string.IsNullOrEmpty(Properties.Settings.Default.DefaultLanguage) && cLanguage.SelectedItem != null)
             {
                 LanguageManager.SetDefaultLanguage(((Web.WebLanguage)cLanguage.SelectedItem).Value);
             }
