@@ -271,6 +271,61 @@ namespace Chuletas.Tests
             }
         }
 
+        [Fact]
+        public void SynonymReplaceReplacesTheChosenSynonymsInTheDocument()
+        {
+            using (var host = new Form())
+            {
+                DocumentWorkspace workspace = Workspace(host, "<p>La casa es grande y la casa es nueva.</p>");
+                using (var dialog = new SynonymReplace(workspace))
+                {
+                    dialog.Show();
+                    var preview = Find<HtmlEditor>(dialog, "previewWebBrowser");
+                    Pump(() => preview.BodyHTML.Contains("casa"));
+                    // Without a browser engine the preview never gets a live document: the words
+                    // are found in its HTML-code mode, and the dialog's handler of the event it waits
+                    // for is called.
+                    preview.HtmlCodeEditor = true;
+                    var initialized = (EventHandler)typeof(WebBrowserEx).GetField("Initialized", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview.WebBrowser);
+                    foreach (Delegate handler in initialized.GetInvocationList())
+                    {
+                        if (!(handler.Target is HtmlEditor))
+                            handler.DynamicInvoke(preview.WebBrowser, EventArgs.Empty);
+                    }
+
+                    var list = Find<ListBox>(dialog, "synonymList");
+                    Assert.Equal("casa", preview.SelectedText);
+                    string synonym = list.Items[0].ToString();
+                    list.SelectedIndex = 0;
+                    // The next words are skipped; the second "casa" takes the same synonym by itself.
+                    CloseMessageBoxes();
+                    while (list.Enabled)
+                        Find<Button>(dialog, "bSkip").PerformClick();
+                    Find<Button>(dialog, "bAccept").PerformClick();
+                    Assert.Equal("<p>La " + synonym + " es grande y la " + synonym + " es nueva.</p>", workspace.CurrentEditor.BodyHTML);
+                }
+            }
+        }
+
+        /// <summary>Answers the program's next message box.</summary>
+        internal static void CloseMessageBoxes()
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == "MessageDialog")
+                    {
+                        timer.Dispose();
+                        ((IButtonControl)form.AcceptButton).PerformClick();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>The SMS dictionaries where the compressor reads them, next to the program.</summary>
         private sealed class SmsDictionaries : IDisposable
         {
@@ -342,6 +397,120 @@ namespace Chuletas.Tests
                 }
             };
             timer.Start();
+        }
+    }
+
+    /// <summary>The dialogs whose jobs go through the stand-in server.</summary>
+    [Collection("Server")]
+    public class DialogWebTests
+    {
+        private readonly ServerFixture _server;
+
+        public DialogWebTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void ChartShowsTheStandInsPictureOfTheEditedDataAndInsertsItsUrl()
+        {
+            using (var host = new Form())
+            {
+                DocumentWorkspace workspace = DialogTests.Workspace(host, "<p>Notas</p>");
+                using (var chart = new Chart(workspace))
+                {
+                    chart.Show();
+                    // The values of the first row are typed into its cell editor.
+                    var data = DialogTests.Find<ListViewEx>(chart, "data");
+                    var editor = DialogTests.Find<TextBox>(chart, "textEditor");
+                    data.StartEditing(editor, data.Items[0], 1);
+                    editor.Text = "10,90";
+                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    Assert.Equal("10,90", data.Items[0].SubItems[1].Text);
+                    DialogTests.Find<ComboBox>(chart, "cChartType").SelectedIndex = 1;
+                    DialogTests.Find<TextBox>(chart, "title").Text = "Notas";
+
+                    var link = DialogTests.Find<ComponentFactory.Krypton.Toolkit.KryptonUrlLinkLabel>(chart, "chartUrl");
+                    var picture = DialogTests.Find<PictureBox>(chart, "pictureBox");
+                    DialogTests.Pump(() => link.Url.Contains("cht=bvg") && link.Url.Contains("chtt=Notas") && picture.Image != null && picture.Image.Size == new Size(250, 150));
+                    Assert.StartsWith("http://chart.apis.google.com/chart?cht=bvg&chs=250x150&chd=t:10,90|35,25,50,40&chco=FF8C00,4682B4", link.Url);
+                    // The first series' bars are drawn in its colour.
+                    var bitmap = (Bitmap)picture.Image;
+                    Assert.Contains(Enumerable.Range(0, bitmap.Width * bitmap.Height), i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == Color.DarkOrange.ToArgb());
+                    DialogTests.Find<Button>(chart, "bAccept").PerformClick();
+                }
+                string html = workspace.CurrentEditor.BodyHTML;
+                Assert.Contains("<img src=\"http://chart.apis.google.com/chart?cht=bvg&amp;chs=250x150&amp;chd=t:10,90", html);
+                Assert.Contains("alt=\"Gráfico Barras: Notas\"", html);
+            }
+        }
+
+        [Fact]
+        public void TranslatorTranslatesTheTextAndDetectsItsLanguage()
+        {
+            using (var dialog = new Translator())
+            {
+                dialog.Show();
+                var result = DialogTests.Find<TextBox>(dialog, "resultText");
+                DialogTests.Find<TextBox>(dialog, "originalText").Text = "hola mundo";
+                DialogTests.Pump(() => result.Text == "hello world");
+                DialogTests.Find<CheckBox>(dialog, "bDetect").Checked = true;
+                Assert.False(DialogTests.Find<Panel>(dialog, "panelTranslationSettings").Visible);
+                DialogTests.Find<TextBox>(dialog, "originalText").Text = "el perro de la casa es grande y no come";
+                DialogTests.Pump(() => result.Text.StartsWith("Idioma detectado: es"));
+            }
+        }
+
+        [Fact]
+        public void WebSearchListsTheFoundDocumentsAndOpensTheDownloadedOne()
+        {
+            using (var host = new Form())
+            using (var search = new WebSearch { Dock = DockStyle.Fill })
+            {
+                host.Controls.Add(search);
+                host.Show();
+                Document opened = null;
+                search.OpenDocument += (sender, e) => opened = e.Data;
+                var text = DialogTests.Find<TextBox>(search, "searchText");
+                text.Text = "derivadas";
+                DialogTests.Raise(text, "OnKeyPress", new KeyPressEventArgs('\r'));
+                Control panel = DialogTests.Find<Control>(search, "resultPanel");
+                DialogTests.Pump(() => panel.Controls.Find("WebSearchResult", true).Length > 0);
+                Control result = Assert.Single(panel.Controls.Find("WebSearchResult", true));
+                Assert.Equal("Tabla de derivadas", DialogTests.Find<Label>(result, "titleLabel").Text);
+
+                DialogTests.Raise(DialogTests.Find<Label>(result, "download"), "OnClick", EventArgs.Empty);
+                DialogTests.Pump(() => opened != null);
+                Assert.Equal("Tabla de derivadas", opened.Title);
+                Assert.Contains("Derivadas inmediatas", opened.Text1);
+            }
+        }
+
+        [Fact]
+        public void AnUnhandledExceptionShowsTheErrorReportWhichSendsTheReport()
+        {
+            ErrorHandling.ErrorHandler.Start("http://bugs.cheatsheets.example/bugs.php");
+            string shown = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is ErrorHandling.ErrorReport)
+                    {
+                        timer.Dispose();
+                        shown = DialogTests.Find<Label>(form, "lblDescription").Text;
+                        DialogTests.Find<Button>(form, "bContinue").PerformClick();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            Application.OnThreadException(new InvalidOperationException("Fallo de prueba"));
+
+            Assert.Equal("Fallo de prueba", shown);
+            string report = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(_server.DataFolder, "bugs"))));
+            Assert.Contains("InvalidOperationException", report);
         }
     }
 }
