@@ -96,6 +96,15 @@ namespace GoogleChartSharp
 				sets.Add(string.Join(",", values.ToArray()));
 			}
 			url.Append("&chd=t:").Append(string.Join("|", sets.ToArray()));
+			// Text encoding draws 0-100; other values are scaled by the range of the data (chds).
+			float min = 0, max = 100;
+			foreach (float[] set in _data)
+				foreach (float value in set) {
+					min = Math.Min(min, value);
+					max = Math.Max(max, value);
+				}
+			if (min < 0 || max > 100)
+				url.Append("&chds=").Append(Number(min)).Append(',').Append(Number(max));
 
 			if (_colors != null && _colors.Length > 0)
 				url.Append("&chco=").Append(string.Join(",", _colors));

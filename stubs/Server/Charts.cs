@@ -22,7 +22,7 @@ namespace Server
             if (type == null || size.Length != 2 || !int.TryParse(size[0], out width) || !int.TryParse(size[1], out height)
                 || width < 1 || height < 1 || width > 1000 || height > 1000)
                 return Response.Text(400, "cht and chs=WxH (at most 1000x1000) are required");
-            List<float[]> data = Data(r.Query["chd"]);
+            List<float[]> data = Data(r.Query["chd"], r.Query["chds"]);
             if (data == null)
                 return Response.Text(400, "chd must be text encoded (t:1,2|3,4)");
             string[] colors = string.IsNullOrEmpty(r.Query["chco"]) ? Palette : r.Query["chco"].Split(',');
@@ -61,10 +61,18 @@ namespace Server
             }
         }
 
-        /// <summary>The data sets of a text-encoded chd (values 0–100); null when it isn't one.</summary>
-        private static List<float[]> Data(string chd)
+        /// <summary>
+        /// The data sets of a text-encoded chd as 0–100, scaled from chds=min,max when given; null
+        /// when it isn't one.
+        /// </summary>
+        private static List<float[]> Data(string chd, string chds)
         {
             if (chd == null || !chd.StartsWith("t:"))
+                return null;
+            float min = 0, max = 100;
+            string[] range = (chds ?? "").Split(',');
+            if (range.Length == 2 && (!float.TryParse(range[0], NumberStyles.Float, CultureInfo.InvariantCulture, out min)
+                                      || !float.TryParse(range[1], NumberStyles.Float, CultureInfo.InvariantCulture, out max) || max <= min))
                 return null;
             var sets = new List<float[]>();
             foreach (string set in chd.Substring(2).Split('|'))
@@ -75,7 +83,7 @@ namespace Server
                 {
                     if (!float.TryParse(values[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]))
                         return null;
-                    numbers[i] = Math.Max(0, Math.Min(100, numbers[i]));
+                    numbers[i] = Math.Max(0, Math.Min(100, (numbers[i] - min) * 100 / (max - min)));
                 }
                 sets.Add(numbers);
             }
