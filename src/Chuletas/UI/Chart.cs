@@ -100,6 +100,7 @@ namespace Chuletas.UI
 					// Clears the stale preview and reopens the value cell of the offending row so
 					// it can be corrected.
 					pictureBox.Image = null;
+					_chart = null;
 					ShowErrorMessage(ml.ml_string(874, "Los datos introducidos no son correctos, por favor, asegúrate de que todos los valores son números."));
 					data.StartEditing(textEditor, row, 1);
 					return;
@@ -266,6 +267,9 @@ namespace Chuletas.UI
 			// Edits still waiting for the timer are drawn first, so the inserted chart has them.
 			if (updateChartTimer.Enabled)
 				updateChartTimer_Tick(this, EventArgs.Empty);
+			// Wrong data leave no chart to insert; the cell to mend is already open.
+			if (_chart == null)
+				return;
 			_workspace.CurrentEditor.InsertImage(_chart.GetUrl(), string.Format(ml.ml_string(472, "Gráfico {0}: {1}"), cChartType.SelectedItem, title.Text), null, false);
 			Close();
 		}
