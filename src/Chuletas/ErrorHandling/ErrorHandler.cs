@@ -57,7 +57,8 @@ namespace Chuletas.ErrorHandling
                 try { mainForm = Application.OpenForms[0]; }
                 catch { }
 
-                if (mainForm != null)
+                // A window of another thread can't own the dialog (exceptions of worker threads).
+                if (mainForm != null && !mainForm.InvokeRequired)
                     er.ShowDialog(mainForm);
                 else
                     er.ShowDialog();
