@@ -104,6 +104,9 @@ namespace Server
                 case "chart.apis.google.com":
                     if (r.Path == "/chart") return Charts.Image(r);
                     break;
+                case "api.wolframalpha.com":
+                    if (r.Path == "/v2/query") return Compute.Query(r);
+                    break;
                 case "ajax.googleapis.com":
                     if (r.Path == "/ajax/services/language/detect") return Translator.Detect(r);
                     if (r.Path == "/ajax/services/language/translate") return Translator.Translate(r);
