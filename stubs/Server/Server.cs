@@ -101,6 +101,9 @@ namespace Server
                 case "bugs.cheatsheets.example":
                     if (r.Path == "/bugs.php") return Services.BugReport(r);
                     break;
+                case "chart.apis.google.com":
+                    if (r.Path == "/chart") return Charts.Image(r);
+                    break;
                 case "api.wolframalpha.com":
                     if (r.Path == "/v2/query") return Compute.Query(r);
                     break;

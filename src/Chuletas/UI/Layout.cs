@@ -48,8 +48,8 @@ namespace Chuletas.UI
         {
             _cache = new[]
             {
-                new Layout { Name = "Cydaro 6", Type = LayoutType.Chuletas6, ShowRibbon = true, ShowCheatSheetTools = true, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Right },
-                new Layout { Name = "Cydaro 5", Type = LayoutType.Chuletas5, ShowRibbon = true, ShowCheatSheetTools = true, KeywordControl = DockPosition.Floating, PreviewControl = DockPosition.Floating },
+                new Layout { Name = "Cydaro 6 (recomendada)", Type = LayoutType.Chuletas6, ShowRibbon = true, ShowCheatSheetTools = true, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Right },
+                new Layout { Name = "Clásica, con ventanas flotantes", Type = LayoutType.Chuletas5, ShowRibbon = true, ShowCheatSheetTools = true, KeywordControl = DockPosition.Floating, PreviewControl = DockPosition.Floating },
                 new Layout { Name = "Chuletator", Type = LayoutType.Chuletator, ShowRibbon = false, ShowCheatSheetTools = true, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Right },
                 new Layout { Name = "Editor de texto", Type = LayoutType.TextEditor, ShowRibbon = true, ShowCheatSheetTools = false, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Hidden }
             };

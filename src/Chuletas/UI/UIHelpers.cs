@@ -76,6 +76,20 @@ namespace Chuletas.UI
             }
         }
 
+        /// <summary>
+        /// Selects the item in the combo box, or nothing when the item is null or not listed.
+        /// </summary>
+        public static void SelectComboBoxItem<T>(ComboBox comboBox, T item) where T : class
+        {
+            comboBox.SelectedIndex = item == null ? -1 : comboBox.Items.IndexOf(item);
+        }
+
+        /// <summary>The same for a combo box of the ribbon.</summary>
+        public static void SelectComboBoxItem<T>(KryptonRibbonGroupComboBox comboBox, T item) where T : class
+        {
+            SelectComboBoxItem(comboBox.ComboBox, item);
+        }
+
         /// <summary>Enables or disables every item of the group, those inside its containers too.</summary>
         public static void SetRibbonGroupEnabled(KryptonRibbonGroup group, bool enabled)
         {
