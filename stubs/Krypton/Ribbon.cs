@@ -543,7 +543,8 @@ namespace ComponentFactory.Krypton.Ribbon
                 _button.Image = small ?? _imageLarge;
                 _button.TextImageRelation = TextImageRelation.ImageBeforeText;
                 _button.MinimumSize = new Size(24, 22);
-                _button.Text = ItemSize == GroupItemSize.Small && _button.Image != null ? "" : text;
+                // The project's pictures are blank placeholders, so small items keep their text.
+                _button.Text = text;
             }
             _button.UpdatePadding();
             _button.Invalidate();
@@ -968,7 +969,8 @@ namespace ComponentFactory.Krypton.Ribbon
 
     public class KryptonRibbonTab : Component
     {
-        private readonly FlowLayoutPanel _page = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, BackColor = Color.Transparent };
+        // Groups wider than the window scroll sideways.
+        private readonly FlowLayoutPanel _page = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true, BackColor = Color.Transparent };
         private readonly RibbonButton _header = new RibbonButton { Margin = new Padding(1, 4, 1, 0), Padding = new Padding(6, 0, 6, 0) };
         private string _text = "";
 
@@ -1197,7 +1199,7 @@ namespace ComponentFactory.Krypton.Ribbon
         public KryptonRibbon()
         {
             Dock = DockStyle.Top;
-            Height = RibbonLook.HeaderHeight + RibbonLook.BodyHeight;
+            Height = RibbonLook.HeaderHeight + RibbonLook.BodyHeight + SystemInformation.HorizontalScrollBarHeight;
             _appButton.FlatAppearance.BorderSize = 0;
             _appButton.Click += delegate { ShowAppMenu(); };
             _header.Controls.Add(_tabs);
@@ -1279,7 +1281,7 @@ namespace ComponentFactory.Krypton.Ribbon
             {
                 _minimized = value;
                 _body.Visible = !value;
-                Height = RibbonLook.HeaderHeight + (value ? 0 : RibbonLook.BodyHeight);
+                Height = RibbonLook.HeaderHeight + (value ? 0 : RibbonLook.BodyHeight + SystemInformation.HorizontalScrollBarHeight);
             }
         }
 
