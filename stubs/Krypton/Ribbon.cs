@@ -78,6 +78,15 @@ namespace ComponentFactory.Krypton.Ribbon
 
         public bool Large { get; set; }
 
+        /// <summary>
+        /// Makes the button raise DoubleClick (a plain Button never does): a tab header toggles the
+        /// minimised ribbon with it.
+        /// </summary>
+        public bool DoubleClickEnabled
+        {
+            set { SetStyle(ControlStyles.StandardClick | ControlStyles.StandardDoubleClick, value); }
+        }
+
         private bool HasArrow
         {
             get { return ButtonType == GroupButtonType.DropDown || ButtonType == GroupButtonType.Split; }
@@ -971,7 +980,7 @@ namespace ComponentFactory.Krypton.Ribbon
     {
         // Groups wider than the window scroll sideways.
         private readonly FlowLayoutPanel _page = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true, BackColor = Color.Transparent };
-        private readonly RibbonButton _header = new RibbonButton { Margin = new Padding(1, 4, 1, 0), Padding = new Padding(6, 0, 6, 0) };
+        private readonly RibbonButton _header = new RibbonButton { Margin = new Padding(1, 4, 1, 0), Padding = new Padding(6, 0, 6, 0), DoubleClickEnabled = true };
         private string _text = "";
 
         public KryptonRibbonTab()
