@@ -33,7 +33,10 @@ namespace Server
             return "http://www.cydaro.example/descargas/cydaro_setup_" + version + ".exe";
         }
 
-        /// <summary>The latest version, the minimum one still allowed, its name and the installer's URL.</summary>
+        /// <summary>
+        /// The latest version, the installer's URL, and the minimum version still allowed and the
+        /// version's name as far as the settings give them.
+        /// </summary>
         public static Response UpdateManifest()
         {
             XmlDocument settings = Settings();
@@ -41,8 +44,12 @@ namespace Server
             var xml = new XmlDocument();
             XmlElement root = (XmlElement)xml.AppendChild(xml.CreateElement("update"));
             root.AppendChild(xml.CreateElement("version")).InnerText = version;
-            root.AppendChild(xml.CreateElement("minimumVersion")).InnerText = new Version(Setting(settings, "minimumVersion")).ToString();
-            root.AppendChild(xml.CreateElement("versionName")).InnerText = Setting(settings, "versionName");
+            foreach (string name in new[] { "minimumVersion", "versionName" })
+            {
+                XmlNode node = settings.SelectSingleNode("/settings/" + name);
+                if (node != null)
+                    root.AppendChild(xml.CreateElement(name)).InnerText = node.InnerText.Trim();
+            }
             root.AppendChild(xml.CreateElement("downloadUrl")).InnerText = InstallerUrl(version);
             return Response.Xml(xml);
         }
@@ -57,7 +64,7 @@ namespace Server
             return new Response
             {
                 ContentType = "application/octet-stream",
-                Body = Encoding.UTF8.GetBytes("Cydaro " + Setting(settings, "versionName") + " (" + version + ") installer\n")
+                Body = Encoding.UTF8.GetBytes("Cydaro " + version + " installer\n")
             };
         }
 
