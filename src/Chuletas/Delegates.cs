@@ -16,6 +16,6 @@ namespace Chuletas
 
     internal delegate void AsyncCompletedEventHandler<T>(object sender, AsyncCompletedEventArgs<T> e);
 
-    /// <summary>A method without arguments or result.</summary>
+    /// <summary>A piece of work with no arguments and no result.</summary>
     internal delegate void Func();
 }

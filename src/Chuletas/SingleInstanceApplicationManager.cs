@@ -27,6 +27,8 @@ namespace Chuletas
             // Only the first command-line argument is opened as a file. With no arguments the
             // window starts with null.
             _mainWindow = e.CommandLine.Count > 0 ? new Main(e.CommandLine[0]) : new Main(null);
+            // Later launches are handed to the main form's thread, once the form exists.
+            MainForm = _mainWindow;
 
             Application.Run(_mainWindow);
 
@@ -57,6 +59,10 @@ namespace Chuletas
 
         public static void Start(string[] args)
         {
+            // A later launch hands its arguments to the first process, which has its own working
+            // folder, so a relative file path is made absolute here.
+            if (args.Length > 0 && System.IO.File.Exists(args[0]))
+                args[0] = System.IO.Path.GetFullPath(args[0]);
             var application = new SingleInstanceApplicationManager();
             application.Run(args);
         }

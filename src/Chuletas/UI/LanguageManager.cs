@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -5,37 +6,61 @@ using System.Threading;
 namespace Chuletas.UI
 {
     /// <summary>
-    /// Languages of the program's interface. Its texts exist in Spanish only, so Spanish is the one
-    /// language listed; the choice is kept in Settings.ProgramLanguage.
+    /// The languages of the program's interface, keyed by their two-letter code. The chosen one is
+    /// kept in Settings.ProgramLanguage; the languages of the Spanish site are the home set, any
+    /// other one puts the program in international mode.
     /// </summary>
     internal class LanguageManager : NameValueCollection<string, LanguageManager>
     {
-        public LanguageManager()
+        private const string DefaultCode = "es";
+
+        private bool _home;
+
+        public LanguageManager() { }
+
+        private LanguageManager(string name, string code, bool home) : base(name, code)
         {
+            _home = home;
         }
 
-        private LanguageManager(string name, string code)
-            : base(name, code)
-        {
-        }
+        /// <summary>The language in use (the one LoadDefault applied).</summary>
+        public static LanguageManager Current { get; private set; }
 
-        /// <summary>Stores the interface language (callers save the settings).</summary>
-        public static void SetDefaultLanguage(string code)
+        /// <summary>True when the interface language is not one of the Spanish site's.</summary>
+        public static bool InternationalMode
         {
-            Properties.Settings.Default.ProgramLanguage = code;
-        }
-
-        /// <summary>Makes the saved interface language the thread's UI culture, when it is one of the list.</summary>
-        public static void LoadDefault()
-        {
-            LanguageManager language = GetByValue(Properties.Settings.Default.ProgramLanguage ?? string.Empty);
-            if (language != null)
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(language.Value);
+            get { return Current != null && !Current._home; }
         }
 
         protected override void InitializeCache()
         {
-            _cache = new[] { new LanguageManager("Español", "es") };
+            _cache = new[]
+            {
+                new LanguageManager("Español", "es", true),
+                new LanguageManager("Català", "ca", true),
+                new LanguageManager("Euskara", "eu", true),
+                new LanguageManager("Galego", "gl", true),
+                new LanguageManager("English", "en", false)
+            };
+        }
+
+        /// <summary>
+        /// Applies the saved language, or when none is saved the system's if the program has it,
+        /// else Spanish: it becomes Current and the thread's interface culture.
+        /// </summary>
+        public static void LoadDefault()
+        {
+            string code = Properties.Settings.Default.ProgramLanguage;
+            LanguageManager language = GetByValue(string.IsNullOrEmpty(code) ? CultureInfo.CurrentCulture.TwoLetterISOLanguageName : code)
+                                       ?? GetByValue(DefaultCode);
+            Current = language;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(language.Value);
+        }
+
+        /// <summary>Stores the language the next start uses; the caller saves the settings.</summary>
+        public static void SetDefaultLanguage(string code)
+        {
+            Properties.Settings.Default.ProgramLanguage = code;
         }
     }
 }

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 namespace Chuletas.UI
 {
-    /// <summary>
-    /// Ways of working with the program, one per layout type.
-    /// </summary>
+    /// <summary>The layouts of the main window; the value is kept as an int in Settings.LastLayout.</summary>
     internal enum LayoutType
     {
         Chuletas6,
@@ -13,12 +11,49 @@ namespace Chuletas.UI
         TextEditor
     }
 
+    /// <summary>Where a dock panel of the main window is shown.</summary>
+    internal enum DockPosition
+    {
+        Hidden,
+        Floating,
+        Left,
+        Right,
+        Top,
+        Bottom
+    }
+
+    /// <summary>The dock panels of the main window; the names are their pages' UniqueName.</summary>
+    internal enum DockControls
+    {
+        Preview,
+        Keyword,
+        WebSearch,
+        Navigation,
+        SearchReplace
+    }
+
     /// <summary>
-    /// A layout of the main window, offered in the welcome dialog and saved as its type.
+    /// An organisation of the main window: whether the ribbon and the cheat-sheet tools show, and
+    /// where the keyword and preview panels go.
     /// </summary>
     internal class Layout : NameCollection<Layout>
     {
         public LayoutType Type { get; private set; }
+        public bool ShowRibbon { get; private set; }
+        public bool ShowCheatSheetTools { get; private set; }
+        public DockPosition KeywordControl { get; private set; }
+        public DockPosition PreviewControl { get; private set; }
+
+        protected override void InitializeCache()
+        {
+            _cache = new[]
+            {
+                new Layout { Name = "Cydaro 6 (recomendada)", Type = LayoutType.Chuletas6, ShowRibbon = true, ShowCheatSheetTools = true, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Right },
+                new Layout { Name = "Clásica, con ventanas flotantes", Type = LayoutType.Chuletas5, ShowRibbon = true, ShowCheatSheetTools = true, KeywordControl = DockPosition.Floating, PreviewControl = DockPosition.Floating },
+                new Layout { Name = "Chuletator", Type = LayoutType.Chuletator, ShowRibbon = false, ShowCheatSheetTools = true, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Right },
+                new Layout { Name = "Editor de texto", Type = LayoutType.TextEditor, ShowRibbon = true, ShowCheatSheetTools = false, KeywordControl = DockPosition.Hidden, PreviewControl = DockPosition.Hidden }
+            };
+        }
 
         public static Layout GetByType(LayoutType type)
         {
@@ -30,15 +65,9 @@ namespace Chuletas.UI
             return null;
         }
 
-        protected override void InitializeCache()
+        public static Layout GetByType(int type)
         {
-            _cache = new[]
-            {
-                new Layout { Name = "Cydaro 6 (recomendada)", Type = LayoutType.Chuletas6 },
-                new Layout { Name = "Clásica, con ventanas flotantes", Type = LayoutType.Chuletas5 },
-                new Layout { Name = "Chuletator", Type = LayoutType.Chuletator },
-                new Layout { Name = "Editor de texto", Type = LayoutType.TextEditor }
-            };
+            return GetByType((LayoutType)type);
         }
     }
 }
