@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Threading;
+using Chuletas.Update;
 using Chuletas.Web;
 using Google.Translator;
 using Xunit;
@@ -11,9 +13,11 @@ namespace Chuletas.Tests
     [Collection("Server")]
     public class WebTests
     {
-        /// <summary>The server runs for the whole collection; the tests reach it through the default proxy.</summary>
+        private readonly ServerFixture _server;
+
         public WebTests(ServerFixture server)
         {
+            _server = server;
         }
 
         /// <summary>Starts a job on a thread of its own (no synchronization context) and waits for its completion.</summary>
@@ -159,6 +163,38 @@ namespace Chuletas.Tests
                 Thread.Sleep(100);
             Assert.False(UploadQueue.PendingDocuments);
             Assert.Equal("Cloroplastos", Assert.Single(Search("cloroplastos")).Title);
+        }
+
+        private static UpdateCheckCompletedEventArgs CheckUpdate()
+        {
+            var manager = new UpdateManager();
+            return Wait<UpdateCheckCompletedEventArgs>(done => { manager.UpdateCheckCompleted += (s, e) => done(e); manager.CheckUpdateAsync("http://www.cydaro.example/version_cydaro.xml"); });
+        }
+
+        [Fact]
+        public void TheUpdateCheckTellsUpToDateAndNewVersionFromTheManifest()
+        {
+            Assert.Equal(UpdateCheckResult.CurrentVersionIsUpdated, CheckUpdate().ResultType);
+
+            string settings = Path.Combine(_server.DataFolder, "settings.xml");
+            Directory.CreateDirectory(_server.DataFolder);
+            try
+            {
+                File.WriteAllText(settings, "<settings><version>6.1.0.0</version><minimumVersion>6.0.0.0</minimumVersion><versionName>6.1</versionName></settings>");
+                UpdateCheckCompletedEventArgs newer = CheckUpdate();
+                Assert.Equal(UpdateCheckResult.NewVersionAvailable, newer.ResultType);
+                Assert.Equal("6.1", newer.Information.VersionName);
+                Assert.Equal("6.0.0.0", newer.Information.MinimumVersion);
+                Assert.Equal("http://www.cydaro.example/descargas/cydaro_setup_6.1.0.0.exe", newer.Information.DownloadUrl);
+
+                // A manifest without its minimum version is an error of the check, not of the dialog.
+                File.WriteAllText(settings, "<settings><version>6.1.0.0</version><versionName>6.1</versionName></settings>");
+                Assert.Equal(UpdateCheckResult.Error, CheckUpdate().ResultType);
+            }
+            finally
+            {
+                File.Delete(settings);
+            }
         }
     }
 }
