@@ -24,7 +24,11 @@ namespace Chuletas
         /// </summary>
         public static void OpenWebBrowser(string url)
         {
-            Process.Start(url);
+            // Mono finds no program for an address on Linux, so the desktop's opener is started.
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
+            else
+                Process.Start(url);
         }
 
         /// <summary>

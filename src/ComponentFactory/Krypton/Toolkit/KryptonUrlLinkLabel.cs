@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 
 namespace ComponentFactory.Krypton.Toolkit
 {
@@ -17,7 +16,7 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             if (!string.IsNullOrEmpty(Url))
             {
-                Process.Start(Url);
+                Chuletas.ShellUtils.OpenWebBrowser(Url);
             }
             base.OnLinkClicked(e);
         }
