@@ -54,7 +54,7 @@ namespace Chuletas
             _sizeUnit = SizeUnit.GetByCssName("cm");
 
             _template = null;
-            _style = Style.GetByName("Renvivo");
+            _style = Style.GetByName("Xuletas");
             _metadata = new System.Collections.Generic.Dictionary<string, string>();
         }
 

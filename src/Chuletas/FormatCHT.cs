@@ -78,11 +78,13 @@ namespace Chuletas
             doc.Language = Web.WebLanguage.GetByValue(config.GetString("Idioma", String.Empty));
             doc.Zoom = config.GetFloat("Zoom", 0.5f);
             doc.Spacing = config.GetFloat("Interlineado", 0.8f);
+            // The template goes first: its setter turns box and fixed size on, and the stored
+            // values must win.
+            doc.Template = Template.GetByName(config.GetString("Plantilla", null));
             doc.ContourBox = config.GetBool("Recuadro", true);
             doc.FixedSize = config.GetBool("TamañoFijo", false);
             doc.BackColor = config.GetColor("ColorFondo", Color.White);
             doc.Style = Style.GetByName(config.GetString("Tema", "Xuletas"));
-            doc.Template = Template.GetByName(config.GetString("Plantilla", null));
             doc.Size = config.GetSize("Tamaño", Size.Empty);
             doc.SizeUnit = SizeUnit.GetByCssName(config.GetString("Unidad", "px"));
             // Without a stored size, the first DocumentSize is used in cm, replacing any stored

@@ -51,6 +51,11 @@ namespace Chuletas.Tests
         {
             string path = Path.Combine(_folder, "sheet.cht");
             Document saved = MakeDocument();
+            saved.Template = Template.GetByName("Folio");
+            saved.ContourBox = false;
+            saved.SizeUnit = SizeUnit.GetByCssName("mm");
+            saved.Size = new SizeF(55.5f, 85f);
+            saved.Text1 += "<p><img src=\"" + new Uri(MakeImage()).AbsoluteUri + "\" /></p>";
             string savedPath = null;
             saved.Saved += (s, e) => savedPath = e.Data;
 
@@ -72,9 +77,10 @@ namespace Chuletas.Tests
             Assert.True(loaded.FixedSize);
             Assert.Equal(saved.BackColor.ToArgb(), loaded.BackColor.ToArgb());
             Assert.Same(saved.Style, loaded.Style);
+            Assert.Equal("Folio", loaded.Template.Name);
             Assert.Equal("mm", loaded.SizeUnit.CssName);
             Assert.Equal(new SizeF(55.5f, 85f), loaded.Size);
-            Assert.Equal(saved.Text1, loaded.Text1);
+            Assert.StartsWith("<p>La <b>célula</b> es la unidad básica.</p><p><img src=\"data:image/png;base64,", loaded.Text1);
             Assert.Equal(saved.Text2, loaded.Text2);
             Assert.Equal("texto original", loaded.GetMetaData("OriginalText"));
         }
@@ -152,16 +158,21 @@ namespace Chuletas.Tests
             Assert.Contains("Reverso", loaded.Text1);
         }
 
-        [Fact]
-        public void StyledHtmlExportEmbedsTheSheetAndItsImages()
+        private string MakeImage()
         {
             string image = Path.Combine(_folder, "dot.png");
             using (var bitmap = new Bitmap(2, 2))
             {
                 bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
             }
+            return image;
+        }
+
+        [Fact]
+        public void StyledHtmlExportEmbedsTheSheetAndItsImages()
+        {
             Document doc = MakeDocument();
-            doc.Text1 = "<p><img src=\"" + new Uri(image).AbsoluteUri + "\" /></p>";
+            doc.Text1 = "<p><img src=\"" + new Uri(MakeImage()).AbsoluteUri + "\" /></p>";
             string path = Path.Combine(_folder, "styled.html");
 
             doc.Save(path, DocumentFormat.StyledHtml);
