@@ -81,7 +81,8 @@ namespace Chuletas
 
 		public static void UpdateTestAsync()
 		{
-			Thread tr = new Thread(CheckUpdate);
+			// A background thread, so a slow server doesn't keep the closed program running.
+			Thread tr = new Thread(CheckUpdate) { IsBackground = true };
 			tr.Start();
 		}
 

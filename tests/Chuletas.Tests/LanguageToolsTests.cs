@@ -7,6 +7,12 @@ namespace Chuletas.Tests
     /// <summary>Quality check, spelling, similarity, summary, keywords and synonyms.</summary>
     public class LanguageToolsTests
     {
+        /// <summary>The analysis uses the built-in rules, not ones another test downloaded.</summary>
+        public LanguageToolsTests()
+        {
+            System.IO.File.Delete(WebTests.QualityTestPath);
+        }
+
         private static Document MakeDocument(string title, string text)
         {
             return new Document

@@ -196,5 +196,29 @@ namespace Chuletas.Tests
                 File.Delete(settings);
             }
         }
+    
+        /// <summary>Where QualityTest keeps the downloaded rules.</summary>
+        internal static readonly string QualityTestPath =
+            Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.CommonAppDataPath), "quality_test.xml");
+
+        [Fact]
+        public void OldQualityRulesAreReplacedByTheDownloadedOnes()
+        {
+            File.Delete(QualityTestPath);
+            try
+            {
+                QualityTest.UpdateTestAsync();
+
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (!File.Exists(QualityTestPath) && DateTime.Now < end)
+                    Thread.Sleep(50);
+                Thread.Sleep(200);
+                Assert.Equal(DateTime.Today, new QualityTest().Version);
+            }
+            finally
+            {
+                File.Delete(QualityTestPath);
+            }
+        }
     }
 }
