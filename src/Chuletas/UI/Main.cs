@@ -276,6 +276,8 @@ namespace Chuletas.UI
                     UIHelpers.SetRibbonGroupEnabled(groupInsertElements, canEdit);
                     UIHelpers.SetRibbonGroupEnabled(groupSymbols, canEdit);
                 }
+                // The spell-check button stays usable while its mode is on, so that it can switch it off.
+                bSpellChecker.Enabled = canEdit || _editor.SpellChecker;
 
                 // Detectar idioma / Generar palabras clave
                 bDetectLanguage.Enabled = bGenerateKeywords.Enabled = (IsModifiersEnabled()) ?

@@ -90,7 +90,10 @@ namespace Chuletas.UI
             SelectComboBoxItem(comboBox.ComboBox, item);
         }
 
-        /// <summary>Enables or disables every item of the group, those inside its containers too.</summary>
+        /// <summary>
+        /// Enables or disables every item inside the group's containers; the containers stay
+        /// enabled, so that one item can be enabled again on its own.
+        /// </summary>
         public static void SetRibbonGroupEnabled(KryptonRibbonGroup group, bool enabled)
         {
             foreach (KryptonRibbonGroupContainer container in group.Items)
@@ -99,11 +102,12 @@ namespace Chuletas.UI
 
         private static void SetEnabled(KryptonRibbonGroupItem item, bool enabled)
         {
-            item.Enabled = enabled;
             IEnumerable<KryptonRibbonGroupItem> children = item is KryptonRibbonGroupTriple ? ((KryptonRibbonGroupTriple)item).Items
                 : item is KryptonRibbonGroupLines ? ((KryptonRibbonGroupLines)item).Items
                 : item is KryptonRibbonGroupCluster ? ((KryptonRibbonGroupCluster)item).Items : null;
-            if (children != null)
+            if (children == null)
+                item.Enabled = enabled;
+            else
             {
                 foreach (KryptonRibbonGroupItem child in children)
                     SetEnabled(child, enabled);
