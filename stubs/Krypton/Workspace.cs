@@ -187,9 +187,11 @@ namespace ComponentFactory.Krypton.Workspace
             List<KryptonPage> pages = AllPages.ToList();
             KryptonWorkspaceCell cell = NewCell();
             MovePages(pages, new List<KryptonWorkspaceCell> { cell }, p => cell);
+            // Selected before the cell joins the grid, as SpreadPages does: a page first shown
+            // after that stays blank under Mono.
+            if (active != null) cell.SelectedPage = active;
             Arrange(new List<KryptonWorkspaceCell> { cell }, 1, 1);
             _activeCell = cell;
-            if (active != null) cell.SelectedPage = active;
             if (ActivePage != null) OnActivePageChanged(ActivePage);
         }
 
