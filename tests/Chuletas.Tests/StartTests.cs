@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Chuletas.UI;
+using ComponentFactory.Krypton.Docking;
+using ComponentFactory.Krypton.Navigator;
+using ComponentFactory.Krypton.Ribbon;
+using ComponentFactory.Krypton.Toolkit;
 using Xunit;
 
 namespace Chuletas.Tests
@@ -39,6 +46,98 @@ namespace Chuletas.Tests
             form.Close();
             timer.Dispose();
             return text;
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
+        }
+
+        /// <summary>Clicks the ribbon button that shows the text, as a user does (a disabled button ignores it).</summary>
+        private static void Click(Form main, string text)
+        {
+            AllControls(main).OfType<Button>().First(b => b.Text == text && b.Visible).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>A new main window on the files, the first one given on its command line.</summary>
+        private static Main OpenMain(params string[] texts)
+        {
+            // A run after the last one this month: no welcome dialog, no welcome document, no update check.
+            Properties.Settings.Default.LastExecution = DateTime.Now;
+            Properties.Settings.Default.LastUpdateCheck = DateTime.Now;
+            string[] paths = texts.Select(text =>
+            {
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cht");
+                new Document { Title = text, Text1 = "<p>" + text + "</p>", Language = Web.WebLanguage.GetByValue("es") }.Save(path, DocumentFormat.Cht);
+                return path;
+            }).ToArray();
+            var main = new Main(paths[0]) { Size = new Size(1400, 850) };
+            main.Show();
+            Application.DoEvents();
+            foreach (string path in paths.Skip(1))
+                main.LoadFile(path);
+            foreach (string path in paths)
+                File.Delete(path);
+            return main;
+        }
+
+        [Fact]
+        public void TheSpellCheckButtonSwitchesSpellCheckingOnAndOff()
+        {
+            using (Main main = OpenMain("manzana roja y pera verde"))
+            {
+                Click(main, "Ortografía");
+                Assert.True(main.CurrentEditor.SpellChecker);
+                Assert.False(AllControls(main).OfType<Button>().First(b => b.Text == "N").Enabled);
+
+                Click(main, "Ortografía");
+                Assert.False(main.CurrentEditor.SpellChecker);
+                Assert.True(main.CurrentEditor.CanFormatText);
+                Assert.True(AllControls(main).OfType<Button>().First(b => b.Text == "N").Enabled);
+                var button = (KryptonRibbonGroupButton)typeof(Main).GetField("bSpellChecker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                Assert.False(button.Checked);
+            }
+        }
+
+        /// <summary>The colour the screen shows at a point, once the window has painted.</summary>
+        private static Color ScreenPixel(Point point)
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            using (var area = new Bitmap(9, 9))
+            {
+                using (Graphics graphics = Graphics.FromImage(area))
+                    graphics.CopyFromScreen(point, Point.Empty, area.Size);
+                return area.GetPixel(4, 4);
+            }
+        }
+
+        [Fact]
+        public void EveryArrangementOfTheOpenDocumentsShowsTheCurrentOne()
+        {
+            using (Main main = OpenMain("Frutas", "Verduras"))
+            {
+                DocumentEditor current = main.CurrentEditor;
+                Click(main, "Opciones");
+                var menu = ((KryptonRibbonGroupButton)typeof(Main).GetField("bDesktopLayout", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main)).KryptonContextMenu;
+                foreach (string arrangement in new[] { "Por columnas", "Por pestañas", "Cuadrícula", "Por filas", "Redistribuir espacio", "Por pestañas" })
+                {
+                    Click(main, "Documentos\nabiertos");
+                    var strip = (ContextMenuStrip)typeof(KryptonContextMenu).GetField("_strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+                    strip.Items.OfType<ToolStripMenuItem>().First(item => item.Text == arrangement).PerformClick();
+                    strip.Close();
+
+                    Assert.Same(current, main.CurrentEditor);
+                    var workspace = (DocumentWorkspace)typeof(Main).GetField("_documentWorkspace", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                    KryptonPage page = ((KryptonDocumentWorkspace)workspace.Workspace).GetPageByTag(current);
+                    // The screen shows the editor in the middle of the page, not the workspace's background behind it.
+                    Assert.Equal(current.Controls[0].BackColor.ToArgb(), ScreenPixel(page.PointToScreen(new Point(page.Width / 2, page.Height / 2))).ToArgb());
+                }
+            }
         }
 
         [Fact]
