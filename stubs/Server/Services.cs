@@ -54,18 +54,22 @@ namespace Server
             return Response.Xml(xml);
         }
 
-        /// <summary>The installer of the advertised version only; its body names what it installs.</summary>
+        /// <summary>
+        /// The installer of the advertised version only: the installer stand-in beside the server,
+        /// with the version appended after its last byte for it to show.
+        /// </summary>
         public static Response Installer(Request r)
         {
             XmlDocument settings = Settings();
             string version = Setting(settings, "version");
             if ("http://" + r.Host + r.Path != InstallerUrl(version))
                 return Response.Text(404, "No installer at " + r.Path);
-            return new Response
-            {
-                ContentType = "application/octet-stream",
-                Body = Encoding.UTF8.GetBytes("Cydaro " + version + " installer\n")
-            };
+            var body = new MemoryStream();
+            byte[] program = File.ReadAllBytes(Path.Combine(Program.Home, "Installer.exe"));
+            body.Write(program, 0, program.Length);
+            byte[] mark = Encoding.ASCII.GetBytes("cydaro-version=" + version);
+            body.Write(mark, 0, mark.Length);
+            return new Response { ContentType = "application/octet-stream", Body = body.ToArray() };
         }
 
         /// <summary>The server's rule file, dated today.</summary>

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Chuletas.Update;
 using Chuletas.Web;
@@ -197,6 +201,72 @@ namespace Chuletas.Tests
             }
         }
     
+        /// <summary>Ids of the processes whose command line names a downloaded update (&lt;temp&gt;/&lt;product&gt;_setup&lt;n&gt;.exe).</summary>
+        private static int[] InstallerProcesses()
+        {
+            var ids = new List<int>();
+            foreach (string folder in Directory.GetDirectories("/proc"))
+            {
+                int id;
+                try
+                {
+                    if (int.TryParse(Path.GetFileName(folder), out id) && Regex.IsMatch(File.ReadAllText(Path.Combine(folder, "cmdline")), "\0" + Path.GetTempPath() + "[^/]*_setup[0-9]+\\.exe"))
+                        ids.Add(id);
+                }
+                catch (IOException)
+                {
+                }
+            }
+            return ids.ToArray();
+        }
+
+        [Fact]
+        public void AnAcceptedUpdateIsDownloadedAndItsInstallerStarted()
+        {
+            string settings = Path.Combine(_server.DataFolder, "settings.xml");
+            Directory.CreateDirectory(_server.DataFolder);
+            File.WriteAllText(settings, "<settings><version>6.1.0.0</version><minimumVersion>6.0.0.0</minimumVersion><versionName>6.1</versionName></settings>");
+            int[] before = InstallerProcesses();
+            string error = null;
+            // A download or start that fails shows the error dialog: its text is kept and the dialog closed.
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form dialog in System.Windows.Forms.Application.OpenForms)
+                    if (dialog.Visible && dialog.Modal)
+                    {
+                        error = dialog.Text;
+                        dialog.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    }
+            };
+            try
+            {
+                timer.Start();
+                UpdateInformation information = CheckUpdate().Information;
+                typeof(UpdateManager).GetMethod("DoUpdate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                     .Invoke(new UpdateManager(), new object[] { information, true });
+                int[] started = new int[0];
+                for (int i = 0; i < 300 && error == null && started.Length == 0; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(100);
+                    started = InstallerProcesses().Except(before).ToArray();
+                }
+                Assert.Null(error);
+                using (Process installer = Process.GetProcessById(Assert.Single(started)))
+                {
+                    // The installer stand-in runs until its window is closed.
+                    Assert.False(installer.WaitForExit(1000));
+                    installer.Kill();
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                File.Delete(settings);
+            }
+        }
+
         /// <summary>Where QualityTest keeps the downloaded rules.</summary>
         internal static readonly string QualityTestPath =
             Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.CommonAppDataPath), "quality_test.xml");
