@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Linq;
@@ -137,6 +138,40 @@ namespace Chuletas.Tests
                     // The screen shows the editor in the middle of the page, not the workspace's background behind it.
                     Assert.Equal(current.Controls[0].BackColor.ToArgb(), ScreenPixel(page.PointToScreen(new Point(page.Width / 2, page.Height / 2))).ToArgb());
                 }
+            }
+        }
+
+        [Fact]
+        public void TheInterfaceLanguageSavedIsTheOneOfTheNextStart()
+        {
+            string saved = Properties.Settings.Default.ProgramLanguage;
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentUICulture, workers = CultureInfo.DefaultThreadCurrentUICulture;
+            try
+            {
+                // What a start does with the language saved by Opciones → Idioma.
+                LanguageManager.SetDefaultLanguage("en");
+                LanguageManager.LoadDefault();
+                Assert.True(LanguageManager.InternationalMode);
+                using (var about = new About())
+                {
+                    Assert.Equal("About Cydaro", about.Text);
+                    Assert.Contains("Spell checker:", AllText(about));
+                }
+                Assert.Equal("Update error", MultiLang.ml.ml_string(769, "Error al actualizar"));
+
+                LanguageManager.SetDefaultLanguage("es");
+                LanguageManager.LoadDefault();
+                Assert.False(LanguageManager.InternationalMode);
+                using (var about = new About())
+                    Assert.Contains("Corrector ortográfico:", AllText(about));
+                Assert.Equal("Error al actualizar", MultiLang.ml.ml_string(769, "Error al actualizar"));
+            }
+            finally
+            {
+                Properties.Settings.Default.ProgramLanguage = saved;
+                LanguageManager.LoadDefault();
+                System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
+                CultureInfo.DefaultThreadCurrentUICulture = workers;
             }
         }
 

@@ -6,9 +6,10 @@ using System.Threading;
 namespace Chuletas.UI
 {
     /// <summary>
-    /// The languages of the program's interface, keyed by their two-letter code. The chosen one is
-    /// kept in Settings.ProgramLanguage; the languages of the Spanish site are the home set, any
-    /// other one puts the program in international mode.
+    /// The languages of the program's interface, keyed by their two-letter code: those whose texts
+    /// the program holds, Spanish (the texts of the code) and English (the culture resources "en").
+    /// The chosen one is kept in Settings.ProgramLanguage; Spanish, the Spanish site's language, is
+    /// the home one, English puts the program in international mode.
     /// </summary>
     internal class LanguageManager : NameValueCollection<string, LanguageManager>
     {
@@ -37,16 +38,13 @@ namespace Chuletas.UI
             _cache = new[]
             {
                 new LanguageManager("Español", "es", true),
-                new LanguageManager("Català", "ca", true),
-                new LanguageManager("Euskara", "eu", true),
-                new LanguageManager("Galego", "gl", true),
                 new LanguageManager("English", "en", false)
             };
         }
 
         /// <summary>
         /// Applies the saved language, or when none is saved the system's if the program has it,
-        /// else Spanish: it becomes Current and the thread's interface culture.
+        /// else Spanish: it becomes Current and the interface culture of every thread.
         /// </summary>
         public static void LoadDefault()
         {
@@ -54,7 +52,8 @@ namespace Chuletas.UI
             LanguageManager language = GetByValue(string.IsNullOrEmpty(code) ? CultureInfo.CurrentCulture.TwoLetterISOLanguageName : code)
                                        ?? GetByValue(DefaultCode);
             Current = language;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(language.Value);
+            // Worker threads take it too, for the texts they make.
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(language.Value);
         }
 
         /// <summary>Stores the language the next start uses; the caller saves the settings.</summary>

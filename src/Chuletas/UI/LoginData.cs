@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -18,8 +19,9 @@ namespace Chuletas.UI
             Size = new Size(295, 56);
             _mail = new TextBox { Location = new Point(110, 3), Width = 180, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, Text = WebUser };
             _password = new TextBox { Location = new Point(110, 30), Width = 180, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right, UseSystemPasswordChar = true, Text = WebPassword };
-            Controls.Add(new Label { Text = "Correo electrónico:", Location = new Point(0, 6), AutoSize = true });
-            Controls.Add(new Label { Text = "Contraseña:", Location = new Point(0, 33), AutoSize = true });
+            var resources = new ComponentResourceManager(typeof(LoginData));
+            Controls.Add(new Label { Text = resources.GetString("labelMail.Text"), Location = new Point(0, 6), AutoSize = true });
+            Controls.Add(new Label { Text = resources.GetString("labelPassword.Text"), Location = new Point(0, 33), AutoSize = true });
             Controls.Add(_mail);
             Controls.Add(_password);
         }

@@ -14,6 +14,7 @@ namespace Chuletas.Update
         private readonly Label _label;
         private readonly ProgressBar _progress;
         private readonly Button _cancel;
+        private readonly ComponentResourceManager _resources;
         private WebClient _client;
 
         /// <summary>
@@ -23,14 +24,15 @@ namespace Chuletas.Update
 
         public DownloadProgressWindow()
         {
-            Text = "Descargando actualización";
+            _resources = new ComponentResourceManager(typeof(DownloadProgressWindow));
+            Text = _resources.GetString("$this.Text");
             FormBorderStyle = FormBorderStyle.FixedDialog;
             ControlBox = false;
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(360, 92);
-            _label = new Label { Location = new Point(12, 10), AutoSize = true, Text = "Descargando..." };
+            _label = new Label { Location = new Point(12, 10), AutoSize = true, Text = _resources.GetString("_label.Text") };
             _progress = new ProgressBar { Location = new Point(12, 32), Size = new Size(336, 20) };
-            _cancel = new Button { Text = "Cancelar", Location = new Point(273, 60), Visible = false };
+            _cancel = new Button { Text = MultiLang.ml.ml_string(57, "Cancelar"), Location = new Point(273, 60), Visible = false };
             _cancel.Click += (sender, e) => { if (_client != null) _client.CancelAsync(); };
             Controls.AddRange(new Control[] { _label, _progress, _cancel });
         }
@@ -50,7 +52,7 @@ namespace Chuletas.Update
             _client.DownloadProgressChanged += (sender, e) =>
             {
                 _progress.Value = Math.Max(0, Math.Min(100, e.ProgressPercentage));
-                _label.Text = string.Format("Descargando... {0} KB", e.BytesReceived / 1024);
+                _label.Text = string.Format(_resources.GetString("_label.Progress"), e.BytesReceived / 1024);
             };
             _client.DownloadFileCompleted += (sender, e) =>
             {
