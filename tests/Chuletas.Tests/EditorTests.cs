@@ -263,7 +263,7 @@ namespace Chuletas.Tests
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        internal static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)
             {

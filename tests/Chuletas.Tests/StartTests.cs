@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -49,15 +48,10 @@ namespace Chuletas.Tests
             return text;
         }
 
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
-        }
-
         /// <summary>Clicks the ribbon button that shows the text, as a user does (a disabled button ignores it).</summary>
         private static void Click(Form main, string text)
         {
-            AllControls(main).OfType<Button>().First(b => b.Text == text && b.Visible).PerformClick();
+            EditorTests.AllControls(main).OfType<Button>().First(b => b.Text == text && b.Visible).PerformClick();
             Application.DoEvents();
         }
 
@@ -90,12 +84,12 @@ namespace Chuletas.Tests
             {
                 Click(main, "Ortografía");
                 Assert.True(main.CurrentEditor.SpellChecker);
-                Assert.False(AllControls(main).OfType<Button>().First(b => b.Text == "N").Enabled);
+                Assert.False(EditorTests.AllControls(main).OfType<Button>().First(b => b.Text == "N").Enabled);
 
                 Click(main, "Ortografía");
                 Assert.False(main.CurrentEditor.SpellChecker);
                 Assert.True(main.CurrentEditor.CanFormatText);
-                Assert.True(AllControls(main).OfType<Button>().First(b => b.Text == "N").Enabled);
+                Assert.True(EditorTests.AllControls(main).OfType<Button>().First(b => b.Text == "N").Enabled);
                 var button = (KryptonRibbonGroupButton)typeof(Main).GetField("bSpellChecker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
                 Assert.False(button.Checked);
             }
