@@ -186,11 +186,8 @@ namespace ComponentFactory.Krypton.Workspace
             KryptonPage active = ActivePage;
             List<KryptonPage> pages = AllPages.ToList();
             KryptonWorkspaceCell cell = NewCell();
-            MovePages(pages, new List<KryptonWorkspaceCell> { cell }, p => cell);
-            // Selected before the cell joins the grid, as SpreadPages does: a page first shown
-            // after that stays blank under Mono.
+            MovePages(pages, new List<KryptonWorkspaceCell> { cell }, p => cell, 1, 1);
             if (active != null) cell.SelectedPage = active;
-            Arrange(new List<KryptonWorkspaceCell> { cell }, 1, 1);
             _activeCell = cell;
             if (ActivePage != null) OnActivePageChanged(ActivePage);
         }
@@ -208,8 +205,7 @@ namespace ComponentFactory.Krypton.Workspace
             if (pages.Count == 0) return;
             KryptonPage active = ActivePage;
             var cells = pages.Select(p => NewCell()).ToList();
-            MovePages(pages, cells, p => cells[pages.IndexOf(p)]);
-            Arrange(cells, columns, (cells.Count + columns - 1) / columns);
+            MovePages(pages, cells, p => cells[pages.IndexOf(p)], columns, (cells.Count + columns - 1) / columns);
             _activeCell = cells.FirstOrDefault(c => c.Pages.Contains(active)) ?? cells[0];
             if (ActivePage != null) OnActivePageChanged(ActivePage);
         }
@@ -220,7 +216,7 @@ namespace ComponentFactory.Krypton.Workspace
             Arrange(cells, columns, (cells.Count + columns - 1) / columns);
         }
 
-        private void MovePages(List<KryptonPage> pages, List<KryptonWorkspaceCell> newCells, Func<KryptonPage, KryptonWorkspaceCell> target)
+        private void MovePages(List<KryptonPage> pages, List<KryptonWorkspaceCell> newCells, Func<KryptonPage, KryptonWorkspaceCell> target, int columns, int rows)
         {
             List<KryptonWorkspaceCell> oldCells = _cells.ToList();
             _moving = true;
@@ -228,6 +224,9 @@ namespace ComponentFactory.Krypton.Workspace
             {
                 cell.Pages.Clear();
             }
+            // The new cells join the grid before the pages move in: under Mono, a page moved while
+            // hidden into a cell outside the grid stays blank when it is shown later.
+            Arrange(newCells, columns, rows);
             foreach (KryptonPage page in pages)
             {
                 page.Visible = true;

@@ -128,9 +128,22 @@ namespace Chuletas.Tests
 
                     Assert.Same(current, main.CurrentEditor);
                     var workspace = (DocumentWorkspace)typeof(Main).GetField("_documentWorkspace", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
-                    KryptonPage page = ((KryptonDocumentWorkspace)workspace.Workspace).GetPageByTag(current);
-                    // The screen shows the editor in the middle of the page, not the workspace's background behind it.
-                    Assert.Equal(current.Controls[0].BackColor.ToArgb(), ScreenPixel(page.PointToScreen(new Point(page.Width / 2, page.Height / 2))).ToArgb());
+                    var editors = (KryptonDocumentWorkspace)workspace.Workspace;
+                    // The screen shows the editor in the middle of its page, not the workspace's background behind it.
+                    Action<DocumentEditor> assertShown = editor =>
+                    {
+                        KryptonPage page = editors.GetPageByTag(editor);
+                        Assert.Equal(editor.Controls[0].BackColor.ToArgb(), ScreenPixel(page.PointToScreen(new Point(page.Width / 2, page.Height / 2))).ToArgb());
+                    };
+                    assertShown(current);
+                    if (arrangement != "Por pestañas")
+                        continue;
+                    // Clicking the other document's tab shows that document, and clicking back the first one.
+                    DocumentEditor other = workspace.GetEditorForDocument(workspace.Documents.First(document => document != current.Document));
+                    Click(main, editors.GetPageByTag(other).Text);
+                    assertShown(other);
+                    Click(main, editors.GetPageByTag(current).Text);
+                    assertShown(current);
                 }
             }
         }
