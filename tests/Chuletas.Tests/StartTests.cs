@@ -128,11 +128,11 @@ namespace Chuletas.Tests
 
                     Assert.Same(current, main.CurrentEditor);
                     var workspace = (DocumentWorkspace)typeof(Main).GetField("_documentWorkspace", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
-                    var editors = (KryptonDocumentWorkspace)workspace.Workspace;
+                    var kryptonWorkspace = (KryptonDocumentWorkspace)workspace.Workspace;
                     // The screen shows the editor in the middle of its page, not the workspace's background behind it.
                     Action<DocumentEditor> assertShown = editor =>
                     {
-                        KryptonPage page = editors.GetPageByTag(editor);
+                        KryptonPage page = kryptonWorkspace.GetPageByTag(editor);
                         Assert.Equal(editor.Controls[0].BackColor.ToArgb(), ScreenPixel(page.PointToScreen(new Point(page.Width / 2, page.Height / 2))).ToArgb());
                     };
                     assertShown(current);
@@ -140,9 +140,9 @@ namespace Chuletas.Tests
                         continue;
                     // Clicking the other document's tab shows that document, and clicking back the first one.
                     DocumentEditor other = workspace.GetEditorForDocument(workspace.Documents.First(document => document != current.Document));
-                    Click(main, editors.GetPageByTag(other).Text);
+                    Click(main, kryptonWorkspace.GetPageByTag(other).Text);
                     assertShown(other);
-                    Click(main, editors.GetPageByTag(current).Text);
+                    Click(main, kryptonWorkspace.GetPageByTag(current).Text);
                     assertShown(current);
                 }
             }
