@@ -34,15 +34,18 @@ namespace Chuletas
             set
             {
                 // Milliseconds, as used for Timer.Interval. Zero disposes an existing timer, so
-                // later runs start immediately.
+                // later runs start immediately; a start still waiting on it starts now.
                 this._delay = value;
 
                 if (this._timer != null)
                 {
                     if (value == 0)
                     {
+                        bool pending = this._timer.Enabled;
                         this._timer.Dispose();
                         this._timer = null;
+                        if (pending)
+                            this.DoOperation(this, EventArgs.Empty);
                     }
                     else
                     {

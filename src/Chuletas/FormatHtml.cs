@@ -30,8 +30,9 @@ namespace Chuletas
                 body = doc.Text;
             }
 
-            // The title, tags and enum values are written without escaping. Load reads these same
-            // meta names back, so the names must stay in step with it.
+            // The title and enum values are written without escaping; the tags are HTML-encoded, so a
+            // quote can't close their attribute. Load reads these same meta names back, so the names
+            // must stay in step with it.
             string content = string.Format(@"<html>
 <head>
     <meta http-equiv=""Content-Type"" content=""text/html; charset=UTF-8"" />
@@ -47,7 +48,7 @@ namespace Chuletas
 <body>
     {6}
 </body>
-</html>", doc.Title, doc.Tags, (doc.Language != null ? doc.Language.Value : string.Empty), (doc.Subject != null ? doc.Subject.Value.ToString() : string.Empty), (doc.Course != null ? doc.Course.Value.ToString() : string.Empty), css, body);
+</html>", doc.Title, HtmlDocument.HtmlEncode(doc.Tags ?? string.Empty), (doc.Language != null ? doc.Language.Value : string.Empty), (doc.Subject != null ? doc.Subject.Value.ToString() : string.Empty), (doc.Course != null ? doc.Course.Value.ToString() : string.Empty), css, body);
 
             File.WriteAllText(path,
                               incrustImages ? HtmlImages.EncodeBase64Images(content, false) : content,
@@ -93,8 +94,8 @@ namespace Chuletas
 
             node = hap.DocumentNode.SelectSingleNode("//body");
             // Only the body goes into Text1, so a saved two-sided sheet comes back with all of its
-            // markup on one side.
-            doc.Text1 = (node != null ? node.InnerHtml : doc.Text1);
+            // markup on one side. It is cleaned of script as a .cht's text is.
+            doc.Text1 = (node != null ? System.Html.HtmlUtilities.CleanXSS(node.InnerHtml) : doc.Text1);
 
             node = hap.DocumentNode.SelectSingleNode("//title");
             // The title is de-entitized because it was stored as HTML text.
@@ -113,7 +114,7 @@ namespace Chuletas
             {
                 var attr = node.Attributes["content"];
                 if (attr != null && !string.IsNullOrEmpty(attr.Value))
-                    doc.Tags = attr.Value;
+                    doc.Tags = HtmlEntity.DeEntitize(attr.Value);
             }
 
             node = hap.DocumentNode.SelectSingleNode("//meta[@name='Chuletas.Materia']");

@@ -42,17 +42,22 @@ namespace Chuletas
                     if (!File.Exists(appPath))
                         throw;
 
-                    Process wkhtml2pdf = new Process();
-                    ProcessStartInfo startWKHtml = new ProcessStartInfo()
+                    using (Process wkhtml2pdf = new Process())
                     {
-                        FileName = appPath,
-                        UseShellExecute = false,
-                        Arguments = string.Format("\"{0}\" \"{1}\"", tmp, path),
-                        WindowStyle = ProcessWindowStyle.Hidden
-                    };
-                    wkhtml2pdf.StartInfo = startWKHtml;
-                    wkhtml2pdf.Start();
-                    wkhtml2pdf.WaitForExit();
+                        ProcessStartInfo startWKHtml = new ProcessStartInfo()
+                        {
+                            FileName = appPath,
+                            UseShellExecute = false,
+                            Arguments = string.Format("\"{0}\" \"{1}\"", tmp, path),
+                            WindowStyle = ProcessWindowStyle.Hidden
+                        };
+                        wkhtml2pdf.StartInfo = startWKHtml;
+                        wkhtml2pdf.Start();
+                        wkhtml2pdf.WaitForExit();
+                        // A converter that fails is passed over as a missing one is.
+                        if (wkhtml2pdf.ExitCode != 0)
+                            throw;
+                    }
                 }
                 catch
                 {
@@ -60,17 +65,21 @@ namespace Chuletas
                     if (!File.Exists(appPath))
                         throw;
 
-                    Process wkhtml2pdf = new Process();
-                    ProcessStartInfo startWKHtml = new ProcessStartInfo()
+                    using (Process wkhtml2pdf = new Process())
                     {
-                        FileName = appPath,
-                        UseShellExecute = false,
-                        Arguments = string.Format("--webpage -f \"{0}\" \"{1}\"", path, tmp),
-                        WindowStyle = ProcessWindowStyle.Hidden
-                    };
-                    wkhtml2pdf.StartInfo = startWKHtml;
-                    wkhtml2pdf.Start();
-                    wkhtml2pdf.WaitForExit();
+                        ProcessStartInfo startWKHtml = new ProcessStartInfo()
+                        {
+                            FileName = appPath,
+                            UseShellExecute = false,
+                            Arguments = string.Format("--webpage -f \"{0}\" \"{1}\"", path, tmp),
+                            WindowStyle = ProcessWindowStyle.Hidden
+                        };
+                        wkhtml2pdf.StartInfo = startWKHtml;
+                        wkhtml2pdf.Start();
+                        wkhtml2pdf.WaitForExit();
+                        if (wkhtml2pdf.ExitCode != 0)
+                            throw;
+                    }
                 }
             }
             finally

@@ -73,11 +73,11 @@ namespace Chuletas
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 // Any failure, including one with the file itself, is reported as Word not being
-                // installed.
-                throw new InvalidOperationException(ml.ml_string(471, "Para poder abrir archivos de Word es necesario que Microsoft Office esté instalado."));
+                // installed, with the failure itself as the inner exception.
+                throw new InvalidOperationException(ml.ml_string(471, "Para poder abrir archivos de Word es necesario que Microsoft Office esté instalado."), ex);
             }
             finally
             {

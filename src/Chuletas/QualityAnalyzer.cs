@@ -135,7 +135,7 @@ namespace Chuletas
                         fails.Add(match.Value);
                 }
 
-				if (fails.Count >= Math.Round(matchesSpell.Count / 2.0, 0, MidpointRounding.AwayFromZero))
+				if (fails.Count > 0 && fails.Count >= Math.Round(matchesSpell.Count / 2.0, 0, MidpointRounding.AwayFromZero))
 				{
 					var suggests = string.Empty;
 

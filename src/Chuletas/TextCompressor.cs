@@ -168,9 +168,9 @@ namespace Chuletas
             {
                 foreach (HtmlTextNode node in nodes)
                 {
-                    // The output is assigned as HTML, so any markup in a replacement value ends up
-                    // in the document.
-                    node.InnerHtml = CompressText(node.Text);
+                    // The text is compressed with its entities decoded and encoded again, so no
+                    // replacement or joined word can break an entity such as "&eacute;".
+                    node.InnerHtml = HtmlAgilityPack.HtmlDocument.HtmlEncode(CompressText(HtmlEntity.DeEntitize(node.Text)));
                 }
             }
         }

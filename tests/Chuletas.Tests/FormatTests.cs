@@ -156,6 +156,10 @@ namespace Chuletas.Tests
             Assert.Same(saved.Language, loaded.Language);
             Assert.Contains("La <b>célula</b> es la unidad básica.", loaded.Text1);
             Assert.Contains("Reverso", loaded.Text1);
+
+            // A page received from someone else comes in without its script.
+            File.WriteAllText(path, "<html><body><p onclick=\"robar()\">Hola</p><script>robar()</script></body></html>");
+            Assert.Equal("<p>Hola</p>", Document.Load(path).Text1);
         }
 
         private string MakeImage()

@@ -174,6 +174,7 @@ namespace Chuletas.Web
                 this._webClient.UploadValuesAsync(new Uri(DocumentUploadUrl), "POST", uploadData, doc);
 
                 semaphore.WaitOne(); //Wait until upload operation ends
+                semaphore.Close();
                 if (uploadOperation.Error != null) { throw uploadOperation.Error; }
 
                 string resultStr = this._webClient.Encoding.GetString(uploadOperation.Result);
