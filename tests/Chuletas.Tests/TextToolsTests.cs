@@ -68,9 +68,15 @@ namespace Chuletas.Tests
             foreach (string gone in new[] { "<!", "mso-", "o:p", "xmlns", "MsoNormal", "<style", "<script", "alert", "javascript:", "onclick", "Symbol", "·", "Ana" })
                 Assert.DoesNotContain(gone, cleaned);
             string text = Regex.Replace(cleaned, @"\s+", " ");
-            Assert.Contains("<p style=\"color:red;\">La <b>c&eacute;lula</b> es la unidad b&aacute;sica </p>", text);
+            Assert.Contains("<p style=\"color:red;\">La <b>c&eacute;lula</b> es la unidad b&aacute;sica</p>", text);
             Assert.Contains("<ul> <li>Primero</li> <li>Segundo</li> <li>Tercero</li> </ul>", text);
             Assert.Contains("<a>enlace</a><a href=\"http://example.org/\">web</a>", text);
+
+            // Comments and the doctype of a page that was not cleaned are written as they are.
+            string formatted = new HtmlFormatter { SyntaxHighlight = false }.ProcessHtml("<!DOCTYPE html><html><body><!-- nota --><p>Hola</p></body></html>");
+            Assert.StartsWith("<!DOCTYPE html>", formatted);
+            Assert.Contains("<!-- nota -->", formatted);
+            Assert.DoesNotContain("#comment", formatted);
         }
 
         [Fact]
@@ -136,6 +142,7 @@ namespace Chuletas.Tests
 
             var joiner = new TextCompressor { Language = "es", Level = CompressionLevel.Low, JoinWords = true };
             Assert.Equal("<p>HolaQTal.</p>", joiner.CompressHtml("<p>Hola que tal.</p>"));
+            Assert.Equal("<p>CanciónBuena</p>", joiner.CompressHtml("<p>Canci&oacute;n buena</p>"));
         }
 
         [Fact]

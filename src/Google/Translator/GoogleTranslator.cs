@@ -204,11 +204,14 @@ namespace Google.Translator {
 								// request never raises TranslationCompleted.
 								this.DownloadTranslationCompleted((Translation)e.UserState, e.Error == null ? (object)e.Result : e.Error, true);
 							}
+							webClient.Dispose();
 						};
 					webClient.UploadValuesAsync(new Uri(TranslationUrl), "POST", values, translation);
 				}
 				else {
-					byte[] result = webClient.UploadValues(new Uri(TranslationUrl), "POST", values);
+					byte[] result;
+					using (webClient)
+						result = webClient.UploadValues(new Uri(TranslationUrl), "POST", values);
 					this.DownloadTranslationCompleted(translation, result, false);
 				}
 			}
@@ -306,13 +309,16 @@ namespace Google.Translator {
 					if (!e.Cancelled) {
 						this.DownloadDetectionCompleted((Detection)e.UserState, e.Error == null ? (object)e.Result : e.Error, true);
 					}
+					webClient.Dispose();
 				};
 				webClient.DownloadStringAsync(new Uri(url), detection);
 			}
 			else {
 				// Unlike Translate, the synchronous path has no try/catch, so network errors
 				// thrown by DownloadString reach the caller.
-				string result = webClient.DownloadString(url);
+				string result;
+				using (webClient)
+					result = webClient.DownloadString(url);
 				this.DownloadDetectionCompleted(detection, result, false);
 			}
 
@@ -386,9 +392,11 @@ namespace Google.Translator {
 		/// Disposes any async objects.
 		/// </summary>
 		public void Dispose() {
-			// Dispose only cancels the pending async request; the WebClient objects themselves are
-			// never disposed here.
+			// Cancels the pending async request and releases its client; each other client is
+			// released when its request ends.
 			this.CancelAsync();
+			if (this._webClient != null)
+				this._webClient.Dispose();
 		}
 
 		#endregion // IDisposable Members

@@ -133,6 +133,11 @@ namespace System.Html
                         result.Append(node.InnerHtml);
                     }
                 }
+                else if (node is HtmlCommentNode)
+                {
+                    // Comments and the doctype are written as they are.
+                    result.Append(node.OuterHtml);
+                }
                 else
                 {
                     bool isInline = _inlineElements.Contains(node.Name);
@@ -163,9 +168,11 @@ namespace System.Html
                         else
                         {
                             result.Append(">");
-                            result.Append(FormatNodes(node.ChildNodes, level + 1));
+                            string children = FormatNodes(node.ChildNodes, level + 1);
+                            result.Append(children);
 
-                            if (!isInline)
+                            // The closing tag is indented only on a line of its own.
+                            if (!isInline && children.EndsWith("\r\n"))
                             {
                                 for (int i = 0; i < level; i++)
                                 {

@@ -64,7 +64,8 @@ namespace System.Collections.Generic
 		}
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Equal names, whatever their case, give equal hashes, as Equals holds them equal.
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name ?? string.Empty);
 		}
 	}
 }

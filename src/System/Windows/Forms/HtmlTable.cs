@@ -195,9 +195,9 @@ namespace System.Windows.Forms
     {
       var parent = _element.Document.CreateElement("div");
       parent.InnerHtml = outerHtml;
-      // A single root node is used as it is; zero or several nodes stay wrapped in the div so one
-      // element can still replace the table.
-      HtmlElement newelement = parent.Children.Count == 1 ? parent.Children[0] : parent;
+      // A single root element holding all the markup is used as it is; anything else, text beside
+      // an element included, stays wrapped in the div so one element can still replace the table.
+      HtmlElement newelement = parent.Children.Count == 1 && parent.InnerHtml == parent.Children[0].OuterHtml ? parent.Children[0] : parent;
       _editor.WebBrowser.ReplaceElement(_element, newelement);
       // _element is repointed so later calls work on the element that is now in the document.
       _element = newelement;

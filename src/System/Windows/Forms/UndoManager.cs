@@ -93,6 +93,7 @@ namespace System.Windows.Forms
     [Guid("6D5140C1-7436-11CE-8034-00AA006009FA"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), ComVisible(true)]
     public interface IServiceProvider
     {
+      [PreserveSig]
       [return: MarshalAs(UnmanagedType.I4)]
       int QueryService([In] ref Guid sid, [In] ref Guid iid, out IntPtr service);
     }
@@ -211,10 +212,14 @@ namespace System.Windows.Forms
       {
         int fetched = 0;
         IOleUndoUnit[] unit = {null};
-        _manager.EnumUndoable().Next(1, unit, out fetched);
+        IEnumOleUndoUnits units = _manager.EnumUndoable();
+        units.Next(1, unit, out fetched);
         if (fetched <= 0) break;
-        // DiscardFrom drops this unit and the ones behind it, so one pass can remove more than one
-        // entry.
+        // DiscardFrom drops the unit it is given and every one below it, so each pass hands it the
+        // last, oldest unit and one entry goes.
+        IOleUndoUnit[] older = {null};
+        while (units.Next(1, older, out fetched) == 0 && fetched > 0)
+          unit[0] = older[0];
         _manager.DiscardFrom(unit[0]);
       }
     }
@@ -225,8 +230,12 @@ namespace System.Windows.Forms
       {
         int fetched = 0;
         IOleUndoUnit[] unit = {null};
-        _manager.EnumRedoable().Next(1, unit, out fetched);
+        IEnumOleUndoUnits units = _manager.EnumRedoable();
+        units.Next(1, unit, out fetched);
         if (fetched <= 0) break;
+        IOleUndoUnit[] older = {null};
+        while (units.Next(1, older, out fetched) == 0 && fetched > 0)
+          unit[0] = older[0];
         _manager.DiscardFrom(unit[0]);
       }
     }

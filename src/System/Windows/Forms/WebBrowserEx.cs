@@ -177,8 +177,9 @@ string.Format(
                                 ex.Data.Add("BodyHtmlError", ex2);
                             }
                             ex.Data.Add("NewBodyHtml", value);
-                            // Rethrow so we are notified of the exception
-                            throw;
+                            // Rethrow the first exception, which carries the data, so we are notified
+                            // of it
+                            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex).Throw();
                         }
                     }
                 }
