@@ -182,8 +182,36 @@ namespace Chuletas.Tests
                 }
                 Document doc = workspace.CurrentDocument;
                 Assert.Equal(text, doc.GetMetaData("HtmlBeforeCompression"));
-                Assert.True(doc.Text1.Length < text.Length, doc.Text1);
+                // Accepted at once, the level shown is the one applied.
+                Assert.Equal("<p>mñn x la mñn kedamos xq tenemos q estudiar pa el examen.</p>", doc.Text1);
                 Assert.Equal(doc.Text1, workspace.CurrentEditor.BodyHTML);
+            }
+        }
+
+        [Fact]
+        public void AJobStartedAsTheLastOneEndsKeepsItsWorker()
+        {
+            using (var form = new BaseForm())
+            using (var release = new System.Threading.ManualResetEvent(false))
+            {
+                form.Show();
+                bool started = false, ended = false;
+                form.DoBackgroundOperation("Uno", delegate { }, delegate
+                {
+                    form.DoBackgroundOperation("Dos", delegate { release.WaitOne(); }, delegate { ended = true; });
+                    started = true;
+                });
+                Pump(() => started);
+                try
+                {
+                    // The second job still runs, so a third can't start beside it.
+                    Assert.Throws<InvalidOperationException>(() => form.DoBackgroundOperation("Tres", delegate { }, delegate { }));
+                }
+                finally
+                {
+                    release.Set();
+                }
+                Pump(() => ended);
             }
         }
 
@@ -250,6 +278,24 @@ namespace Chuletas.Tests
             var settings = Properties.Settings.Default;
             try
             {
+                // A system language with no entry leaves none chosen, and closing saves none.
+                settings.DefaultLanguage = settings.ProgramLanguage = string.Empty;
+                System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ja-JP");
+                try
+                {
+                    using (var dialog = new Welcome())
+                    {
+                        dialog.Show();
+                        Assert.Null(StartTests.CloseAnswering(dialog, DialogResult.OK));
+                    }
+                }
+                finally
+                {
+                    System.Globalization.CultureInfo.CurrentCulture = culture;
+                }
+                Assert.Equal(string.Empty, settings.DefaultLanguage);
+
                 using (var dialog = new Welcome())
                 {
                     dialog.Show();
@@ -437,11 +483,14 @@ namespace Chuletas.Tests
                     // The first series' bars are drawn in its colour.
                     var bitmap = (Bitmap)picture.Image;
                     Assert.Contains(Enumerable.Range(0, bitmap.Width * bitmap.Height), i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == Color.DarkOrange.ToArgb());
+                    // A title typed just before Accept is in the inserted chart.
+                    DialogTests.Find<TextBox>(chart, "title").Text = "Notas finales";
                     DialogTests.Find<Button>(chart, "bAccept").PerformClick();
                 }
                 string html = workspace.CurrentEditor.BodyHTML;
+                Assert.Contains("chtt=Notas%20finales", html);
                 Assert.Contains("<img src=\"http://chart.apis.google.com/chart?cht=bvg&amp;chs=250x150&amp;chd=t:10,90", html);
-                Assert.Contains("alt=\"Gráfico Barras: Notas\"", html);
+                Assert.Contains("alt=\"Gráfico Barras: Notas finales\"", html);
             }
         }
 

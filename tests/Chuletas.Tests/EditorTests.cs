@@ -260,6 +260,15 @@ namespace Chuletas.Tests
                 Assert.Equal(1, workspace.OpenDocuments);
                 Assert.Same(second, workspace.CurrentDocument);
                 Assert.Equal(new[] { second }, workspace.Documents);
+
+                // After the only document closes there is none current, till a new one comes.
+                KryptonPage secondPage = documents.GetPageByTag(workspace.CurrentEditor);
+                AllControls(secondPage.Parent.Parent).OfType<Button>().Last(b => b.Parent.Tag == secondPage).PerformClick();
+                Assert.Null(workspace.CurrentDocument);
+                Document third = NewDocument("<p>tres</p>");
+                workspace.AddDocument(third);
+                Assert.Same(third, workspace.CurrentDocument);
+                Assert.Equal("<p>tres</p>", workspace.CurrentEditor.BodyHTML);
             }
         }
 

@@ -28,19 +28,22 @@ namespace Chuletas.Tests
             return control.Text + " " + string.Join(" ", control.Controls.Cast<Control>().Select(AllText));
         }
 
-        /// <summary>Closes the form answering the first message box with answer; returns its text (null when none showed).</summary>
-        private static string CloseAnswering(Form form, DialogResult answer)
+        /// <summary>Closes the form answering the message boxes in turn with answers; returns the first one's text (null when none showed).</summary>
+        internal static string CloseAnswering(Form form, params DialogResult[] answers)
         {
             string text = null;
+            int answered = 0;
             var timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
                 if (box == null)
                     return;
-                timer.Stop();
-                text = AllText(box);
-                box.DialogResult = answer;
+                if (answered == 0)
+                    text = AllText(box);
+                box.DialogResult = answers[answered++];
+                if (answered == answers.Length)
+                    timer.Stop();
             };
             timer.Start();
             form.Close();
@@ -206,6 +209,21 @@ namespace Chuletas.Tests
                 main.CurrentDocument.Title = "Apuntes de dinámica";
                 string question = CloseAnswering(main, DialogResult.Cancel);
                 Assert.Contains("Apuntes de dinámica", question);
+                Assert.False(main.IsDisposed);
+
+                // A save that fails leaves the window open with its changes (no sharing check first).
+                File.Delete(path);
+                Directory.CreateDirectory(path);
+                Properties.Settings.Default.UploadDocuments = false;
+                try
+                {
+                    Assert.NotNull(CloseAnswering(main, DialogResult.Yes, DialogResult.OK));
+                }
+                finally
+                {
+                    Directory.Delete(path);
+                    Properties.Settings.Default.UploadDocuments = true;
+                }
                 Assert.False(main.IsDisposed);
 
                 Assert.NotNull(CloseAnswering(main, DialogResult.No));

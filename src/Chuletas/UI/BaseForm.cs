@@ -73,12 +73,13 @@ namespace Chuletas.UI
 			worker.OperationCompleted += delegate(object sender, OperationCompletedEventArgs<TResult> e)
 			{
 				// The callback runs before the animation is removed and the worker disposed, so it
-				// can still read the worker.
-				jobCompletedHandler((ICancelableOperation)_worker, e);
+				// can still read the worker. A job it starts has its own worker, which stays.
+				jobCompletedHandler(worker, e);
 
 				animation.Remove();
-				_worker.Dispose();
-				_worker = null;
+				worker.Dispose();
+				if (_worker == worker)
+					_worker = null;
 			};
 			worker.Run(null, true);
 		}

@@ -88,8 +88,9 @@ namespace Chuletas.UI
 					if (_editor != null)
 					{
 						// With the navigator hidden the user has no way back to the front side, so
-						// the editor is forced to it.
+						// the editor is forced to it, and the navigator shows it when it comes back.
 						_editor.EditingSide = DocumentSide.Front;
+						sideNavigator.SelectedPage = this.frontSide;
 					}
 				}
 			}

@@ -42,14 +42,15 @@ namespace Chuletas.UI
 			Google.Translator.GoogleTranslator detector = new Google.Translator.GoogleTranslator();
             detector.DetectionCompleted += (detection) =>
                 {
-                    if (detection.Error)
+                    // A detection that names no language is reported as failed.
+                    if (detection.Error || detection.DetectedLanguage == null)
                     {
                         ShowError(string.Format(ml.ml_string(566, "Se ha producido un error al detectar el idioma del documento: {0}"), detection.ErrorString));
                     }
                     else
                     {
-                        // This is null when the detector returns no language or when its ISO code
-                        // has no matching WebLanguage.
+                        // This is null when the detected language's ISO code has no matching
+                        // WebLanguage.
                         WebLanguage language = (detection.DetectedLanguage != null) ? NameValueCollection<string, WebLanguage>.GetByValue(detection.DetectedLanguage.ISO) : null;
                         if (language != null)
                         {
@@ -331,8 +332,8 @@ namespace Chuletas.UI
             {
                 switch (keyData)
                 {
-                    // Ctrl+E selects all only while the editor has focus. Any other key returns
-                    // false.
+                    // Ctrl+E selects all only while the editor has focus. Any other key goes on
+                    // to the form's own processing.
                     case Keys.Control | Keys.E:
                         _editor.SelectAll();
                         return true;

@@ -427,7 +427,7 @@ namespace Chuletas.UI
             bReplaceSynonyms.ImageLarge = Properties.Resources.tools_synonym;
             bReplaceSynonyms.ImageSmall = Properties.Resources.tools_synonym;
             resources.ApplyResources(bReplaceSynonyms, "bReplaceSynonyms");
-            bReplaceSynonyms.ToolTipImage = Properties.Resources.tools_translator;
+            bReplaceSynonyms.ToolTipImage = Properties.Resources.tools_synonym;
             bReplaceSynonyms.Click += new EventHandler(bReplaceSynonyms_Click);
             bSummarizer.ImageLarge = Properties.Resources.tools_summarizer;
             bSummarizer.ImageSmall = Properties.Resources.tools_summarizer;

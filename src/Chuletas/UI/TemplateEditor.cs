@@ -86,12 +86,15 @@ namespace Chuletas.UI {
 
 		private void templateImage_Paint(object sender, PaintEventArgs e) {
 			if (_textArea != Rectangle.Empty) {
-				e.Graphics.DrawRectangle(new Pen(Color.DarkBlue, 1), _textArea);
-				e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(150, Color.DarkGray)), _textArea);
+				using (var pen = new Pen(Color.DarkBlue, 1))
+					e.Graphics.DrawRectangle(pen, _textArea);
+				using (var brush = new SolidBrush(Color.FromArgb(150, Color.DarkGray)))
+					e.Graphics.FillRectangle(brush, _textArea);
 			}
 
 			if (_initialPoint != null && _currentArea != Rectangle.Empty) {
-				e.Graphics.DrawRectangle(new Pen(Color.DarkRed, 1), _currentArea);
+				using (var pen = new Pen(Color.DarkRed, 1))
+					e.Graphics.DrawRectangle(pen, _currentArea);
 			}
 		}
 

@@ -71,21 +71,21 @@ namespace Chuletas.UI
             // ReSharper disable once RedundantCast
             if ((object)sender == compressionLevel && level == CompressionLevel.High &&
                 _compresssor.Level == CompressionLevel.High) {
-                // Runs only when the slider moves between 3 and 4 while the last run was already
-                // High. Setting Checked raises CheckedChanged, which re-enters here with the
+                // Runs only when the slider moves between 3 and 4, the level shown being High
+                // already. Setting Checked raises CheckedChanged, which re-enters here with the
                 // checkbox as sender.
                 cJoinWords.Checked = compressionLevel.Value == 4;
             }
-            // JoinWords is set on the UI thread. Level is set in CompressHtml from the run
-            // argument.
+            // Level and JoinWords are set on the UI thread, so they are the ones shown even
+            // before the delayed run starts.
+            _compresssor.Level = level;
             _compresssor.JoinWords = cJoinWords.Checked;
 
             _worker.Run(level, true);
         }
 
         /// <summary>
-        /// Level comes from the run argument, so the last run decides the level that bAccept_Click
-        /// later applies.
+        /// Level comes from the run argument: the level shown when the run was asked for.
         /// </summary>
         private void CompressHtml(object sender, DoOperationEventArgs<CompressionLevel, string> e) {
             _compresssor.Level = e.Argument;
@@ -121,14 +121,16 @@ namespace Chuletas.UI
         }
 
         /// <summary>
-        /// Applies the compressor's current level and join-words setting to the whole document.
-        /// Hiding the control box keeps the window open until the operation finishes.
+        /// Applies the level and join-words setting shown to the whole document, with a compressor
+        /// of its own, as a preview may still be running on the dialog's one. Hiding the control
+        /// box keeps the window open until the operation finishes.
         /// </summary>
         private void bAccept_Click(object sender, EventArgs e) {
             ControlBox = false;
             _worker.Cancel();
+            var compressor = new TextCompressor {Language = _compresssor.Language, Level = _compresssor.Level, JoinWords = _compresssor.JoinWords};
             DoBackgroundOperation(ml.ml_string(749, "Comprimiendo texto..."),
-                delegate {DocumentTextCompression.CompressDocument(_workspace.CurrentDocument, _compresssor);},
+                delegate {DocumentTextCompression.CompressDocument(_workspace.CurrentDocument, compressor);},
                 delegate(object sender1, OperationCompletedEventArgs<object> args) {
                     if (args.Error != null) {
                         ControlBox = true;

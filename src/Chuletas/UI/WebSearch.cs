@@ -112,7 +112,9 @@ namespace Chuletas.UI
 			}
 			
 			loadImage.Visible = false;
-			resultPanel.Panel.Controls.Clear();
+			// The old results are disposed, which also takes them out of the panel.
+			while (resultPanel.Panel.Controls.Count > 0)
+				resultPanel.Panel.Controls[0].Dispose();
 	
 			if (e.Error != null) {
 				ShowResultLabel(string.Format(ml.ml_string(772, "Se ha producido un error al realizar la búsqueda:\r\n{0}"), e.Error.Message));

@@ -37,7 +37,8 @@ namespace Chuletas.UI
         private void PaintControl(Object sender, System.Windows.Forms.PaintEventArgs e)
         {
             // Separator line along the bottom edge, inset 15 pixels on each side.
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(184, 184, 184)), 15, this.Height - 1, this.Width - 15, this.Height - 1);
+            using (var pen = new Pen(Color.FromArgb(184, 184, 184)))
+                e.Graphics.DrawLine(pen, 15, this.Height - 1, this.Width - 15, this.Height - 1);
         }
     }
 
