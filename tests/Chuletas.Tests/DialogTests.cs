@@ -216,6 +216,22 @@ namespace Chuletas.Tests
         }
 
         [Fact]
+        public void ARunCancelledByTheNextOneNeverDoesTheNextOnesWork()
+        {
+            using (var operation = new BackgroundOperation<string, string>())
+            {
+                var arguments = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                int done = 0;
+                operation.DoWork += (sender, e) => arguments.Enqueue(e.Argument);
+                operation.OperationCompleted += delegate { done++; };
+                operation.Run("primera");
+                operation.Run("segunda");
+                Pump(() => done == 2);
+                Assert.Equal(1, arguments.Count(argument => argument == "segunda"));
+            }
+        }
+
+        [Fact]
         public void SummarizerKeepsTheChosenShareOfTheTextAndTheKeywords()
         {
             using (var host = new Form())
