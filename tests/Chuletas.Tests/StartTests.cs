@@ -214,6 +214,7 @@ namespace Chuletas.Tests
                 // A save that fails leaves the window open with its changes (no sharing check first).
                 File.Delete(path);
                 Directory.CreateDirectory(path);
+                bool upload = Properties.Settings.Default.UploadDocuments;
                 Properties.Settings.Default.UploadDocuments = false;
                 try
                 {
@@ -222,7 +223,7 @@ namespace Chuletas.Tests
                 finally
                 {
                     Directory.Delete(path);
-                    Properties.Settings.Default.UploadDocuments = true;
+                    Properties.Settings.Default.UploadDocuments = upload;
                 }
                 Assert.False(main.IsDisposed);
 
