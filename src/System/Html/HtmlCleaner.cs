@@ -236,7 +236,7 @@ namespace System.Html
         {
             // This runs first so Word's comments are gone and v:imagedata is already renamed to
             // img. The image copy then sees it, and the tag filter does not unwrap it as unknown.
-            ProcesWordHtml(doc);
+            ProcessWordHtml(doc);
 
             // Setting ImagePath to null skips copying images; src values are left as they are.
             if (ImagePath != null)
@@ -249,13 +249,13 @@ namespace System.Html
 
         #endregion
 
-        #region ProcesWordHtml
+        #region ProcessWordHtml
 
         /// <summary>
         /// Processes the word html.
         /// </summary>
         /// <param name="doc">The document.</param>
-        private void ProcesWordHtml(HtmlDocument doc)
+        private void ProcessWordHtml(HtmlDocument doc)
         {
             // Conditions are compared by exact, case-sensitive text. Blocks with these conditions
             // are not removed here.
@@ -538,22 +538,22 @@ namespace System.Html
             htmlNodeCollection.Remove(currentElement);
 
             // Search for recent list-type
-            HtmlNode previusListElement = null;
+            HtmlNode previousListElement = null;
             int index;
             // Skips text nodes, so whitespace between paragraphs does not break a run. Only the
             // nearest non-text sibling is compared.
-            for (index = nodeListIndex - 1; index >= 0 && previusListElement == null; index--)
+            for (index = nodeListIndex - 1; index >= 0 && previousListElement == null; index--)
             {
                 if (!(htmlNodeCollection[index] is HtmlTextNode))
                 {
-                    previusListElement = htmlNodeCollection[index];
+                    previousListElement = htmlNodeCollection[index];
                 }
             }
 
             HtmlNode listContainer;
 
             // Append level 1 list to previous list
-            if (previusListElement == null || previusListElement.Name != listType)
+            if (previousListElement == null || previousListElement.Name != listType)
             {
                 // Create new list
                 listContainer = HtmlNode.CreateNode("<" + listType + ">");
@@ -561,7 +561,7 @@ namespace System.Html
             }
             else
             {
-                listContainer = previusListElement;
+                listContainer = previousListElement;
                 // Descends listLevel - 1 times, each time into the nested list of the container's
                 // last child, creating li or ul when missing. Level 1 appends directly. Level 3
                 // appends under ul > last li > ul > last li > ul.
@@ -608,22 +608,22 @@ namespace System.Html
             // After a removal, i-- keeps the attribute that shifts into slot i from being skipped.
             for (int i = 0; i < element.Attributes.Count; i++)
             {
-                HtmlAttribute atribute = element.Attributes[i];
+                HtmlAttribute attribute = element.Attributes[i];
 
                 bool remove = false;
                 // Style is tested before the whitelist so it is filtered rather than kept whole.
                 // An empty result drops the attribute.
-                if (atribute.Name == "style")
+                if (attribute.Name == "style")
                 {
-                    atribute.Value = ProcessElementStyle(atribute.Value);
-                    remove = String.IsNullOrEmpty(atribute.Value);
+                    attribute.Value = ProcessElementStyle(attribute.Value);
+                    remove = String.IsNullOrEmpty(attribute.Value);
                 }
-                else if (!_validAttributes.Contains(atribute.Name))
+                else if (!_validAttributes.Contains(attribute.Name))
                 {
                     // Needs to be removed?
                     remove = true;
                 }
-                else if ((atribute.Name == "href" || atribute.Name == "src" || atribute.Name == "cite") && HasScriptScheme(atribute.Value))
+                else if ((attribute.Name == "href" || attribute.Name == "src" || attribute.Name == "cite") && HasScriptScheme(attribute.Value))
                 {
                     // Script URLs are not allowed in links
                     remove = true;
@@ -631,7 +631,7 @@ namespace System.Html
 
                 if (remove)
                 {
-                    element.Attributes.Remove(atribute);
+                    element.Attributes.Remove(attribute);
                     i--;
                 }
             }
@@ -670,17 +670,17 @@ namespace System.Html
             string[] styles = style.Split(';');
             foreach (string s in styles)
             {
-                int doubleDot = s.IndexOf(':');
+                int colon = s.IndexOf(':');
                 // Skips parts with no colon, empty parts left by a trailing ";", and names of at
                 // most one character, such as "a:b".
-                if (doubleDot <= 1)
+                if (colon <= 1)
                 {
                     continue;
                 }
 
                 // Only the name used for matching is trimmed and lowercased; the appended text
                 // keeps its original form.
-                var name = s.Substring(0, doubleDot).Trim().ToLower();
+                var name = s.Substring(0, colon).Trim().ToLower();
 
                 // Wildcard style
                 foreach (string validStyle in _validStyles)
