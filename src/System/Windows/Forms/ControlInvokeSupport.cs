@@ -27,10 +27,9 @@ namespace System.Windows.Forms
 			// A null control runs the action on the calling thread.
 			if (control != null && control.InvokeRequired)
 			{
-				var handler = action;
 				// BeginInvoke followed by EndInvoke blocks until the UI thread has run the action
 				// and rethrows its exception here.
-				IAsyncResult r = control.BeginInvoke(handler, (Control)control);
+				IAsyncResult r = control.BeginInvoke(action, control);
 				// Calling this from the UI thread never reaches this path, since InvokeRequired is
 				// then false.
 				control.EndInvoke(r);
@@ -63,8 +62,7 @@ namespace System.Windows.Forms
 		{
 			if (control != null && control.InvokeRequired)
 			{
-				var handler = action;
-				IAsyncResult r = control.BeginInvoke(handler, (Control)control);
+				IAsyncResult r = control.BeginInvoke(action, control);
 				// The boxed result from the UI thread is cast back to TReturn.
 				return (TReturn)control.EndInvoke(r);
 			}
@@ -93,9 +91,8 @@ namespace System.Windows.Forms
 		{
 			if (control != null && control.InvokeRequired)
 			{
-				var handler = action;
 				// Control and argument go as the delegate's two parameters in that order.
-				IAsyncResult r = control.BeginInvoke(handler, (Control)control, args);
+				IAsyncResult r = control.BeginInvoke(action, control, args);
 				return (TReturn)control.EndInvoke(r);
 			}
 			return action(control, args);
