@@ -73,13 +73,13 @@ namespace System.Windows.Forms
       }
       set
       {
-        var elementsByTagName = _element.GetElementsByTagName("caption");
+        var captions = _element.GetElementsByTagName("caption");
         // Null or empty removes the first caption element if one exists; any further caption
         // elements remain.
         if (string.IsNullOrEmpty(value))
         {
-          if (elementsByTagName.Count > 0)
-            _editor.WebBrowser.RemoveElement(elementsByTagName[0]);
+          if (captions.Count > 0)
+            _editor.WebBrowser.RemoveElement(captions[0]);
         }
         else
         {
@@ -92,8 +92,8 @@ namespace System.Windows.Forms
             return;
           }
           // Just in case the caption element already exists.
-          if (elementsByTagName.Count > 0)
-            caption = elementsByTagName[0];
+          if (captions.Count > 0)
+            caption = captions[0];
           else
           {
             caption = _element.Document.CreateElement("caption");
@@ -169,12 +169,12 @@ namespace System.Windows.Forms
       {
         var tds = new List<HtmlElement>();
 
-        HtmlElementCollection sthTags = tr.GetElementsByTagName("th");
-        foreach (HtmlElement th in sthTags)
+        HtmlElementCollection thCells = tr.GetElementsByTagName("th");
+        foreach (HtmlElement th in thCells)
           tds.Add(th);
 
-        HtmlElementCollection stTags = tr.GetElementsByTagName("td");
-        foreach (HtmlElement td in stTags)
+        HtmlElementCollection tdCells = tr.GetElementsByTagName("td");
+        foreach (HtmlElement td in tdCells)
           tds.Add(td);
 
         foreach (HtmlElement td in tds)
