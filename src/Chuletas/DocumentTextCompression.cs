@@ -7,14 +7,14 @@ namespace Chuletas
     /// </summary>
     static class DocumentTextCompression
     {
-        public static void CompressDocument(Document doc, TextCompressor compresssor)
+        public static void CompressDocument(Document doc, TextCompressor compressor)
         {
             // Captured before Text1 and Text2 are replaced, so the metadata records the
             // uncompressed content.
             var txt = doc.Text;
 
-            doc.Text1 = compresssor.CompressHtml(doc.Text1);
-            doc.Text2 = compresssor.CompressHtml(doc.Text2);
+            doc.Text1 = compressor.CompressHtml(doc.Text1);
+            doc.Text2 = compressor.CompressHtml(doc.Text2);
 
             if (!doc.ContainsMetadata("HtmlBeforeCompression"))
             {

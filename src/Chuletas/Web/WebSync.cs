@@ -164,7 +164,7 @@ namespace Chuletas.Web
 
                 _webClient.UploadProgressChanged += (object sender2, UploadProgressChangedEventArgs e) =>
                 {
-                    this.OnUploadProgresChanged(20 + (int)Math.Round(e.ProgressPercentage * 0.7f), doc);
+                    this.OnUploadProgressChanged(20 + (int)Math.Round(e.ProgressPercentage * 0.7f), doc);
                 };
                 this._webClient.UploadValuesCompleted += (object sender, UploadValuesCompletedEventArgs e) =>
                 {
@@ -186,7 +186,7 @@ namespace Chuletas.Web
                 // After uploading to server, the document is no more close to the same that was created (server compresses data)
                 // and some tags information are lost. So, all this changes should be captured and stored as metadata for better quality estimation
 
-                this.OnUploadProgresChanged(100, doc);
+                this.OnUploadProgressChanged(100, doc);
                 int status = int.Parse(result.SelectSingleNode("//status").InnerText);
                 string metadata = result.SelectSingleNode("//metadata")?.InnerText;
                 string resultUrl = result.SelectSingleNode("//url")?.InnerText;
@@ -213,7 +213,7 @@ namespace Chuletas.Web
         {
             string content = doc.Text;
 
-            OnUploadProgresChanged(5, doc);
+            OnUploadProgressChanged(5, doc);
             if (doc.ContainsMetadata("HtmlBeforeCompression"))
             {
                 if (Levenshtein.GetSimilarity(doc.GetMetaData("TextAfterCompression"), HtmlUtilities.RemoveTags(content)) > .85f)
@@ -223,7 +223,7 @@ namespace Chuletas.Web
             if (doc.ContainsMetadata("OriginalText"))
                 if (Levenshtein.GetSimilarity(HtmlUtilities.RemoveTags(content), doc.GetMetaData("OriginalText")) > .90f)
                     throw new UploadDocumentException(ErrorType.DuplicatedDocument, null, null);
-            OnUploadProgresChanged(10, doc);
+            OnUploadProgressChanged(10, doc);
             if (doc.Subject == null || doc.Course == null || doc.Language == null)
                 throw new UploadDocumentException(ErrorType.EmptyField, doc.Subject == null ? "materia" : doc.Course == null ? "curso" : "idioma");
 
@@ -247,12 +247,12 @@ namespace Chuletas.Web
                 postData.Add("pass", LoginData.WebPassword);
             }
 
-            OnUploadProgresChanged(20, doc);
+            OnUploadProgressChanged(20, doc);
 
             return postData;
         }
 
-        private void OnUploadProgresChanged(int progress, Document doc)
+        private void OnUploadProgressChanged(int progress, Document doc)
         {
             if (this.UploadProgressChanged != null)
                 this.UploadProgressChanged(this, new ProgressChangedEventArgs<Document>(progress, doc));
