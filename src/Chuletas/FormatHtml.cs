@@ -12,9 +12,9 @@ namespace Chuletas
         /// <summary>
         /// With applyStyles, the saved body is the full generated sheet markup. Without it, the
         /// body is the raw text and only the style sheet is written. Images are embedded as base64
-        /// unless incrustImages is false.
+        /// unless embedImages is false.
         /// </summary>
-        public static void Save(Document doc, string path, bool applyStyles = false, bool incrustImages = true)
+        public static void Save(Document doc, string path, bool applyStyles = false, bool embedImages = true)
         {
             string css, body;
 
@@ -51,7 +51,7 @@ namespace Chuletas
 </html>", doc.Title, HtmlDocument.HtmlEncode(doc.Tags ?? string.Empty), (doc.Language != null ? doc.Language.Value : string.Empty), (doc.Subject != null ? doc.Subject.Value.ToString() : string.Empty), (doc.Course != null ? doc.Course.Value.ToString() : string.Empty), css, body);
 
             File.WriteAllText(path,
-                              incrustImages ? HtmlImages.EncodeBase64Images(content, false) : content,
+                              embedImages ? HtmlImages.EncodeBase64Images(content, false) : content,
                               Encoding.UTF8);
         }
 

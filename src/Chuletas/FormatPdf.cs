@@ -65,19 +65,19 @@ namespace Chuletas
                     if (!File.Exists(appPath))
                         throw;
 
-                    using (Process wkhtml2pdf = new Process())
+                    using (Process htmldoc = new Process())
                     {
-                        ProcessStartInfo startWKHtml = new ProcessStartInfo()
+                        ProcessStartInfo startHtmldoc = new ProcessStartInfo()
                         {
                             FileName = appPath,
                             UseShellExecute = false,
                             Arguments = string.Format("--webpage -f \"{0}\" \"{1}\"", path, tmp),
                             WindowStyle = ProcessWindowStyle.Hidden
                         };
-                        wkhtml2pdf.StartInfo = startWKHtml;
-                        wkhtml2pdf.Start();
-                        wkhtml2pdf.WaitForExit();
-                        if (wkhtml2pdf.ExitCode != 0)
+                        htmldoc.StartInfo = startHtmldoc;
+                        htmldoc.Start();
+                        htmldoc.WaitForExit();
+                        if (htmldoc.ExitCode != 0)
                             throw;
                     }
                 }

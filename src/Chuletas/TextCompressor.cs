@@ -126,10 +126,10 @@ namespace Chuletas
 
         private void LoadLevel(XmlDocument doc, String levelName)
         {
-            XmlNodeList listLow = doc.SelectNodes("//level[@name='" + levelName + "']/entry");
-            if (listLow != null)
+            XmlNodeList entries = doc.SelectNodes("//level[@name='" + levelName + "']/entry");
+            if (entries != null)
             {
-                foreach (XmlNode node in listLow)
+                foreach (XmlNode node in entries)
                 {
                     // An entry that lacks both "word" and "search", lacks "replace", or repeats an
                     // existing key throws here and is silently skipped.

@@ -38,14 +38,14 @@ namespace Chuletas.Web
 
 		public void UploadDocument(Document doc)
 		{
-			var bbdd = new WebSync();
-			bbdd.UploadProgressChanged += delegate(object sender, ProgressChangedEventArgs<Document> e)
+			var webSync = new WebSync();
+			webSync.UploadProgressChanged += delegate(object sender, ProgressChangedEventArgs<Document> e)
 			{
 				if (UploadProgressChanged != null)
 					UploadProgressChanged(sender, e);
 			};
-			bbdd.UploadCompleted += OnUploadCompleted;
-			bbdd.Upload(doc);
+			webSync.UploadCompleted += OnUploadCompleted;
+			webSync.Upload(doc);
 		}
 
 		private void OnUploadCompleted(object sender, UploadDocumentCompletedEventArgs e)

@@ -162,7 +162,7 @@ namespace Chuletas.Web
                 System.Net.UploadValuesCompletedEventArgs uploadOperation = null;
                 var semaphore = new System.Threading.ManualResetEvent(false);
 
-                _webClient.UploadProgressChanged += (object sender2, UploadProgressChangedEventArgs e) =>
+                _webClient.UploadProgressChanged += (object sender, UploadProgressChangedEventArgs e) =>
                 {
                     this.OnUploadProgressChanged(20 + (int)Math.Round(e.ProgressPercentage * 0.7f), doc);
                 };
