@@ -15,7 +15,7 @@ namespace Chuletas
         public static void Save(Document doc, string path)
         {
             XmlConfig config = new XmlConfig();
-            config.SetProperty("Version", "6.0.2.0");
+            config.SetProperty("Version", Program.Version);
             config.SetProperty("Titulo", doc.Title);
             // A missing subject or course is stored as 0. No WebSubject or WebCourse has id 0, so
             // on load GetByValue(0) gives null again.

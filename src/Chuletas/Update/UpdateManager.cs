@@ -134,7 +134,7 @@ namespace Chuletas.Update
                 case UpdateCheckResult.Error:
                     if (verbose)
                     {
-                        string message = string.Format(ml.ml_string(761, "Se ha producido un error al buscar las actualizaciones del programa: {0}\r\n\r\nPor favor dirígete a {1} y descarga la nueva versión manualmente."), e.Error.Message, "http://www.cheatsheets.example");
+                        string message = string.Format(ml.ml_string(761, "Se ha producido un error al buscar las actualizaciones del programa: {0}\r\n\r\nPor favor dirígete a {1} y descarga la nueva versión manualmente."), e.Error.Message, Web.WebSync.Website);
                         KryptonMessageBox.Show(parent, message, ml.ml_string(483, "Error"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     break;
@@ -184,7 +184,7 @@ namespace Chuletas.Update
                 ktdMsg.AllowDialogClose = false;
                 ktdMsg.CommonButtons = TaskDialogButtons.OK;
                 ktdMsg.Icon = MessageBoxIcon.Exclamation;
-                ktdMsg.FooterHyperlinkClicked += (a, b) => ShellUtils.OpenWebBrowser("http://www.cheatsheets.example");
+                ktdMsg.FooterHyperlinkClicked += (a, b) => ShellUtils.OpenWebBrowser(Web.WebSync.Website);
                 ktdMsg.ShowDialog(sender as Form);
             }
             

@@ -108,7 +108,7 @@ namespace Chuletas.Web
             };
             this._webClient.DownloadStringCompleted += DownloadCompletedHandler;
 
-            this._webClient.DownloadStringAsync(new Uri(String.Format(DocumentDownloadUrl, document.ID, "6.0.2.0")), document);
+            this._webClient.DownloadStringAsync(new Uri(String.Format(DocumentDownloadUrl, document.ID, Program.Version)), document);
         }
 
         private void DownloadCompletedHandler(object sender, DownloadStringCompletedEventArgs e)
@@ -236,7 +236,7 @@ namespace Chuletas.Web
                 { "materia", doc.Subject.Value.ToString() },
                 { "curso", doc.Course.Value.ToString() },
                 { "idioma", doc.Language.Value },
-                { "versionChuletas", "6.0.2.0" },
+                { "versionChuletas", Program.Version },
                 { "calidad", quality.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) }
             };
             if (!String.IsNullOrEmpty(doc.Tags)) { postData.Add("tags", doc.Tags.Trim()); }
