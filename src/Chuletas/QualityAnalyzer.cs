@@ -126,7 +126,7 @@ namespace Chuletas
 			var spell = SpellChecker.Load(_tests.Language);
 			if (spell != null)
 			{
-				var matchesSpell = Regex.Matches(title, @"\b\w+\b", RegexOptions.CultureInvariant | RegexOptions.Compiled);
+				var matchesSpell = Regex.Matches(title, @"\b\w+\b", regexSettings);
                 var fails = new List<string>();
                 
                 foreach(Match match in matchesSpell)

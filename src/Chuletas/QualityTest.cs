@@ -59,7 +59,7 @@ namespace Chuletas
 			{
 				foreach (XmlNode matchNode in nodes)
 				{
-					Match match = Regex.Match(text, matchNode.InnerText, RegexOptions.CultureInvariant | RegexOptions.Compiled);
+					Match match = Regex.Match(text, matchNode.InnerText, RegexSettings);
 					if (match.Success)
 					{
 						LastMatch = match.Value;
