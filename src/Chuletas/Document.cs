@@ -165,8 +165,7 @@ namespace Chuletas
                         value.LoadComponents();
 
                         SizeUnit = SizeUnit.GetByCssName("px"); // overwrites default value
-                        var templateSize = value.ImageSize;
-                        Size = templateSize;
+                        Size = value.ImageSize;
 
                         FixedSize = true;
                         ContourBox = true;
@@ -340,7 +339,7 @@ namespace Chuletas
 
         public override string ToString()
         {
-            var str = String.Format("-- Main info" +
+            return String.Format("-- Main info" +
                 "\r\nTitle: {0}" +
                 "\r\nSubject: {1}" +
                 "\r\nCourse: {2}" +
@@ -361,8 +360,6 @@ namespace Chuletas
                 SizeUnit == null ? "Null" : SizeUnit.CssName,
                 Style == null ? "Null" : Style.Name,
                 _text1, _text2);
-
-            return str;
         }
 
         private static bool SameString(string strA, string strB)

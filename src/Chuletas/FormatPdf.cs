@@ -26,10 +26,7 @@ namespace Chuletas
 
                 Word.Document wordDoc = wordApp.Documents.Open(tmp);
 
-                object opath = path;
-                object oformatPDF = Word.WdSaveFormat.wdFormatPDF;
-
-                wordDoc.SaveAs(opath, oformatPDF);
+                wordDoc.SaveAs(path, Word.WdSaveFormat.wdFormatPDF);
                 wordDoc.Close(missing, missing, missing);
             }
             catch

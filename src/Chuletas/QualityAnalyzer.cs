@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Text;
 using System.Globalization;
 using System.Html;
 
@@ -33,8 +32,7 @@ namespace Chuletas
 				qualities.Add(AnalyzeSection(document, docSection, strict));
 			}
 
-			var documentQuality = new DocumentQualityReport(qualities.ToArray());
-			return documentQuality;
+			return new DocumentQualityReport(qualities.ToArray());
 		}
 		public DocumentSectionQualityReport AnalyzeSection(Document document, DocumentSection section, bool strict = true)
 		{

@@ -33,14 +33,13 @@ namespace Chuletas.Update
                     throw new FormatException("The update manifest lacks <" + name + ">");
                 return node.InnerText.Trim();
             };
-            UpdateInformation information = new UpdateInformation
+            return new UpdateInformation
             {
                 Version = new Version(get("version")),
                 MinimumVersion = new Version(get("minimumVersion")).ToString(),
                 VersionName = get("versionName"),
                 DownloadUrl = get("downloadUrl")
             };
-            return information;
         }
     }
 
