@@ -137,8 +137,8 @@ namespace Chuletas
 				{
 					var suggests = string.Empty;
 
-					foreach (var wordOf in fails)
-						suggests += string.Format("\r\n{0}: {1}", wordOf, string.Join(", ", spell.Suggest(wordOf).ToArray()));
+					foreach (var word in fails)
+						suggests += string.Format("\r\n{0}: {1}", word, string.Join(", ", spell.Suggest(word).ToArray()));
 
 					return new DocumentSectionQualityReport(DocumentSection.Title, ErrorType.Typo, suggests);
 				}

@@ -39,9 +39,9 @@ namespace Chuletas
             _doc.XmlResolver = null;
             _doc.LoadXml(xml);
 
-			DateTime va;
-			DateTime.TryParse(_doc.DocumentElement.Attributes["date"].Value, out va);
-			Version = va;
+			DateTime date;
+			DateTime.TryParse(_doc.DocumentElement.Attributes["date"].Value, out date);
+			Version = date;
 		}
 
 		public bool DoTest(TestType type, string text)
@@ -132,9 +132,9 @@ namespace Chuletas
 				reader = isFile ? XmlReader.Create(xml) : XmlReader.Create(new StringReader(xml));
 				reader.ReadToFollowing("tests");
 
-				DateTime va;
-				DateTime.TryParse(reader.GetAttribute("date"), out va);
-				return va;
+				DateTime date;
+				DateTime.TryParse(reader.GetAttribute("date"), out date);
+				return date;
 			}
 			catch
 			{
@@ -150,24 +150,24 @@ namespace Chuletas
 		private static void DownloadFile(string url, string file)
 		{
 			int BUFF_SIZE = 10240;
-			byte[] rb = new byte[BUFF_SIZE];
-			HttpWebRequest reqFC = (HttpWebRequest)WebRequest.Create(url);
-			reqFC.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate");
-			reqFC.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+			byte[] buffer = new byte[BUFF_SIZE];
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+			request.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate");
+			request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
-			using (Stream s = (reqFC.GetResponse()).GetResponseStream())
+			using (Stream s = (request.GetResponse()).GetResponseStream())
 			{
 				using (FileStream f = new FileStream(file, FileMode.Create))
 				{
-					int z;
+					int read;
 
 					do
 					{
-						z = s.Read(rb, 0, rb.Length);
-						if (z > 0)
-							f.Write(rb, 0, z);
+						read = s.Read(buffer, 0, buffer.Length);
+						if (read > 0)
+							f.Write(buffer, 0, read);
 
-					} while (z > 0);
+					} while (read > 0);
 				}
 			}
 		}

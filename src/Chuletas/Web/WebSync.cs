@@ -160,7 +160,7 @@ namespace Chuletas.Web
 
                 RecreateClient();
                 System.Net.UploadValuesCompletedEventArgs uploadOperation = null;
-                var semaphore = new System.Threading.ManualResetEvent(false);
+                var uploadEnded = new System.Threading.ManualResetEvent(false);
 
                 _webClient.UploadProgressChanged += (object sender, UploadProgressChangedEventArgs e) =>
                 {
@@ -169,12 +169,12 @@ namespace Chuletas.Web
                 this._webClient.UploadValuesCompleted += (object sender, UploadValuesCompletedEventArgs e) =>
                 {
                     uploadOperation = e;
-                    semaphore.Set();
+                    uploadEnded.Set();
                 };
                 this._webClient.UploadValuesAsync(new Uri(DocumentUploadUrl), "POST", uploadData, doc);
 
-                semaphore.WaitOne(); //Wait until upload operation ends
-                semaphore.Close();
+                uploadEnded.WaitOne(); //Wait until upload operation ends
+                uploadEnded.Close();
                 if (uploadOperation.Error != null) { throw uploadOperation.Error; }
 
                 string resultStr = this._webClient.Encoding.GetString(uploadOperation.Result);
