@@ -28,7 +28,7 @@ namespace Chuletas.Tests
         [Fact]
         public void QualityAnalysisFailsTheGroupThatMatches()
         {
-            // Main.5.cs: new QualityAnalyzer().AnalyzeDocument(doc, strict)
+            // Main.DockingAndUpload.cs: new QualityAnalyzer().AnalyzeDocument(doc, strict)
             DocumentQualityReport good = new QualityAnalyzer().AnalyzeDocument(MakeDocument("Tema 3: la célula", "<p>La célula es la unidad básica de la vida.</p>"), true);
             Assert.True(good.Success);
 

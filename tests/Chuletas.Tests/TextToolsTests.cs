@@ -57,7 +57,7 @@ namespace Chuletas.Tests
             string target = Path.Combine(_folder, "limpio.html");
             File.WriteAllText(source, WordHtml, System.Text.Encoding.UTF8);
 
-            // Main.2.cs CleanHtmlClick
+            // Main.EventHandlers.cs CleanHtmlClick
             var html = new HtmlAgilityPack.HtmlDocument();
             html.DetectEncodingAndLoad(source);
             new HtmlCleaner { ImagePath = null }.Clean(html);
