@@ -197,7 +197,7 @@ namespace Chuletas.UI
 			}
 		}
 
-		private void UpdateChartEventHander(object sender, EventArgs e)
+		private void UpdateChartEventHandler(object sender, EventArgs e)
 		{
 			// Restarting the timer resets its 500 ms interval, so a burst of edits produces a
 			// single redraw once input pauses.
@@ -430,7 +430,7 @@ namespace Chuletas.UI
 				resources.GetString("cChartType.Items5")
 			});
 			cChartType.Name = "cChartType";
-			cChartType.SelectedIndexChanged += new EventHandler(UpdateChartEventHander);
+			cChartType.SelectedIndexChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// bBackColor
 			// 
@@ -446,7 +446,7 @@ namespace Chuletas.UI
 			bBackColor.Values.ExtraText = resources.GetString("bBackColor.Values.ExtraText");
 			bBackColor.Values.ImageTransparentColor = (Color) resources.GetObject("bBackColor.Values.ImageTransparentColor");
 			bBackColor.Values.Text = resources.GetString("bBackColor.Values.Text");
-			bBackColor.SelectedColorChanged += new EventHandler<ColorEventArgs>(UpdateChartEventHander);
+			bBackColor.SelectedColorChanged += new EventHandler<ColorEventArgs>(UpdateChartEventHandler);
 			// 
 			// cShowLegend
 			// 
@@ -457,13 +457,13 @@ namespace Chuletas.UI
 			cShowLegend.Values.ExtraText = resources.GetString("cShowLegend.Values.ExtraText");
 			cShowLegend.Values.ImageTransparentColor = (Color) resources.GetObject("cShowLegend.Values.ImageTransparentColor");
 			cShowLegend.Values.Text = resources.GetString("cShowLegend.Values.Text");
-			cShowLegend.CheckedChanged += new EventHandler(UpdateChartEventHander);
+			cShowLegend.CheckedChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// title
 			// 
 			resources.ApplyResources(title, "title");
 			title.Name = "title";
-			title.TextChanged += new EventHandler(UpdateChartEventHander);
+			title.TextChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// cShowGrid
 			// 
@@ -472,7 +472,7 @@ namespace Chuletas.UI
 			cShowGrid.Values.ExtraText = resources.GetString("cShowGrid.Values.ExtraText");
 			cShowGrid.Values.ImageTransparentColor = (Color) resources.GetObject("cShowGrid.Values.ImageTransparentColor");
 			cShowGrid.Values.Text = resources.GetString("cShowGrid.Values.Text");
-			cShowGrid.CheckedChanged += new EventHandler(UpdateChartEventHander);
+			cShowGrid.CheckedChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// data
 			// 
@@ -493,7 +493,7 @@ namespace Chuletas.UI
 			data.View = View.Details;
 			data.SubItemClicked += new SubItemEventHandler(StartEditing);
 			data.SubItemEndEditing += new SubItemEndEditingEventHandler(EndDataEditing);
-			data.SubItemEdited += new SubItemEndEditingEventHandler(UpdateChartEventHander);
+			data.SubItemEdited += new SubItemEndEditingEventHandler(UpdateChartEventHandler);
 			data.SelectedIndexChanged += new EventHandler(UpdateEditButtons);
 			// 
 			// bAddRow
@@ -526,7 +526,7 @@ namespace Chuletas.UI
 			chartWidth.Minimum = new decimal(new[] { 1, 0, 0, 0 });
 			chartWidth.Name = "chartWidth";
 			chartWidth.Value = new decimal(new[] { 250, 0, 0, 0 });
-			chartWidth.ValueChanged += new EventHandler(UpdateChartEventHander);
+			chartWidth.ValueChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// chartHeight
 			// 
@@ -535,7 +535,7 @@ namespace Chuletas.UI
 			chartHeight.Minimum = new decimal(new[] { 1, 0, 0, 0 });
 			chartHeight.Name = "chartHeight";
 			chartHeight.Value = new decimal(new[] { 150, 0, 0, 0 });
-			chartHeight.ValueChanged += new EventHandler(UpdateChartEventHander);
+			chartHeight.ValueChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// bCancel
 			// 
@@ -564,7 +564,7 @@ namespace Chuletas.UI
 			cShowAxis.Values.ExtraText = resources.GetString("cShowAxis.Values.ExtraText");
 			cShowAxis.Values.ImageTransparentColor = (Color) resources.GetObject("cShowAxis.Values.ImageTransparentColor");
 			cShowAxis.Values.Text = resources.GetString("cShowAxis.Values.Text");
-			cShowAxis.CheckedChanged += new EventHandler(UpdateChartEventHander);
+			cShowAxis.CheckedChanged += new EventHandler(UpdateChartEventHandler);
 			// 
 			// colorEditor
 			// 

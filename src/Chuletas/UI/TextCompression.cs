@@ -14,7 +14,7 @@ namespace Chuletas.UI
         /// editor's later state.
         /// </summary>
         private readonly string _bodyHtml;
-        private readonly TextCompressor _compresssor;
+        private readonly TextCompressor _compressor;
         private readonly DocumentWorkspace _workspace;
         private readonly BackgroundOperation<CompressionLevel, string> _worker;
 
@@ -34,7 +34,7 @@ namespace Chuletas.UI
             _worker.BeforeDoWork += BeforeCompress;
             _worker.OperationCompleted += CompressCompleted;
 
-            _compresssor = new TextCompressor {Language = _workspace.CurrentDocument.Language.Value, Level = CompressionLevel.Normal};
+            _compressor = new TextCompressor {Language = _workspace.CurrentDocument.Language.Value, Level = CompressionLevel.Normal};
             // Builds the first preview from the slider's initial value 2 (Normal). The sender is
             // the form, so the join-words sync below is skipped.
             UpdateCompression(this, EventArgs.Empty);
@@ -70,7 +70,7 @@ namespace Chuletas.UI
             }
             // ReSharper disable once RedundantCast
             if ((object)sender == compressionLevel && level == CompressionLevel.High &&
-                _compresssor.Level == CompressionLevel.High) {
+                _compressor.Level == CompressionLevel.High) {
                 // Runs only when the slider moves between 3 and 4, the level shown being High
                 // already. Setting Checked raises CheckedChanged, which re-enters here with the
                 // checkbox as sender.
@@ -78,8 +78,8 @@ namespace Chuletas.UI
             }
             // Level and JoinWords are set on the UI thread, so they are the ones shown even
             // before the delayed run starts.
-            _compresssor.Level = level;
-            _compresssor.JoinWords = cJoinWords.Checked;
+            _compressor.Level = level;
+            _compressor.JoinWords = cJoinWords.Checked;
 
             _worker.Run(level, true);
         }
@@ -88,8 +88,8 @@ namespace Chuletas.UI
         /// Level comes from the run argument: the level shown when the run was asked for.
         /// </summary>
         private void CompressHtml(object sender, DoOperationEventArgs<CompressionLevel, string> e) {
-            _compresssor.Level = e.Argument;
-            e.Result = _compresssor.CompressHtml(_bodyHtml);
+            _compressor.Level = e.Argument;
+            e.Result = _compressor.CompressHtml(_bodyHtml);
         }
 
         private void BeforeCompress(object sender, DoOperationEventArgs<CompressionLevel, string> e) {
@@ -128,7 +128,7 @@ namespace Chuletas.UI
         private void bAccept_Click(object sender, EventArgs e) {
             ControlBox = false;
             _worker.Cancel();
-            var compressor = new TextCompressor {Language = _compresssor.Language, Level = _compresssor.Level, JoinWords = _compresssor.JoinWords};
+            var compressor = new TextCompressor {Language = _compressor.Language, Level = _compressor.Level, JoinWords = _compressor.JoinWords};
             DoBackgroundOperation(ml.ml_string(749, "Comprimiendo texto..."),
                 delegate {DocumentTextCompression.CompressDocument(_workspace.CurrentDocument, compressor);},
                 delegate(object sender1, OperationCompletedEventArgs<object> args) {

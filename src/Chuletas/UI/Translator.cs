@@ -14,7 +14,7 @@ namespace Chuletas.UI
         /// Holds the text last sent for processing. TimerTick only sends a request when the box
         /// differs from it, so clearing it forces a resend of unchanged text.
         /// </summary>
-        private string _lastProccesedText = string.Empty;
+        private string _lastProcessedText = string.Empty;
 
         private readonly GoogleTranslator _gt;
 
@@ -52,7 +52,7 @@ namespace Chuletas.UI
         {
             this.panelTranslationSettings.Visible = bTranslate.Checked;
             // Forces the current text to be processed again in the newly chosen mode.
-            this._lastProccesedText = string.Empty;
+            this._lastProcessedText = string.Empty;
             // Runs at once instead of waiting up to the 1000 ms timer interval.
             this.TimerTick(null, null);
         }
@@ -61,7 +61,7 @@ namespace Chuletas.UI
         {
             // Runs every second from the timer. Edits made between ticks therefore produce at most
             // one request per second. An empty box is only sent after it previously held text.
-            if (originalText.Text != this._lastProccesedText)
+            if (originalText.Text != this._lastProcessedText)
             {
                 // Marks a request in progress. Both completion handlers replace the whole text.
                 if (!resultText.Text.EndsWith("..."))
@@ -86,7 +86,7 @@ namespace Chuletas.UI
                     this._gt.DetectLanguageAsync(txt);
                 }
 
-                this._lastProccesedText = originalText.Text;
+                this._lastProcessedText = originalText.Text;
             }
         }
 
@@ -101,7 +101,7 @@ namespace Chuletas.UI
             // moved into the target list.
             this.bExchangeLanguages.Enabled = from.SelectedItem is GoogleLanguage;
 
-            this._lastProccesedText = string.Empty;
+            this._lastProcessedText = string.Empty;
             this.TimerTick(null, null);
         }
 
