@@ -15,7 +15,7 @@ namespace Chuletas.UI
 			Items.Add(new KryptonContextMenuItems());
 		}
 
-		public DocumentWorkspace Editor { get; set; }
+		public DocumentWorkspace Workspace { get; set; }
 
 		protected override void OnOpening(CancelEventArgs e)
 		{
@@ -38,9 +38,9 @@ namespace Chuletas.UI
 			var kitems = new KryptonContextMenuItem[items.Count];
 
 			// Each handler reads the clicked item's Text rather than items[i], so every entry
-			// inserts its own string. Editor must be set before a click.
+			// inserts its own string. Workspace must be set before a click.
 			for (int i = 0; i < items.Count; i++)
-				kitems[i] = new KryptonContextMenuItem(items[i], (sender, e1) => { Editor.CurrentEditor.InsertText(((KryptonContextMenuItem)sender).Text, false); });
+				kitems[i] = new KryptonContextMenuItem(items[i], (sender, e1) => { Workspace.CurrentEditor.InsertText(((KryptonContextMenuItem)sender).Text, false); });
 
 			((KryptonContextMenuItems)Items[0]).Items.AddRange(kitems);
 		}

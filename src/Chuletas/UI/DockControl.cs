@@ -19,11 +19,11 @@ namespace Chuletas.UI
             this.ParentChanged += OnParentChanged;
         }
 
-        public DockControl(DocumentWorkspace editor)
+        public DockControl(DocumentWorkspace workspace)
             : this()
         {
             // _workspace stays null when the parameterless constructor is used.
-            _workspace = editor;
+            _workspace = workspace;
         }
 
         public Image DockIcon

@@ -548,7 +548,7 @@ namespace Chuletas.UI
             bDateAndTime.ImageSmall = Properties.Resources.insert_datetime;
             resources.ApplyResources(bDateAndTime, "bDateAndTime");
             bDateAndTime.KryptonContextMenu = dateTimeMenu;
-            dateTimeMenu.Editor = _documentWorkspace;
+            dateTimeMenu.Workspace = _documentWorkspace;
 
             // Document workspace
             _documentWorkspace.BackColor = Color.Transparent;

@@ -15,25 +15,25 @@ namespace Chuletas.UI
     /// </summary>
     class Summarizer : BaseForm
     {
-        private readonly DocumentWorkspace _editor;
+        private readonly DocumentWorkspace _workspace;
         private readonly BackgroundOperation<HtmlSummarizationResult> _worker = new BackgroundOperation<HtmlSummarizationResult> { Delay = 500 };
         private bool _overwriteUserKeywords;
 
-        public Summarizer(DocumentWorkspace editor)
+        public Summarizer(DocumentWorkspace workspace)
         {
             InitializeComponent();
 
-            _editor = editor;
-            previewWebBrowser.Style = _editor.CurrentEditor.Style;
+            _workspace = workspace;
+            previewWebBrowser.Style = _workspace.CurrentEditor.Style;
 
             // The designer sets Value to 50 before it subscribes ValueChanged, so this call fills
-            // the label and starts the first summary. It must come after _editor is assigned,
+            // the label and starts the first summary. It must come after _workspace is assigned,
             // because UpdateSummary reads it.
             percentage_ValueChanged(this, EventArgs.Empty);
 
             // If the tags differ from the box's text, TextChanged fires and starts another summary
             // that uses them.
-            keywords.Text = _editor.CurrentDocument.Tags;
+            keywords.Text = _workspace.CurrentDocument.Tags;
         }
 
         private void percentage_ValueChanged(object sender, EventArgs e)
@@ -60,11 +60,11 @@ namespace Chuletas.UI
             var summarizer = new HtmlSummarizer
             {
                 Percent = 100 - percentage.Value,
-                Language = _editor.CurrentDocument.Language != null ? _editor.CurrentDocument.Language.Value : null
+                Language = _workspace.CurrentDocument.Language != null ? _workspace.CurrentDocument.Language.Value : null
             };
             // These values are read here on the UI thread, so the DoWork lambda uses its own
             // copies and touches no control.
-            var userText = _editor.CurrentEditor.BodyHTML;
+            var userText = _workspace.CurrentEditor.BodyHTML;
             var userKeywords = keywords.Text;
 
             // Handlers from earlier calls are removed first, so each run has one set that captures
@@ -127,14 +127,14 @@ namespace Chuletas.UI
                 // found.
                 _overwriteUserKeywords = false;
 
-                if (string.IsNullOrEmpty(previewWebBrowser.Text) || string.IsNullOrEmpty(_editor.CurrentEditor.Text))
+                if (string.IsNullOrEmpty(previewWebBrowser.Text) || string.IsNullOrEmpty(_workspace.CurrentEditor.Text))
                 {
                     summaryStatistics.Text = string.Empty;
                 }
                 else
                 {
                     // A 300-character preview of a 1200-character text shows "300 (25%)".
-                    summaryStatistics.Text = String.Format("{0} ({1}%)", previewWebBrowser.Text.Length, Math.Round(((double)previewWebBrowser.Text.Length) / ((double)_editor.CurrentEditor.TextLength) * 100));
+                    summaryStatistics.Text = String.Format("{0} ({1}%)", previewWebBrowser.Text.Length, Math.Round(((double)previewWebBrowser.Text.Length) / ((double)_workspace.CurrentEditor.TextLength) * 100));
                 }
                 // Enabled only once the preview holds the whole summary, so Accept can't write an error.
                 bAccept.Enabled = true;
@@ -147,8 +147,8 @@ namespace Chuletas.UI
 
         private void bAccept_Click(object sender, EventArgs e)
         {
-            _editor.CurrentDocument.Tags = keywords.Text;
-            _editor.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
+            _workspace.CurrentDocument.Tags = keywords.Text;
+            _workspace.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
             Close();
         }
 

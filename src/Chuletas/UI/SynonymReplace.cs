@@ -17,25 +17,25 @@ namespace Chuletas.UI
     /// </summary>
     class SynonymReplace : BaseForm
     {
-        private readonly DocumentWorkspace _editor;
+        private readonly DocumentWorkspace _workspace;
         private Dictionary<string, string> _replacements;
         private int _index;
         private List<string> _words;
         private Synonyms _synonyms;
         
-        public SynonymReplace(DocumentWorkspace editor)
+        public SynonymReplace(DocumentWorkspace workspace)
         {
             InitializeComponent();
-            _editor = editor;
-            previewWebBrowser.Style = _editor.CurrentEditor.Style;
+            _workspace = workspace;
+            previewWebBrowser.Style = _workspace.CurrentEditor.Style;
             
             // This choice must match bAccept_Click: a non-empty selection is replaced, otherwise
             // the whole body is.
-            string html = _editor.CurrentEditor.SelectionLength > 0 ? _editor.CurrentEditor.SelectedHTML : _editor.CurrentEditor.BodyHTML;
+            string html = _workspace.CurrentEditor.SelectionLength > 0 ? _workspace.CurrentEditor.SelectedHTML : _workspace.CurrentEditor.BodyHTML;
             DoBackgroundOperation(ml.ml_string(743, "Cargando diccionario de sinónimos..."),
                                   (sender, e) =>
                                   {
-                                      _synonyms = Synonyms.Load(_editor.CurrentDocument.Language.Value);
+                                      _synonyms = Synonyms.Load(_workspace.CurrentDocument.Language.Value);
 
                                       // Cancellation is checked between steps. Returning early
                                       // leaves e.Result unset.
@@ -165,13 +165,13 @@ namespace Chuletas.UI
 
         private void bAccept_Click(object sender, EventArgs e)
         {
-            if (_editor.CurrentEditor.SelectionLength > 0)
+            if (_workspace.CurrentEditor.SelectionLength > 0)
             {
-                _editor.CurrentEditor.SelectedHTML = previewWebBrowser.BodyHTML;
+                _workspace.CurrentEditor.SelectedHTML = previewWebBrowser.BodyHTML;
             }
             else
             {
-                _editor.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
+                _workspace.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
             }
             
             Close();
