@@ -38,7 +38,7 @@ namespace Chuletas.UI
 
          kryptonManager.GlobalPaletteMode = Properties.Settings.Default.UserTheme;
 
-         ((KryptonRibbonGroupComboBox)fontSize).Items.AddRange(new object[] { 8, 10, 12, 18, 24, 36, 48 });
+         fontSize.Items.AddRange(new object[] { 8, 10, 12, 18, 24, 36, 48 });
 
          kryptonDockingManager.ManageControl(kryptonClientPanel);
          kryptonDockingManager.ManageFloating(this);

@@ -134,7 +134,7 @@ namespace Chuletas.UI
                 else
                 {
                     // A 300-character preview of a 1200-character text shows "300 (25%)".
-                    summaryStatistics.Text = String.Format("{0} ({1}%)", previewWebBrowser.Text.Length, Math.Round(((double)previewWebBrowser.Text.Length) / ((double)_workspace.CurrentEditor.TextLength) * 100));
+                    summaryStatistics.Text = String.Format("{0} ({1}%)", previewWebBrowser.Text.Length, Math.Round(((double)previewWebBrowser.Text.Length) / _workspace.CurrentEditor.TextLength * 100));
                 }
                 // Enabled only once the preview holds the whole summary, so Accept can't write an error.
                 bAccept.Enabled = true;

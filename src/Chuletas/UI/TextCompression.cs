@@ -68,8 +68,7 @@ namespace Chuletas.UI
                     level = CompressionLevel.Normal;
                     break;
             }
-            // ReSharper disable once RedundantCast
-            if ((object)sender == compressionLevel && level == CompressionLevel.High &&
+            if (sender == compressionLevel && level == CompressionLevel.High &&
                 _compressor.Level == CompressionLevel.High) {
                 // Runs only when the slider moves between 3 and 4, the level shown being High
                 // already. Setting Checked raises CheckedChanged, which re-enters here with the
