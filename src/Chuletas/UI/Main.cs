@@ -387,7 +387,7 @@ namespace Chuletas.UI
 
                 // The tab selected is the one for the first context in this array that is present
                 // in the selection.
-                foreach (Context context in new Context[] { Context.Abbreviation, Context.Hyperlink, default(Context), Context.Table })
+                foreach (Context context in new Context[] { Context.Abbreviation, Context.Hyperlink, Context.Image, Context.Table })
                 {
                     if (contextList.Contains(context.ToString()))
                     {
