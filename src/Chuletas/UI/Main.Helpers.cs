@@ -102,7 +102,7 @@ namespace Chuletas.UI
          else if (tab == tabOptions)
          {
             // The Custom palette mode is left out of the theme menu.
-            var paletteList = new LinqList<PaletteModeManager>((IEnumerable<PaletteModeManager>)Enum.GetValues(typeof (PaletteModeManager))).Where(argument => argument != PaletteModeManager.Custom);
+            var paletteList = new List<PaletteModeManager>((IEnumerable<PaletteModeManager>)Enum.GetValues(typeof (PaletteModeManager))).Where(argument => argument != PaletteModeManager.Custom);
 
             bLanguage.KryptonContextMenu = UIHelpers.CreateKryptonMenu(NameValueCollection<string, LanguageManager>.Available,
                                                                        ChangeLanguage, LanguageManager.Current, ml.ml_string(610, "Idiomas disponibles"));

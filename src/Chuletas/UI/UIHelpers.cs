@@ -11,12 +11,6 @@ namespace Chuletas.UI
     /// <summary>Opening of a file of the recent documents list.</summary>
     internal delegate void LoadRecentDocumentHandler(string path);
 
-    /// <summary>A list built from a sequence, for the LINQ calls that follow.</summary>
-    internal class LinqList<T> : List<T>
-    {
-        public LinqList(IEnumerable<T> items) : base(items) { }
-    }
-
     internal static partial class UIHelpers
     {
         /// <summary>
