@@ -36,9 +36,9 @@ namespace Chuletas.UI
 
             // Values come in order of their underlying value. They are copied into object[]
             // because AddRange takes that type.
-            Array borderTypesAy = Enum.GetValues(typeof (BorderType));
-            var borderTypes = new object[borderTypesAy.Length];
-            borderTypesAy.CopyTo(borderTypes, 0);
+            Array borderTypeValues = Enum.GetValues(typeof (BorderType));
+            var borderTypes = new object[borderTypeValues.Length];
+            borderTypeValues.CopyTo(borderTypes, 0);
             borderType.Items.AddRange(borderTypes);
         }
 
@@ -191,7 +191,7 @@ namespace Chuletas.UI
             Rotate(RotateFlipType.RotateNoneFlipX);
         }
 
-        private void SizeChanged(object sender, EventArgs e)
+        private void ImageSizeChanged(object sender, EventArgs e)
         {
             if (!_disableUpdates)
             {
@@ -550,7 +550,7 @@ namespace Chuletas.UI
             0});
             this.imageHeight.MaximumSize = new System.Drawing.Size(50, 0);
             this.imageHeight.MinimumSize = new System.Drawing.Size(50, 0);
-            this.imageHeight.ValueChanged += new System.EventHandler(this.SizeChanged);
+            this.imageHeight.ValueChanged += new System.EventHandler(this.ImageSizeChanged);
             // 
             // kryptonRibbonGroupLabel3
             // 
@@ -567,7 +567,7 @@ namespace Chuletas.UI
             0});
             this.imageWidth.MaximumSize = new System.Drawing.Size(50, 0);
             this.imageWidth.MinimumSize = new System.Drawing.Size(50, 0);
-            this.imageWidth.ValueChanged += new System.EventHandler(this.SizeChanged);
+            this.imageWidth.ValueChanged += new System.EventHandler(this.ImageSizeChanged);
             // 
             // kryptonRibbonGroupTriple6
             // 

@@ -13,8 +13,8 @@ namespace Chuletas.UI
 			_progressBar = new ToolStripProgressBar();
 			_extraLabel = new ToolStripStatusLabel { TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
 
-			_statusLabel.Click += this._statusLinkClicked;
-			_extraLabel.Click += this._statusLinkClicked;
+			_statusLabel.Click += this.StatusLinkClicked;
+			_extraLabel.Click += this.StatusLinkClicked;
 
 			// -1 hides the progress bar until a positive value is set.
 			this.Progress = -1;
@@ -73,7 +73,7 @@ namespace Chuletas.UI
 				DoGuiOperation(() =>
 				{
 					_statusLabel.Tag = value;
-					// Tag holds the link target that _statusLinkClicked opens. The label looks
+					// Tag holds the link target that StatusLinkClicked opens. The label looks
 					// like a link only while a target is set.
 					_statusLabel.IsLink = string.IsNullOrEmpty(value) != true;
 				});
@@ -166,7 +166,7 @@ namespace Chuletas.UI
 			Progress = progress;
 		}
 
-		private void _statusLinkClicked(object sender, EventArgs e)
+		private void StatusLinkClicked(object sender, EventArgs e)
 		{
 			var link = ((ToolStripStatusLabel)sender).Tag as string;
 			if (!string.IsNullOrEmpty(link))

@@ -98,7 +98,7 @@ namespace Chuletas.UI
         /// </summary>
         private void DoubleSidePrint(bool quickPrint)
         {
-            var success_message = MultiLang.ml.ml_string(641, "Bienvenido a la impresión a doble cara.\r\nPara utilizarla correctamente, imprime la primera página del documento e introduce de nuevo el folio\r\nen la impresora, de manera que ahora la cara del folio que se vaya a imprimir sea justamente la contraria\r\na la que acaba de imprimirse. Una vez hecho esto pulsa OK para continuar, o cancela si algo ha salido mal.");
+            var doubleSideMessage = MultiLang.ml.ml_string(641, "Bienvenido a la impresión a doble cara.\r\nPara utilizarla correctamente, imprime la primera página del documento e introduce de nuevo el folio\r\nen la impresora, de manera que ahora la cara del folio que se vaya a imprimir sea justamente la contraria\r\na la que acaba de imprimirse. Una vez hecho esto pulsa OK para continuar, o cancela si algo ha salido mal.");
 
             _generator.FrontSide = true;
             UpdateContent();
@@ -110,7 +110,7 @@ namespace Chuletas.UI
             {
                 base.ShowPrintDialog();
             }
-            if (MessageBox.Show(success_message, MultiLang.ml.ml_string(640, "Impresión a doble cara"),
+            if (MessageBox.Show(doubleSideMessage, MultiLang.ml.ml_string(640, "Impresión a doble cara"),
                                 MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1) == DialogResult.Cancel)
             {
                 return;

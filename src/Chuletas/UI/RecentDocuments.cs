@@ -56,15 +56,15 @@ namespace Chuletas.UI
                     
                     // The menu shows only the file name. The full path goes in Tag and is passed
                     // to the handler on click.
-                    var recentDocs = new KryptonRibbonRecentDoc()
+                    var recentDoc = new KryptonRibbonRecentDoc()
                                          {
                                              Text = Path.GetFileName(filePath),
                                              Tag = filePath
                                          };
-                    recentDocs.Click +=
+                    recentDoc.Click +=
                         (sender, e) =>
                             loadRecentDocumentHandler.Invoke((sender as KryptonRibbonRecentDoc).Tag as string);
-                    appButton.AppButtonRecentDocs.Add(recentDocs);           
+                    appButton.AppButtonRecentDocs.Add(recentDoc);           
                 }
             }
         }

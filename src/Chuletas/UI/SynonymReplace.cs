@@ -121,9 +121,9 @@ namespace Chuletas.UI
                             var synonyms = _synonyms.FindSynonyms(_words[_index]);
                             if (synonyms.Count != 0)
                             {
-                                foreach (var synonymn in synonyms)
+                                foreach (var synonym in synonyms)
                                 {
-                                    synonymList.Items.Add(synonymn);
+                                    synonymList.Items.Add(synonym);
                                 }
                                 
                                 // Setting -1 raises SelectedIndexChanged, and ReplaceSynonym

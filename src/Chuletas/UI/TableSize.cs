@@ -84,7 +84,7 @@ namespace Chuletas.UI
         {
             base.OnPaint(e);
             using (var normalPen = new Pen(Color.Black, 1.5f))
-            using (var hilightedPen = new Pen(Color.FromArgb(239, 72, 16), 1.5f))
+            using (var highlightedPen = new Pen(Color.FromArgb(239, 72, 16), 1.5f))
             using (var selectedPen = new Pen(Color.FromArgb(242, 148, 54), 1.5f))
             {
 
@@ -113,7 +113,7 @@ namespace Chuletas.UI
                         // hovered cell sets the largest row and column.
                         if (_mouseLocation != null && iX <= _mouseLocation.Value.X && iY <= _mouseLocation.Value.Y)
                         {
-                            pen = hilightedPen;
+                            pen = highlightedPen;
                             _hoverSize.Width = x+1;
                             _hoverSize.Height = y+1;
                         }
