@@ -11,9 +11,7 @@ namespace Chuletas.UI
     {
         public PrintWarning()
         {
-            {
-                InitializeComponent();
-            }
+            InitializeComponent();
         }
 
         private void bAccept_Click(object sender, EventArgs e)

@@ -116,8 +116,7 @@ namespace Chuletas.UI
                 ((TableLayoutSettings)_dropDown.LayoutSettings).ColumnCount = 12;
                 foreach (string symbol in GetSymbols())
                 {
-                    string value = symbol;
-                    _dropDown.Items.Add(new ToolStripMenuItem(value, null, delegate { OnSymbolSelected(value); }) { AutoSize = false, Size = new Size(28, 22) });
+                    _dropDown.Items.Add(new ToolStripMenuItem(symbol, null, delegate { OnSymbolSelected(symbol); }) { AutoSize = false, Size = new Size(28, 22) });
                 }
             }
             if (_panel.IsHandleCreated)
