@@ -139,7 +139,7 @@ namespace Chuletas.UI
 			// Matches any "h" followed by digits, so only tags starting with 'h' are tested, which
 			// skips the regex for most elements.
 			Regex readHeader = new Regex("h(\\d+)");
-			var dic = new Dictionary<TreeNode, int>();
+			var headerLevels = new Dictionary<TreeNode, int>();
 
 			foreach (HtmlElement element in doOperationEventArgs.Argument)
 			{
@@ -148,13 +148,13 @@ namespace Chuletas.UI
 					return;
 
 				TreeNode newNode = null;
-				string t = element.TagName.ToLower();
+				string tagName = element.TagName.ToLower();
 
 				// Note that "hr" or "html" fail the digit match and fall through to the switch,
 				// where they add nothing.
-				var matchHeader = t[0] == 'h' ? readHeader.Match(t) : null;
+				var matchHeader = tagName[0] == 'h' ? readHeader.Match(tagName) : null;
 				int imageIndex = 0;
-				TreeNode n;
+				TreeNode parent;
 				if (matchHeader != null && matchHeader.Success)
 				{
 					// A tag such as "h7" gives level 7 and image index 9, past the nine loaded
@@ -167,23 +167,23 @@ namespace Chuletas.UI
 					};
 					imageIndex = 2 + level;
 					// Level per header node, used to find the parent of later headers.
-					dic.Add(newNode, level);
-					n = lastHeader;
+					headerLevels.Add(newNode, level);
+					parent = lastHeader;
 					// Walks up from the last header to the nearest one with a lower level; for h1,
 					// h3, h2 the h2 hangs under h1, not under h3. With none found it becomes a
 					// root node.
-					while (n != null)
+					while (parent != null)
 					{
-						if (dic.ContainsKey(n) && dic[n] < level)
+						if (headerLevels.ContainsKey(parent) && headerLevels[parent] < level)
 							break;
 
-						n = n.Parent;
+						parent = parent.Parent;
 					}
 					lastHeader = newNode;
 				}
 				else
 				{
-					switch (t)
+					switch (tagName)
 					{
 						case "table":
 							var table = new HtmlTable(element, _editor);
@@ -217,14 +217,14 @@ namespace Chuletas.UI
 					
 					// Tables, images and quotes hang under the most recent header, or at root
 					// before any header.
-					n = lastHeader;
+					parent = lastHeader;
 				}
 
 				if (newNode != null)
 				{
 					newNode.ImageIndex = newNode.SelectedImageIndex = imageIndex;
-					if (n != null)
-						n.Nodes.Add(newNode);
+					if (parent != null)
+						parent.Nodes.Add(newNode);
 					else
 						items.Add(newNode);
 				}
