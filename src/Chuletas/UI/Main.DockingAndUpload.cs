@@ -57,30 +57,30 @@ namespace Chuletas.UI
 
             // ShowDockControl and HideDockControl find the page by this UniqueName. Tag holds the
             // hosted control.
-            KryptonPage page1 = new KryptonPage
+            KryptonPage newPage = new KryptonPage
             {
                 UniqueName = type.ToString(),
                 Tag = control
             };
-            page1.ClearFlags(KryptonPageFlags.DockingAllowClose); // Don't let it closed
-            page1.Controls.Add(control);
+            newPage.ClearFlags(KryptonPageFlags.DockingAllowClose); // Don't let it closed
+            newPage.Controls.Add(control);
 
             switch (position)
             {
                 case DockPosition.Floating:
-                    kryptonDockingManager.AddFloatingWindow("Floating", new[] { page1 });
+                    kryptonDockingManager.AddFloatingWindow("Floating", new[] { newPage });
                     break;
                 case DockPosition.Right:
-                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Right, new[] { page1 });
+                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Right, new[] { newPage });
                     break;
                 case DockPosition.Left:
-                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Left, new[] { page1 });
+                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Left, new[] { newPage });
                     break;
                 case DockPosition.Top:
-                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Top, new[] { page1 });
+                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Top, new[] { newPage });
                     break;
                 case DockPosition.Bottom:
-                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Bottom, new[] { page1 });
+                    kryptonDockingManager.AddDockspace("Control", DockingEdge.Bottom, new[] { newPage });
                     break;
             }
         }
@@ -175,7 +175,7 @@ namespace Chuletas.UI
         {
             // Each upload gets a new queue with its own progress and completion handlers.
             UploadQueue uploader = new UploadQueue();
-            uploader.UploadProgressChanged += (sender1, e1) => mainStatusStrip.UpdateStatusText(ml.ml_string(623, "Subiendo documento..."), e1.ProgressPercentage);
+            uploader.UploadProgressChanged += (sender, e) => mainStatusStrip.UpdateStatusText(ml.ml_string(623, "Subiendo documento..."), e.ProgressPercentage);
             uploader.UploadCompleted += UploadDocumentCompleted;
             return uploader;
         }

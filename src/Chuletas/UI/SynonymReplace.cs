@@ -70,7 +70,7 @@ namespace Chuletas.UI
                                   StartReplacement);
         }
 
-        private void StartReplacement(object sender1, OperationCompletedEventArgs<object> e)
+        private void StartReplacement(object sender, OperationCompletedEventArgs<object> e)
         {
             if(!e.Success)
             {

@@ -97,16 +97,16 @@ namespace Chuletas.UI
             previewWebBrowser.BodyHTML = String.Empty;
         }
 
-        private void CompressCompleted(object sender1, OperationCompletedEventArgs<string> e1) {
+        private void CompressCompleted(object sender, OperationCompletedEventArgs<string> e) {
             // A cancelled run leaves the loading picture to the newer run; a failure is shown.
-            if (e1.Cancelled) return;
+            if (e.Cancelled) return;
 
             loadingPicture.Visible = false;
-            if (e1.Error != null) {
-                ShowErrorMessage(e1.Error.Message);
+            if (e.Error != null) {
+                ShowErrorMessage(e.Error.Message);
                 return;
             }
-            previewWebBrowser.BodyHTML = e1.Result;
+            previewWebBrowser.BodyHTML = e.Result;
             // Shows no figure when either text is empty. Example: a 300-letter preview of a
             // 1200-letter text shows 25%.
             if (string.IsNullOrEmpty(previewWebBrowser.Text) ||
