@@ -16,7 +16,7 @@ namespace Chuletas.UI
         /// </summary>
         private string _lastProcessedText = string.Empty;
 
-        private readonly GoogleTranslator _gt;
+        private readonly GoogleTranslator _translator;
 
         /// <summary>
         /// Inicializa una nueva instancia de la clase <see cref="Translator"/>.
@@ -25,9 +25,9 @@ namespace Chuletas.UI
         {
             InitializeComponent();
 
-            this._gt = new GoogleTranslator { CancelLastTranslations = true };
-            this._gt.TranslationCompleted += this.TranslationCompleted;
-            this._gt.DetectionCompleted += this.DetectionCompleted;
+            this._translator = new GoogleTranslator { CancelLastTranslations = true };
+            this._translator.TranslationCompleted += this.TranslationCompleted;
+            this._translator.DetectionCompleted += this.DetectionCompleted;
 
             // Index 0 of the source list is this label, not a GoogleLanguage. While it is
             // selected, the "as GoogleLanguage" cast gives a null From and the swap button is
@@ -74,7 +74,7 @@ namespace Chuletas.UI
                             From = from.SelectedItem as GoogleLanguage,
                             To = to.SelectedItem as GoogleLanguage,
                         };
-                    this._gt.TranslateAsync(t);
+                    this._translator.TranslateAsync(t);
                 }
                 else
                 {
@@ -83,7 +83,7 @@ namespace Chuletas.UI
                     var txt = originalText.TextLength > 1500 ?
                         originalText.Text.Substring(0, 1500) :
                         originalText.Text;
-                    this._gt.DetectLanguageAsync(txt);
+                    this._translator.DetectLanguageAsync(txt);
                 }
 
                 this._lastProcessedText = originalText.Text;
@@ -92,7 +92,7 @@ namespace Chuletas.UI
 
         private void FormClosedHandler(object sender, FormClosedEventArgs e)
         {
-            this._gt.Dispose();
+            this._translator.Dispose();
         }
 
         private void LanguagesChanged(object sender, EventArgs e)
