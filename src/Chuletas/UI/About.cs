@@ -14,7 +14,7 @@ namespace Chuletas.UI
             // {0} receives the program name.
             this.Text = String.Format(ml.ml_string(890, "Acerca de {0}"), "Cydaro");
             titleLabel.Text = "Cydaro";
-            labelVersion.Text = String.Format(ml.ml_string(469, "Versión {0}"), "6");
+            labelVersion.Text = String.Format(ml.ml_string(469, "Versión {0}"), Program.VersionName);
             linkProgramUrl.Text = "http://www.cydaro.example";
             linkProgramUrl.Url = "http://www.cydaro.example";
             linkMail.Text = "contact@cydaro.example";
