@@ -21,13 +21,13 @@ namespace Chuletas.UI
 
         private static Image GetThumbnail(System.Drawing.Image src, Int32 width, Int32 height) 
         {
-            Bitmap bTarget = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage(bTarget))
+            Bitmap thumbnail = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(thumbnail))
             {
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 g.DrawImage(src, 0, 0, width, height);                
             }
-            return bTarget; 
+            return thumbnail; 
         } 
 
         protected readonly DocumentWorkspace _workspace;
