@@ -555,8 +555,8 @@ namespace Chuletas.UI
             resources.ApplyResources(_documentWorkspace, "_documentWorkspace");
             _documentWorkspace.Name = "_documentWorkspace";
             _documentWorkspace.ShowSideNavigator = true;
-            _documentWorkspace.DocumentChanged += new EventHandler(documentsEditor_DocumentChanged);
-            _documentWorkspace.DocumentClosing += new DocumentClosingHandler(documentsEditor_DocumentClosing);
+            _documentWorkspace.DocumentChanged += new EventHandler(documentWorkspace_DocumentChanged);
+            _documentWorkspace.DocumentClosing += new DocumentClosingHandler(documentWorkspace_DocumentClosing);
             _documentWorkspace.SideChanging += new EventHandler(BeforeSideChange);
             _documentWorkspace.LoadExternalFile += new LoadExternalFileEventHandler(EditorLoadExternalFile);
 
@@ -636,7 +636,7 @@ namespace Chuletas.UI
             bShowPreview.ImageLarge = Properties.Resources.doc_preview;
             bShowPreview.ImageSmall = Properties.Resources.doc_preview;
             resources.ApplyResources(bShowPreview, "bShowPreview");
-            bShowPreview.Click += new EventHandler(cShowPreview_CheckedChanged);
+            bShowPreview.Click += new EventHandler(bShowPreview_Click);
             bZoom.ButtonType = GroupButtonType.DropDown;
             bZoom.ImageLarge = Properties.Resources.options_zoom;
             bZoom.ImageSmall = Properties.Resources.options_zoom;
@@ -650,7 +650,7 @@ namespace Chuletas.UI
             triplePrintOptions.Items.AddRange(new KryptonRibbonGroupItem[] { cContourBox, cDoubleSide, cFixedSize });
             triplePrintOptions.MaximumSize = GroupItemSize.Small;
             resources.ApplyResources(cContourBox, "cContourBox");
-            cContourBox.CheckedChanged += new EventHandler(cPrintBorder_CheckedChanged);
+            cContourBox.CheckedChanged += new EventHandler(cContourBox_CheckedChanged);
             resources.ApplyResources(cDoubleSide, "cDoubleSide");
             cDoubleSide.CheckedChanged += new EventHandler(cDoubleSide_CheckedChanged);
             resources.ApplyResources(cFixedSize, "cFixedSize");
@@ -815,7 +815,7 @@ namespace Chuletas.UI
             bUploadDocument.Click += new EventHandler(bUploadDocument_Click);
             bDocProperties.Image = Properties.Resources.doc_properties;
             resources.ApplyResources(bDocProperties, "bDocProperties");
-            bDocProperties.Click += new EventHandler(ShowDocumentoInfo);
+            bDocProperties.Click += new EventHandler(ShowDocumentInfo);
 
             // Print
             bPrint.Image = Properties.Resources.file_print;
@@ -1001,7 +1001,7 @@ namespace Chuletas.UI
             groupInfo.Image = Properties.Resources.doc_properties;
             groupInfo.Items.AddRange(new KryptonRibbonGroupContainer[] { linesTitleSubject, separatorInfo1, linesCourseLanguage, separatorInfo2, linesTags });
             resources.ApplyResources(groupInfo, "groupInfo");
-            groupInfo.DialogBoxLauncherClick += new EventHandler(ShowDocumentoInfo);
+            groupInfo.DialogBoxLauncherClick += new EventHandler(ShowDocumentInfo);
 
             // Help tab
             tabHelp.Groups.AddRange(new KryptonRibbonGroup[] { groupGeneralHelp, groupVersion });

@@ -132,7 +132,7 @@ namespace Chuletas.UI
             _document.Tags = docTags.Text;
         }
 
-        private void cPrintBorder_CheckedChanged(object sender, EventArgs e)
+        private void cContourBox_CheckedChanged(object sender, EventArgs e)
         {
             _document.ContourBox = cContourBox.Checked;
         }
@@ -262,7 +262,7 @@ namespace Chuletas.UI
 			_editor.Enabled = true;
 		}
 
-		private void documentsEditor_DocumentClosing(object sender, CancelEventArgs<Document> e)
+		private void documentWorkspace_DocumentClosing(object sender, CancelEventArgs<Document> e)
 		{
             // Closing a document is cancelled when CheckDocumentSaved returns false.
             if (!CheckDocumentSaved(e.Data))
@@ -448,7 +448,7 @@ namespace Chuletas.UI
 
         #region UI
 
-        private void documentsEditor_DocumentChanged(object sender, EventArgs e)
+        private void documentWorkspace_DocumentChanged(object sender, EventArgs e)
         {
             // Solo des-enganchamos los eventos si ya perteneciamos a un editor!!!
             if (_editor != null)

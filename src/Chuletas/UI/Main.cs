@@ -899,7 +899,7 @@ namespace Chuletas.UI
             Properties.Settings.Default.UserTheme = value;
         }
 
-        private void cShowPreview_CheckedChanged(object sender, EventArgs e)
+        private void bShowPreview_Click(object sender, EventArgs e)
         {
             // The preview opens at the position the current layout gives it.
             if (bShowPreview.Checked)
@@ -910,7 +910,7 @@ namespace Chuletas.UI
         }
         #endregion
         #region Information
-        private void ShowDocumentoInfo(object sender, EventArgs e)
+        private void ShowDocumentInfo(object sender, EventArgs e)
         {
             // StrictMode follows the document analyzer setting that is current when the dialog
             // opens.
