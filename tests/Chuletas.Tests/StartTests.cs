@@ -98,6 +98,33 @@ namespace Chuletas.Tests
             }
         }
 
+        /// <summary>Presses the keys where the focus is, as the window's key processing gets them.</summary>
+        private static void PressKeys(Control focused, Keys keys)
+        {
+            var message = new Message();
+            typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(focused, new object[] { message, keys });
+        }
+
+        [Fact]
+        public void CtrlESelectsTheWholeCodeOnlyWhileTheFocusIsInTheEditor()
+        {
+            using (Main main = OpenMain("manzana roja"))
+            {
+                Click(main, "HTML");
+                TextBox code = EditorTests.AllControls(main.CurrentEditor).OfType<TextBox>().First(box => box.Visible);
+                Click(main, "Información");
+                TextBox title = EditorTests.AllControls(main).OfType<TextBox>().First(box => box.Text == "manzana roja");
+                title.Focus();
+                PressKeys(title, Keys.Control | Keys.E);
+                Assert.Equal(0, code.SelectionLength);
+
+                code.Focus();
+                code.Select(0, 0);
+                PressKeys(code, Keys.Control | Keys.E);
+                Assert.Equal(code.Text, code.SelectedText);
+            }
+        }
+
         /// <summary>The colour the screen shows at a point, once the window has painted.</summary>
         private static Color ScreenPixel(Point point)
         {

@@ -328,7 +328,7 @@ namespace Chuletas.UI
                 this.bQATHide.PerformClick();
                 return true;
             }
-            else if (_editor.Focused)
+            else if (_editor.ContainsFocus)
             {
                 switch (keyData)
                 {
