@@ -125,6 +125,35 @@ namespace Chuletas.Tests
             }
         }
 
+        [Fact]
+        public void ADroppedDocumentOpensInANewTabAndADroppedImageOrTextIsInserted()
+        {
+            using (Main main = OpenMain("manzana roja"))
+            {
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cht"), image = Path.ChangeExtension(path, ".png");
+                new Document { Title = "Peras", Text1 = "<p>peras</p>" }.Save(path, DocumentFormat.Cht);
+                using (var bitmap = new Bitmap(4, 4))
+                    bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+                try
+                {
+                    Action<DataObject> drop = data => DialogTests.Raise(main, "OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                    drop(new DataObject(DataFormats.FileDrop, new[] { path }));
+                    Assert.Equal("Peras", main.CurrentDocument.Title);
+                    Assert.Equal(2, main.Documents.Length);
+
+                    drop(new DataObject(DataFormats.FileDrop, new[] { image }));
+                    Assert.Contains("<img", main.CurrentEditor.BodyHTML);
+                    drop(new DataObject(DataFormats.UnicodeText, "ciruelas"));
+                    Assert.Contains("ciruelas", main.CurrentEditor.BodyHTML);
+                }
+                finally
+                {
+                    File.Delete(path);
+                    File.Delete(image);
+                }
+            }
+        }
+
         /// <summary>The colour the screen shows at a point, once the window has painted.</summary>
         private static Color ScreenPixel(Point point)
         {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Collections.Specialized;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Html;
@@ -896,8 +896,8 @@ namespace System.Windows.Forms
             OnDoingOperation(Operation.ProcessingDragDrop);
             try
             {
-                if (data.ContainsFileDropList())
-                    InsertFiles(data.GetFileDropList());
+                if (data.GetDataPresent(DataFormats.FileDrop))
+                    InsertFiles((string[])data.GetData(DataFormats.FileDrop));
                 else
                     InsertData(data, PasteMode.Normal);
             }
@@ -933,7 +933,7 @@ namespace System.Windows.Forms
             return match.Success ? match.Groups[1].Value : clipboardHtml;
         }
 
-        private void InsertFiles(StringCollection files)
+        private void InsertFiles(IEnumerable files)
         {
             foreach (string path in files)
             {
