@@ -897,7 +897,7 @@ namespace System.Windows.Forms
             try
             {
                 if (data.GetDataPresent(DataFormats.FileDrop))
-                    InsertFiles((string[])data.GetData(DataFormats.FileDrop));
+                    InsertFiles((IEnumerable)data.GetData(DataFormats.FileDrop));
                 else
                     InsertData(data, PasteMode.Normal);
             }
