@@ -511,6 +511,52 @@ namespace Chuletas.Tests
         }
 
         [Fact]
+        public void ChartRejectsABadValueOnceAndLeavesItsCellOpenForCorrection()
+        {
+            using (var host = new Form())
+            {
+                DocumentWorkspace workspace = DialogTests.Workspace(host, "<p>Notas</p>");
+                using (var chart = new Chart(workspace))
+                {
+                    chart.Show();
+                    var data = DialogTests.Find<ListViewEx>(chart, "data");
+                    var editor = DialogTests.Find<TextBox>(chart, "textEditor");
+                    int messages = 0;
+                    var answer = new Timer { Interval = 200 };
+                    answer.Tick += delegate
+                    {
+                        foreach (Form form in Application.OpenForms)
+                        {
+                            if (form.GetType().Name == "MessageDialog")
+                            {
+                                messages++;
+                                ((IButtonControl)form.AcceptButton).PerformClick();
+                                return;
+                            }
+                        }
+                    };
+                    answer.Start();
+                    // A bad value is entered in the second row, and the first row's cell is opened before the preview is drawn.
+                    data.StartEditing(editor, data.Items[1], 1);
+                    editor.Text = "12,abc";
+                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    data.StartEditing(editor, data.Items[0], 1);
+                    DateTime end = DateTime.Now.AddSeconds(3);
+                    DialogTests.Pump(() => DateTime.Now > end);
+                    answer.Dispose();
+                    // The message was shown once, and the bad value waits in its open cell.
+                    Assert.Equal(1, messages);
+                    Assert.True(editor.Visible);
+                    Assert.Equal("12,abc", editor.Text);
+                    editor.Text = "12,30";
+                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    var link = DialogTests.Find<ComponentFactory.Krypton.Toolkit.KryptonUrlLinkLabel>(chart, "chartUrl");
+                    DialogTests.Pump(() => link.Url.Contains("chd=t:20,45,60,80|12,30"));
+                }
+            }
+        }
+
+        [Fact]
         public void TranslatorTranslatesTheTextAndDetectsItsLanguage()
         {
             using (var dialog = new Translator())

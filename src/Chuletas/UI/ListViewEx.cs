@@ -78,7 +78,9 @@ namespace Chuletas.UI
 
         public void StartEditing(Control editor, ListViewItem item, int subItem)
         {
-            EndEditing(true);
+            // An edit still open is dropped: accepting it would tell the subscribers again, and a
+            // subscriber that reopens a rejected cell would be told of it without end.
+            EndEditing(false);
             _editor = editor;
             _item = item;
             _subItem = subItem;
@@ -87,8 +89,9 @@ namespace Chuletas.UI
             Rectangle cell = item.SubItems[subItem].Bounds;
             if (subItem == 0 && Columns.Count > 1)
                 cell.Width = Columns[0].Width;
-            editor.Parent = this;
-            editor.Bounds = cell;
+            // Laid on the list's parent: Mono keeps the list's own children under its item area.
+            editor.Parent = Parent;
+            editor.Bounds = Parent.RectangleToClient(RectangleToScreen(cell));
             if (!(editor is ButtonBase))
                 editor.Text = item.SubItems[subItem].Text;
             editor.Leave += EditorLeave;
