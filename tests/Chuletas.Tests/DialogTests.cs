@@ -499,6 +499,33 @@ namespace Chuletas.Tests
                     // The first series' bars are drawn in its colour.
                     var bitmap = (Bitmap)picture.Image;
                     Assert.Contains(Enumerable.Range(0, bitmap.Width * bitmap.Height), i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == Color.DarkOrange.ToArgb());
+                    // A bad value is reported once, and its cell stays open for correction, even when
+                    // another cell is opened before the preview is drawn.
+                    int messages = 0;
+                    var answer = new Timer { Interval = 200 };
+                    answer.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageDialog");
+                        if (box != null)
+                        {
+                            messages++;
+                            ((IButtonControl)box.AcceptButton).PerformClick();
+                        }
+                    };
+                    answer.Start();
+                    data.StartEditing(editor, data.Items[1], 1);
+                    editor.Text = "12,abc";
+                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    data.StartEditing(editor, data.Items[0], 1);
+                    DateTime end = DateTime.Now.AddSeconds(3);
+                    DialogTests.Pump(() => DateTime.Now > end);
+                    answer.Dispose();
+                    Assert.Equal(1, messages);
+                    Assert.True(editor.Visible);
+                    Assert.Equal("12,abc", editor.Text);
+                    editor.Text = "12,30";
+                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    DialogTests.Pump(() => link.Url.Contains("chd=t:10,90|12,30"));
                     // A title typed just before Accept is in the inserted chart.
                     DialogTests.Find<TextBox>(chart, "title").Text = "Notas finales";
                     DialogTests.Find<Button>(chart, "bAccept").PerformClick();
@@ -507,52 +534,6 @@ namespace Chuletas.Tests
                 Assert.Contains("chtt=Notas%20finales", html);
                 Assert.Contains("<img src=\"http://chart.apis.google.com/chart?cht=bvg&amp;chs=250x150&amp;chd=t:10,90", html);
                 Assert.Contains("alt=\"Gráfico Barras: Notas finales\"", html);
-            }
-        }
-
-        [Fact]
-        public void ChartRejectsABadValueOnceAndLeavesItsCellOpenForCorrection()
-        {
-            using (var host = new Form())
-            {
-                DocumentWorkspace workspace = DialogTests.Workspace(host, "<p>Notas</p>");
-                using (var chart = new Chart(workspace))
-                {
-                    chart.Show();
-                    var data = DialogTests.Find<ListViewEx>(chart, "data");
-                    var editor = DialogTests.Find<TextBox>(chart, "textEditor");
-                    int messages = 0;
-                    var answer = new Timer { Interval = 200 };
-                    answer.Tick += delegate
-                    {
-                        foreach (Form form in Application.OpenForms)
-                        {
-                            if (form.GetType().Name == "MessageDialog")
-                            {
-                                messages++;
-                                ((IButtonControl)form.AcceptButton).PerformClick();
-                                return;
-                            }
-                        }
-                    };
-                    answer.Start();
-                    // A bad value is entered in the second row, and the first row's cell is opened before the preview is drawn.
-                    data.StartEditing(editor, data.Items[1], 1);
-                    editor.Text = "12,abc";
-                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
-                    data.StartEditing(editor, data.Items[0], 1);
-                    DateTime end = DateTime.Now.AddSeconds(3);
-                    DialogTests.Pump(() => DateTime.Now > end);
-                    answer.Dispose();
-                    // The message was shown once, and the bad value waits in its open cell.
-                    Assert.Equal(1, messages);
-                    Assert.True(editor.Visible);
-                    Assert.Equal("12,abc", editor.Text);
-                    editor.Text = "12,30";
-                    DialogTests.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
-                    var link = DialogTests.Find<ComponentFactory.Krypton.Toolkit.KryptonUrlLinkLabel>(chart, "chartUrl");
-                    DialogTests.Pump(() => link.Url.Contains("chd=t:20,45,60,80|12,30"));
-                }
             }
         }
 
